@@ -1,0 +1,8 @@
+public enum BundledProductType
+{
+    /// <summary>
+    /// Implicit values from 0; Product is the default.
+    /// </summary>
+    Product,
+    Currency
+}

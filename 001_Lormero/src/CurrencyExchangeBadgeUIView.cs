@@ -1,0 +1,4 @@
+public class CurrencyExchangeBadgeUIView : BaseOfferBadge
+{
+    public override OfferBadgeId Id => OfferBadgeId.CurrencyExchange;
+}

@@ -1,0 +1,4 @@
+public class DailyRewardBadgeUIView : BaseOfferBadge
+{
+    public override OfferBadgeId Id => OfferBadgeId.DailyReward;
+}

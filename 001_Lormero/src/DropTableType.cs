@@ -1,0 +1,9 @@
+public enum DropTableType
+{
+    /// <summary>
+    /// Implicit values from 0 in declaration order.
+    /// </summary>
+    SuperWorker,
+    IncomeBoost,
+    Generic
+}

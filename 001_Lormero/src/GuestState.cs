@@ -1,0 +1,9 @@
+/// <summary>
+/// Animation and movement state of a single guest.
+/// </summary>
+public enum GuestState
+{
+    Moving,
+    Idle,
+    Cheering,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes the current map's generation info.
+/// </summary>
+public interface ICurrencyGenerationInfoProvider
+{
+    ICurrencyGenerationInfo CurrencyGenerationInfo { get; }
+}

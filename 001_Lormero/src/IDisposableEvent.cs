@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Disposable object that announces its disposal.
+/// </summary>
+public interface IDisposableEvent : IDisposable
+{
+    event Action OnDisposed;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Reads the raw game balance data.
+/// </summary>
+public interface IGameBalanceReader
+{
+    GameBalanceData ReadGameBalanceData();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Creates reaction bubble views.
+/// </summary>
+public interface IGuestReactionViewFactory
+{
+    GuestReactionView Create();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates a tracker for a quest definition.
+/// </summary>
+public interface IQuestTrackerFactory {
+    IQuestTracker Create(QuestData data);
+}

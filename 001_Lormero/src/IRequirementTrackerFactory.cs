@@ -1,0 +1,6 @@
+/// <summary>
+/// Creates a requirement tracker from data.
+/// </summary>
+public interface IRequirementTrackerFactory {
+    IRequirementTracker Create(RequirementData data);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Time source kept behind an interface for substitution.
+/// </summary>
+public interface ITimeProvider {
+    float Time { get; }
+    float DeltaTime { get; }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The three boost types shared across maps.
+/// </summary>
+public interface ITimedBoostManager {
+    IWorkstationTimedBoostProvider IncomeBoost { get; }
+    ITimedBoostProvider GuestRateBoost { get; }
+    IWorkstationTimedBoostProvider RoundTimeBoost { get; }
+}

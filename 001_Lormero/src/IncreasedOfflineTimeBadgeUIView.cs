@@ -1,0 +1,4 @@
+public class IncreasedOfflineTimeBadgeUIView : BaseOfferBadge
+{
+    public override OfferBadgeId Id => OfferBadgeId.IncreasedOfflineTime;
+}

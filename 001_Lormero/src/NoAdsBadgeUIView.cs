@@ -1,0 +1,4 @@
+public class NoAdsBadgeUIView : BaseOfferBadge
+{
+    public override OfferBadgeId Id => OfferBadgeId.NoAds; 
+}

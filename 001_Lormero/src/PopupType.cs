@@ -1,0 +1,7 @@
+public enum PopupType
+{
+	IdleReward,
+	InvestorReward,
+	AdCampaign,
+	CurrencyExchange
+}

@@ -1,0 +1,9 @@
+public enum ReceiptValidationStatus
+{
+	Success,
+	Fail,
+	/// <summary>
+	/// Kept separate from Fail so suspicious receipts can be told apart from ordinary failures.
+	/// </summary>
+	PossibleHack
+}

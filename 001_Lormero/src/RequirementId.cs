@@ -1,0 +1,8 @@
+/// <summary>
+/// Kinds of unlock requirement.
+/// </summary>
+public enum RequirementId
+{
+	CityBuiltRequirement,
+	StadiumBuiltRequirement
+}

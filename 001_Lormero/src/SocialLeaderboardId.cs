@@ -1,0 +1,7 @@
+public enum SocialLeaderboardId
+{
+    /// <summary>
+    /// Starts at 1; no leaderboard uses 0.
+    /// </summary>
+    WorkstationLevels = 1,
+}

@@ -1,0 +1,8 @@
+using Lormero.Ads.Core;
+
+namespace Lormero.Ads.Core.Tests
+{
+    public class TestAdsAnalytics
+    {
+    }
+}

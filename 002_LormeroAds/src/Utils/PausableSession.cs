@@ -1,0 +1,14 @@
+using System;
+
+namespace Lormero.Ads.Utils
+{
+    public class PausableSession : IPausableSession
+    {
+        public event Action<bool> OnPause;
+
+        /// <summary>
+        /// Only relays the flag; raising it is up to the caller.
+        /// </summary>
+        public void Pause(bool paused) => OnPause?.Invoke(paused);        
+    }
+}
