@@ -12,6 +12,8 @@ public class AdButtonUI : ColoredButtonUI
 {
     private static readonly StaticLocalizedText freeText = new StaticLocalizedText("Generic/generic_get_reward");
     private static readonly StaticLocalizedText watchString = new StaticLocalizedText("Generic/generic_watch");
+    private static readonly StaticLocalizedText loadingText = new StaticLocalizedText("Generic/generic_ad_no_fill");
+    private static readonly StaticLocalizedText noInternetText = new StaticLocalizedText("Generic/generic_no_internet");
 
 
     [SerializeField]
@@ -123,7 +125,7 @@ public class AdButtonUI : ColoredButtonUI
     {
         // With a connection the ad is only still loading, so the loading text is shown instead of
         // the no-internet text.
-        text.text = ApplicationSession.ConnectionVerifier.HasConnection ? ConnectionVerifier.LoadingText : ConnectionVerifier.NoInternetText;
+        text.text = ApplicationSession.ConnectionVerifier.HasConnection ? loadingText : noInternetText;
         adIcon.SetActive(true);
         SetButtonColor(ButtonColors.Green);
         Button.Interactable = false;

@@ -7,7 +7,7 @@ public class AdPlacementsManager : IAdPlacementsManager, IDisposable
 {
     public readonly ProductionMultiplierController ProductionMultiplierController;
 
-    public readonly IdleRewardUIController IdleRewardUIController;
+    public IdleRewardUIController IdleRewardUIController { get; }
 
     public readonly ProductionMultiplierModel ProductionMultiplier;
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
 using UnityEngine;
+using Lormero.Ads.Utils;
 public class AnalyticsManager : IAnalyticsManager, Lormero.Ads.Core.IRemoteAdsAnalytics
 {
     private static IAnalyticsManager _instance;

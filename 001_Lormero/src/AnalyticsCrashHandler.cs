@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 public class AnalyticsCrashHandler
 {

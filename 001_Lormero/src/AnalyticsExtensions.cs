@@ -6,7 +6,7 @@ internal static class AnalyticsExtensions
     /// True when any bit of flags is set in source, not all of them; an empty flags value always
     /// gives false.
     /// </summary>
-    public static bool Contains(this Analytics source, Analytics flags)
+    public static bool Contains(this AnalyticsManager.Analytics source, AnalyticsManager.Analytics flags)
     {
         return ((source & flags) != 0);
     }

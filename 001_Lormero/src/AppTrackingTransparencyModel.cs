@@ -6,7 +6,7 @@ using Lormero.Ads.Core;
 /// Asks the platform for ad-tracking permission, either directly or through the consent popup
 /// first, and reports the answer to analytics.
 /// </summary>
-public class AppTrackingTransparencyModel : IAppTrackingTransparencyModel, Lormero.Ads.Core.IAppTrackingTransparencyModel, IDisposable
+public class AppTrackingTransparencyModel : IAppTrackingTransparencyModel, IDisposable
 {
     private readonly IAppTrackingTransparencySettings settings;
     private readonly IAnalyticsManager remoteAnalytics;

@@ -21,12 +21,12 @@ public class AttractionSelectionElementUI : MonoBehaviour
     }
 
     /// <summary>
-    /// An element set up with None is shown locked whatever the selection is.
+    /// An element set up with Invalid is shown locked whatever the selection is.
     /// </summary>
     public void EvaluateState(bool selected)
     {
-        // None arises from ElementAtOrDefault when there are fewer attractions than slots.
-        if (Id == WorkstationId.None)
+        // Invalid arises from ElementAtOrDefault when there are fewer attractions than slots.
+        if (Id == WorkstationId.Invalid)
         {
             SetLocked();
             return;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using I2.Loc;
 using Lormero;
+using Formatters = Lormero.Formatters;
 using UnityEngine;
 
 public abstract class BaseBundledUIContent : MonoBehaviour

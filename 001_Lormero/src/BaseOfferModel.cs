@@ -1,6 +1,7 @@
 using System;
 using Lormero.Analytics.AService;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Base for shop offers: ties badge and popup visibility to store readiness and connectivity, and

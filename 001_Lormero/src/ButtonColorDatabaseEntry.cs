@@ -17,10 +17,3 @@ public class ButtonColorDatabaseEntry
     public Color BackgroundColor => backgroundColor;
     public Color FontColor => fontColor;
 }
-
-public enum ButtonColors
-{
-    Green,
-    LightBlue,
-    DarkBlue
-}

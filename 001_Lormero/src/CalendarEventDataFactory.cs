@@ -35,7 +35,7 @@ public class CalendarEventDataFactory : ICalendarEventDataFactory
     {
         // Throws if no attraction matches this map and workstation. Unlike random events, the
         // tutorial event does not check whether the attraction is built.
-        var target = attractions.First(x => x.MapId == MapId.DiscCenter && x.Id == WorkstationId.Workstation1);
+        var target = attractions.First(x => x.MapId == MapId.Map0 && x.Id == WorkstationId.Workstation1);
 
         var (title, description) = GetTexts(target);
 

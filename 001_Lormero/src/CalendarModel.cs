@@ -116,7 +116,7 @@ public class CalendarModel : ICalendarModel, IDisposable
             // method returns with ActiveSchedule left unchanged.
             if (!data.WasTutorialScheduleTriggered) return;
 
-            data.ActiveSchedule = scheduleGenerator.CreateSchedule();
+            data.ActiveSchedule = scheduleGenerator.CreateSchedule(0);
         }
 
         // A new model is built on every evaluation, even when the stored data is unchanged; the

@@ -334,7 +334,7 @@ public class CityManagementUIController : INonStackableUI
         MapVisualData mapVisualData = new MapVisualData(map);
         view.Value.CityPreviewUI.Setup(mapVisualData, allEntities);
         view.Value.CityPreviewUI.SetCurrencyInteractable(model.CanUnlockNewMap(mapId));
-        view.Value.CityPreviewUI.SetActive(enable: true);
+        view.Value.CityPreviewUI.SetActive(active: true);
         UnityEngine.Debug.Log("dbg-------HandleMapPreviewClick--" + mapId);
     }
 

@@ -113,7 +113,7 @@ public class CityManagementUnlockTutorialStep : GameContextTutorialStep
         CompanionManager.ScheduleExecution(this, x =>
         {
             x.ShowCustomChrisSmall(CompanionAnchor.BotLeft, lockedSpeech);
-        }, forceShow: false);
+        }, holdInstance: false);
     }
 
     public override void OnLeave()

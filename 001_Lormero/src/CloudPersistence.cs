@@ -5,6 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Both flags default to false, so default options apply every upload check.

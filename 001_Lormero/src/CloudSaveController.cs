@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Resolves a cloud and local save conflict with a popup that cannot be dismissed until one of the

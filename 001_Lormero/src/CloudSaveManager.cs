@@ -1,5 +1,5 @@
 using System;
-
+using Lormero.Ads.Core;
 using UnityEngine;
 
 public class CloudSaveManager : IDisposable

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Lormero.Ads.Core;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Detects local/cloud save conflicts once the user is connected and holds the conflicting save

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 public class CoroutineRunner : MonoBehaviour, ICoroutineRunner
 {

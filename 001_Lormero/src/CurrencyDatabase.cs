@@ -21,8 +21,8 @@ public class CurrencyDatabase : ResourcesDatabase<CurrencyDatabase>
 
     public ICurrencyUIInfo Get(MapId map, CurrencyType currencyType)
     {
-        // Generic currency is resolved per map; every other type by type alone, ignoring the map.
-        return currencyType == CurrencyType.Generic ? GetByMap(map) : GetByType(currencyType);
+        // Soft currency is resolved per map; every other type by type alone, ignoring the map.
+        return currencyType == CurrencyType.Soft ? GetByMap(map) : GetByType(currencyType);
     }
 }
 

@@ -17,5 +17,6 @@ public enum CurrencyEarnSource
     Quests,
     Calendar,
     DailyReward,
-    CurrencyExchange
+    CurrencyExchange,
+    RewardedVideo
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using Lormero;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Timed offer to trade one soft currency for another, evaluated every second and shown when

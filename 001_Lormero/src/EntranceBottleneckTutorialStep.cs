@@ -27,13 +27,13 @@ public class EntranceBottleneckTutorialStep : DynamicGameContextTutorialStep
     {
         Notification.OnClick -= HandleNotificationClick;
 
-        CompanionManager.ScheduleExecution(this, OnCompanionReady, forceShow: false);
+        CompanionManager.ScheduleExecution(this, OnCompanionReady, holdInstance: false);
     }
 
     private void OnCompanionReady(TutorialCompanion companion)
     {
         StartStep();
-        companion.ShowSmall(StepId, CompanionAnchor.BotLeft, FirstSpeech,forceShow:true);
+        companion.ShowSmall(StepId, CompanionAnchor.BotLeft, FirstSpeech);
 
         // First completed showing only advances Substep; the step ends on the next one, which may
         // come after a reload.

@@ -79,7 +79,7 @@ public class EntranceUpgradeTutorialStep : EssentialTutorialStep
     {
         // The camera target comes from Map0 settings, whatever map is active.
         var point = MapSettings.Load(MapId.Map0).CameraPositions.GetByInterestPoint(InterestPoint.EntranceCentered).Position;
-        CenterCamera(point);
+        CenterCamera(point, false);
 
         SetEntitiesClickable(false);
         EntranceView.Interactable = true;

@@ -2,6 +2,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 public class GameBalanceReader : IGameBalanceReader
 {

@@ -10,4 +10,5 @@ public enum GuestInteractionResult
     Roam,
     QueueFullMovement,
     Exit,
+    ReverseEntranceMovement,
 }

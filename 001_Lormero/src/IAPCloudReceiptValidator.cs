@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 public class IAPCloudReceiptValidator
 {

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Grants rewards for purchases reported by the store listener, after receipt checks, and confirms

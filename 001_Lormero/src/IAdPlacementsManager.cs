@@ -6,4 +6,5 @@ using Lormero.Ads.Core;
 public interface IAdPlacementsManager
 {
     IAdPlacementModel GetPlacementModel(AdSource source);
+    IdleRewardUIController IdleRewardUIController { get; }
 }

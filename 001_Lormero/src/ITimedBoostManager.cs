@@ -1,8 +1,9 @@
 /// <summary>
-/// The three boost types shared across maps.
+/// The boost types shared across maps.
 /// </summary>
 public interface ITimedBoostManager {
     IWorkstationTimedBoostProvider IncomeBoost { get; }
     ITimedBoostProvider GuestRateBoost { get; }
     IWorkstationTimedBoostProvider RoundTimeBoost { get; }
+    ITimedBoostProvider GuestMoveSpeedBoosts { get; }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lormero;
 
 /// <summary>
 /// Splits idle time into spans where a fixed sum of boost multipliers applies, then charges the

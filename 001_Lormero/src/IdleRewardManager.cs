@@ -3,9 +3,6 @@ using Lormero.Ads.Core;
 using System;
 using UnityEngine;
 
-public delegate void IdleRewardAppliedHandler(bool silent);
-public delegate void IdleRewardReadyHandler(Number reward, TimeSpan idleTime);
-
 /// <summary>
 /// Decides whether an idle reward is shown, granted silently, or skipped, and applies the chosen
 /// collection method.
@@ -174,7 +171,7 @@ public class IdleRewardManager : IDisposable
 
 	private void ApplyHardCurrencyBoost(bool silent)
 	{
-		var absoluteCurrency = new Currency(Settings.CurrencyCost, CurrencyType.Hard).AsAbsolute(currencyGenerationInfo);
+		var absoluteCurrency = new Currency(Settings.CurrencyCost, CurrencyType.Hard, MapId.Invalid).AsAbsolute(currencyGenerationInfo);
 
 		// If the spend fails nothing is granted and the stored reward stays for another try.
 		if (absoluteCurrency.Spend())

@@ -128,7 +128,7 @@ public class IdleRewardUIController
 
     private void ApplyReward(IdleRewardSource source)
     {
-        model.ApplyIdleReward(source);
+        model.ApplyIdleReward(source, false);
     }
 
     private void OnIdleRewardReady(Number reward, TimeSpan idleTime)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Groups every catalog item with the offline boost prefix into one offer, each id owned

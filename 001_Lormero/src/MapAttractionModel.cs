@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Runtime model of one attraction: spends soft currency on build and upgrades, writes levels into
@@ -341,7 +342,7 @@ public class MapAttractionModel : IMapAttractionModel
     private void HandleRoundEnd(IRoundRunner runner)
     {
         guestManager.ReleaseGuests();
-        runner.PrepareRound();
+        runner.PrepareRound(true);
     }
 
     private void StartRound(IRoundRunner runner)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lormero;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Entrance of a map: owns one round runner per queue, pays income for each guest let in and sells

@@ -36,6 +36,7 @@ public class MapManager : IDisposable
 	private Scene mapScene;
 
 	private bool firstInitialization = true;
+	private readonly bool isFirstMap;
 	private MapId MapId => currentGameData.Id;
 
 	public MapManager(IReadOnlyDictionary<MapId, GameContextData> allGameData, GameContextData currentGameData,
@@ -48,7 +49,12 @@ public class MapManager : IDisposable
 		this.GuestViewFactory = new GuestViewFactory();
 
 		// Runs before EpicUpgrades and ManagementCenter are built, so both see the corrected map
-		// id.
+		// id. Invalid means no map has been played yet: prestige is applied to the first map here.
+		this.isFirstMap = MapId == global::MapId.Invalid;
+		if (this.isFirstMap)
+		{
+			currentGameData.ApplyPrestige(GameSession.Current.Balance.GetFirstMap());
+		}
 		TryRestoreMapId();
 
 		var balance = GameSession.Current.Balance;
@@ -66,9 +72,8 @@ public class MapManager : IDisposable
 
 	public void Initialize()
 	{
-		// Invalid means no map has been played yet. Prestige is applied to the first map and
-		// starting currency is granted before the scene loads.
-		if (MapId == global::MapId.Invalid)
+		// On the first map the starting currency is granted before the scene loads.
+		if (this.isFirstMap)
 		{
 			HandleFirstMapInitialization();
 		}
@@ -220,8 +225,6 @@ public class MapManager : IDisposable
 
 	private void HandleFirstMapInitialization()
 	{
-		var firstMap = GameSession.Current.Balance.GetFirstMap();
-		currentGameData.ApplyPrestige(firstMap);
 		ManagementCenter.EarnInitialCurrency();
 	}
 

@@ -2,6 +2,7 @@ using Lormero.Ads.Core;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Ad removal offer, prompted by ad watch and dismiss counts and owned once its item is in

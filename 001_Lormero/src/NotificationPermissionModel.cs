@@ -56,7 +56,7 @@ public class NotificationPermissionModel : IDisposable
 
 
 		// Only the main stadium's next unlock triggers prompts.
-		if (managementCenter.HighestAvailableMap != global::MapId.MainStadium)
+		if (managementCenter.HighestAvailableMap != global::MapId.Map0)
 		{
 			return;
 		}

@@ -13,7 +13,7 @@ public static class ObderexRateBox
 
     private static IEnumerator Routine(string url)
     {
-        var _reviewManager = new ReviewManager();
+        var _reviewManager = new Google.Play.Review.ReviewManager();
 
         var requestFlowOperation = _reviewManager.RequestReviewFlow();
         yield return requestFlowOperation;

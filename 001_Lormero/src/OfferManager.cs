@@ -52,36 +52,36 @@ public class OfferManager : IDisposable
             storeListener: storeListener,
             inventory: GameSession.Current.Player.Inventory,
             analytics: GameSession.Current.Analytics,
-            noAdsSettings: RemoteNoAdsSettings.Instance,
-            noAdsData: noAdsData,
+            settings: RemoteNoAdsSettings.Instance,
+            data: noAdsData,
             badgeSettings: RemoteOfferBadgeSettings.Instance);
 
         noAdsBadgeUIController = new NoAdsBadgeUIController(
-            offer: NoAds,
+            model: NoAds,
             view: OfferViewFactory.LazyCreateNoAdsBadge(persistentUI.LowerBadgeContainer),
             settings: RemoteOfferBadgeSettings.Instance);
 
         IncreasedOfflineTime = new IncreasedOfflineTimeModel(
             connectionVerifier: ApplicationSession.ConnectionVerifier,
             inventory: GameSession.Current.Player.Inventory,
-            itemCatalog: GameSession.Current.ItemCatalog,
-            remoteIdleRewardSettings: RemoteIdleRewardSettings.Instance,
+            catalog: GameSession.Current.ItemCatalog,
+            idleRewardSettings: RemoteIdleRewardSettings.Instance,
             offerSettings: RemoteIncreasedOfflineTimeOfferSettings.Instance,
             storeListener: storeListener,
             analytics: GameSession.Current.Analytics,
             badgeSettings: RemoteOfferBadgeSettings.Instance);
 
         increasedOfflineTimeBadgeUIController = new IncreasedOfflineTimeBadgeUIController(
-            offer: IncreasedOfflineTime,
+            model: IncreasedOfflineTime,
             view: OfferViewFactory.LazyCreateIncreasedOfflineTimeBadge(persistentUI.LowerBadgeContainer),
             settings: RemoteOfferBadgeSettings.Instance);
 
         increasedOfflineTimePopupUIController = new IncreasedOfflineTimePopupUIController(
             productManager: productManager,
-            offer: IncreasedOfflineTime,
+            model: IncreasedOfflineTime,
             view: OfferViewFactory.LazyCreateIncreasedOfflineTimePopup(persistentUI.PopupsContainer),
-            sfxPlayer: GameSession.Current.AudioModel.SFX,
-            iapWaitingFeedbackUI: GameSession.Current.UIManager.IAPWaitingFeedback);
+            audioModel: GameSession.Current.AudioModel.SFX,
+            waitingFeedbackUI: GameSession.Current.UIManager.IAPWaitingFeedback);
 
         PermanentMultiplier = new PermanentMultiplierModel(
             offerSettings: RemotePermanentMultiplierOfferSettings.Instance,
@@ -96,98 +96,98 @@ public class OfferManager : IDisposable
             badgeSettings: RemoteOfferBadgeSettings.Instance);
 
         permanentMultiplierBadgeUIController = new PermanentMultiplierBadgeUIController(
-            offer: PermanentMultiplier,
+            model: PermanentMultiplier,
             view: OfferViewFactory.LazyCreatePermanentMultiplierBadge(persistentUI.LowerBadgeContainer),
             settings: RemoteOfferBadgeSettings.Instance);
 
         permanentMultiplierPopupUIController = new PermanentMultiplierPopupUIController(
             productManager: productManager,
-            offer: PermanentMultiplier,
+            model: PermanentMultiplier,
             view: OfferViewFactory.LazyCreatePermanentMultiplierPopup(persistentUI.PopupsContainer),
-            sfxPlayer: GameSession.Current.AudioModel.SFX,
-            iapWaitingFeedbackUI: GameSession.Current.UIManager.IAPWaitingFeedback);
+            audioModel: GameSession.Current.AudioModel.SFX,
+            waitingFeedbackUI: GameSession.Current.UIManager.IAPWaitingFeedback);
 
         // DailyReward needs NoAds, so it has to be built after it.
         DailyReward = new DailyRewardModel(
-            remoteDailyRewardSettings: RemoteDailyRewardSettings.Instance,
-            dailyRewardData: dailyRewardData,
+            settings: RemoteDailyRewardSettings.Instance,
+            data: dailyRewardData,
             adData: adData,
             noAdsModel: NoAds,
             adManager: ApplicationSession.AdManager,
-            dateTimeProvider: DateTimeProvider.Instance,
-            walletsManager: GameSession.Current.Player.WalletsManager,
+            timeProvider: DateTimeProvider.Instance,
+            wallets: GameSession.Current.Player.WalletsManager,
             coroutineRunner: GameSession.Current.CoroutineRunner,
-            analytics: GameSession.Current.Analytics,
-            applicationAnalytics: AnalyticsManager.Instance);
+            localAnalytics: GameSession.Current.Analytics,
+            remoteAnalytics: AnalyticsManager.Instance);
 
         dailyRewardBadgeUIController = new DailyRewardBadgeUIController(
-            offer: DailyReward,
+            model: DailyReward,
             view: OfferViewFactory.LazyCreateDailyRewardBadge(persistentUI.LowerBadgeContainer));
 
         dailyRewardPopupUIController = new DailyRewardPopupUIController(
-            offer: DailyReward,
+            model: DailyReward,
             view: OfferViewFactory.LazyCreateDailyRewardPopup(persistentUI.PopupsContainer),
-            sfxPlayer: GameSession.Current.AudioModel.SFX,
-            feedbackPlayer: GameSession.Current.UIManager.Particles.HardCurrency);
+            audioModel: GameSession.Current.AudioModel.SFX,
+            hardCurrencyParticles: GameSession.Current.UIManager.Particles.HardCurrency);
 
         // PopupOffers must be built after NoAds, IncreasedOfflineTime and PermanentMultiplier,
         // which it receives. It must also be built before the soft currency popup controller that
         // takes it.
         PopupOffers = new PopupOfferManagerModel(
-            offerRepetitionProgress: offerRepetitionProgress,
+            data: offerRepetitionProgress,
             noAds: NoAds,
             increasedOfflineTime: IncreasedOfflineTime,
             permanentMultiplier: PermanentMultiplier,
-            repetitionSettings: RemoteOfferRepetitionSettings.Instance,
-            productManager: productManager,
+            settings: RemoteOfferRepetitionSettings.Instance,
+            productManagerModel: productManager,
             storeListener: storeListener,
             randomProvider: RandomProvider.Instance);
 
         SoftCurrency = new CurrencyExchangeOfferModel(
             connectionVerifier: ApplicationSession.ConnectionVerifier,
             storeListener: storeListener,
-            coroutineRunner: GameSession.Current.CoroutineRunner,
-            offerSettings: RemoteSoftCurrencyOfferSettings.Instance,
-            walletsManager: GameSession.Current.Player.WalletsManager,
+            runner: GameSession.Current.CoroutineRunner,
+            settings: RemoteSoftCurrencyOfferSettings.Instance,
+            walletProvider: GameSession.Current.Player.WalletsManager,
             timeProvider: TimeProvider.Instance,
-            generationInfoProvider: CurrencyGenerationInfoProvider.Instance,
-            stepStateProvider: GameSession.Current.TutorialModel,
+            currencyGenerationInfoProvider: CurrencyGenerationInfoProvider.Instance,
+            tutorialStepState: GameSession.Current.TutorialModel,
             tutorialSettingsProvider: GameSession.Current.TutorialModel,
             managementCenterWrapper: GameSession.Current.ManagementCenterWrapper,
             analytics: GameSession.Current.Analytics);
 
         softCurrencyOfferBadgeUIController = new CurrencyExchangeOfferBadgeUIController(
-            offer: SoftCurrency,
+            model: SoftCurrency,
             view: OfferViewFactory.LazyCreateCurrencyExchangeOfferBadge(persistentUI.LowerBadgeContainer));
 
         // This field is public, unlike the other controllers, so outside code can reach the soft
         // currency popup.
         SoftCurrencyOfferPopupUIController = new CurrencyExchangeOfferPopupUIController(
             popupOfferManager: PopupOffers,
-            offer: SoftCurrency,
+            model: SoftCurrency,
             view: OfferViewFactory.LazyCreateCurrencyExchangeOfferPopup(persistentUI.PopupsContainer),
-            sfxPlayer: GameSession.Current.AudioModel.SFX,
-            feedbackPlayer: GameSession.Current.UIManager.Particles.SoftCurrency,
+            audioModel: GameSession.Current.AudioModel.SFX,
+            softCurrencyParticles: GameSession.Current.UIManager.Particles.SoftCurrency,
             storeListener: storeListener,
-            waitingFeedback: GameSession.Current.UIManager.IAPWaitingFeedback);
+            waitingOverlay: GameSession.Current.UIManager.IAPWaitingFeedback);
 
         SoftCurrencyVariant = new CurrencyExchangeCyclicOfferModel(
-            offerSettings: RemoteSoftCurrencyOfferSettings.Instance,
-            generationInfoProvider: CurrencyGenerationInfoProvider.Instance,
-            stepStateProvider: GameSession.Current.TutorialModel,
+            settings: RemoteSoftCurrencyOfferSettings.Instance,
+            currencyGenerationInfoProvider: CurrencyGenerationInfoProvider.Instance,
+            tutorialStepState: GameSession.Current.TutorialModel,
             tutorialSettingsProvider: GameSession.Current.TutorialModel,
-            coroutineRunner: GameSession.Current.CoroutineRunner,
+            runner: GameSession.Current.CoroutineRunner,
             analytics: GameSession.Current.Analytics);
 
         // The cyclic variant shares the currency exchange popup factory with the plain soft
         // currency offer. Its badge goes in the ad placements container instead of the lower badge
         // container.
         softCurrencyOfferCyclicOfferBadgeUIController = new CurrencyExchangeCyclicOfferBadgeUIController(
-            badge: OfferViewFactory.LazyCreateCurrencyExchangeCyclicOfferBadge(persistentUI.AdPlacementsBadgeContainer),
-            popup: OfferViewFactory.LazyCreateCurrencyExchangeOfferPopup(persistentUI.PopupsContainer),
-            offer: SoftCurrencyVariant,
-            sfxPlayer: GameSession.Current.AudioModel.SFX,
-            feedbackPlayer: GameSession.Current.UIManager.Particles.SoftCurrency);
+            badgeView: OfferViewFactory.LazyCreateCurrencyExchangeCyclicOfferBadge(persistentUI.AdPlacementsBadgeContainer),
+            popupView: OfferViewFactory.LazyCreateCurrencyExchangeOfferPopup(persistentUI.PopupsContainer),
+            model: SoftCurrencyVariant,
+            audioModel: GameSession.Current.AudioModel.SFX,
+            softCurrencyParticles: GameSession.Current.UIManager.Particles.SoftCurrency);
         // The controller is initialized before the model. This lets it be subscribed before the
         // model first evaluates and raises events.
         softCurrencyOfferCyclicOfferBadgeUIController.Initialize();
@@ -208,9 +208,9 @@ public class OfferManager : IDisposable
             productManager: productManager);
 
         shopProductBundleBadgeUIController = new ShopProductBundleBadgeUIController(
-            offer: ShopProductBundle,
+            model: ShopProductBundle,
             view: OfferViewFactory.LazyCreateShopProductBundleBadge(persistentUI.LowerBadgeContainer),
-            storeListener: storeListener);
+            store: storeListener);
 
         // This controller receives the container itself and manages its own special offer badges.
         specialOfferBadgeManagerUIController = new SpecialOfferBadgeManagerUIController(storeListener, SpecialOfferBundles, persistentUI.LowerBadgeContainer);

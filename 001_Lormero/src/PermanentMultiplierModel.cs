@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// One offer that covers every catalog item whose id starts with ITEM_PREFIX. Each item counts as

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnityEngine;
+using Lormero.Ads.Utils;
 
 public static class Persistence
 {

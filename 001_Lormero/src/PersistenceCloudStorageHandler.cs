@@ -3,6 +3,7 @@ using UnityEngine;
 using System;
 using System.IO;
 using Newtonsoft.Json;
+using Lormero.Ads.Utils;
 
 public class PersistenceCloudStorageHandler
 {

@@ -148,7 +148,7 @@ public class PopupOfferUIController : IDisposable
     {
         var bundle = model.GetRandomHardCurrencyBundle();
         var data = bundle.RewardValue;
-        var reward = new GenericRewardData(new CurrencyReward(data.Type, data.Value, data.MapId));
+        var reward = new GenericRewardData(new CurrencyReward(data.Type, data.Value, data.MapId), null);
         var product = new BundledProductModel(reward);
         
         SetupBundle(bundle, new[] { product }, bundle.RewardValue.IntValue);

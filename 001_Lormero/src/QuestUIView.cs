@@ -69,7 +69,7 @@ public class QuestUIView : ColoredFullscreenUI
 
     public void SetEpicNotificationActive(bool available)
     {
-        tabs.GetTabById((int)(QuestTabId.Epic)).SetNotificationActive(available);
+        tabs.GetTabById((int)(QuestTabId.EpicUpgrades)).SetNotificationActive(available);
     }
 
     private void HandleTabChanged(int selectedTabId)

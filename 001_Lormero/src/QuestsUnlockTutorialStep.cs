@@ -73,7 +73,7 @@ public class QuestsUnlockTutorialStep : DynamicGameContextTutorialStep
         CompanionManager.ScheduleExecution(this, x =>
         {
             x.ShowSmall(StepId, CompanionAnchor.BotLeft, lockedSpeech);
-        }, forceShow: false);
+        }, holdInstance: false);
     }
 
     public override void OnLeave()

@@ -80,6 +80,14 @@ public partial class QueueModel<TEntity> : BaseLineModel, ICollection, IQueueMod
     bool ICollection.IsSynchronized => false;
     object ICollection.SyncRoot { get; }
 
+    public QueueModel(float entityRadius) : base(new QueuePath(entityRadius))
+    {
+        path = (IQueuePath)linePath;
+        queue = new Queue<EnqueuedEntity>();
+    }
+
+    void ICollection.CopyTo(System.Array array, int index) => queue.Select(x => x.Entity).ToArray().CopyTo(array, index);
+
     public override void SetWaypoints(IPathWaypoint[] waypoints)
     {
         base.SetWaypoints(waypoints);

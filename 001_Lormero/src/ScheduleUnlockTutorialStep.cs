@@ -1,4 +1,3 @@
-using Persistence;
 using UnityEngine;
 
 /// <summary>
@@ -51,7 +50,7 @@ public class ScheduleUnlockTutorialStep : DynamicGameContextTutorialStep
         base.OnSkip();
         // Skipping marks the schedule tutorial as triggered before initializing the calendar, so
         // the calendar starts in its normal state.
-        GameSaveFile.Model.GameSessionData.SportsCalendar.WasTutorialScheduleTriggered = true;
+        Persistence.GameSaveFile.Model.GameSessionData.SportsCalendar.WasTutorialScheduleTriggered = true;
         GameSession.ActiveContext.CalendarManager.Model.Initialize();
     }
 
@@ -93,7 +92,7 @@ public class ScheduleUnlockTutorialStep : DynamicGameContextTutorialStep
         CompanionManager.ScheduleExecution(this, x =>
         {
             x.ShowSmall(StepId, CompanionAnchor.BotLeft, lockedSpeech);
-        }, forceShow: false);
+        }, holdInstance: false);
     }
 
     public override void OnLeave()

@@ -114,7 +114,7 @@ public class ShopEpicUpgradeTutorialStep : DynamicGameContextTutorialStep
         SetHardCurrencyShopButtonInteractable(false);
         // The reward amount is 25 hard currency. It is created here, so SetupShopCategory needs
         // OnStepStart to have run first.
-        FreeReward = new AbsoluteCurrency(global::GameSession.Current.Player.WalletsManager, 25, CurrencyType.Hard);
+        FreeReward = new AbsoluteCurrency(global::GameSession.Current.Player.WalletsManager, 25, CurrencyType.Hard, MapId.Invalid);
     }
 
     private void OnShopButtonClick()
@@ -386,7 +386,7 @@ public class ShopEpicUpgradeTutorialStep : DynamicGameContextTutorialStep
         CompanionManager.ScheduleExecution(this, x =>
         {
             x.ShowCustomChrisSmall(CompanionAnchor.BotLeft, lockedSpeech);
-        }, forceShow: false);
+        }, holdInstance: false);
     }
 
     public override void OnLeave()

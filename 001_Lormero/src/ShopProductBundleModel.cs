@@ -7,6 +7,9 @@ public class ShopProductBundleModel : BaseProductBundleModel, IShopProductBundle
 {
 	public const string SPECIAL_OFFER = "specialoffer";
 
+	public override string RewardText => "";
+	public override UnityEngine.Sprite Icon => ResourcesDatabase<IAPSpriteDatabase>.Instance.GetProductSprite(ProductId);
+
 	public ShopProductBundleModel(Product product, IAPData data, IInitializableStoreListener storeListener,
 		IInventoryModel inventory, IIAPProductManagerModel productManagerModel)
 		: base(product, data, storeListener, inventory, productManagerModel)

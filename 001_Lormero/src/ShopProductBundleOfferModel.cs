@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Badge offer grouping every shop bundle; it has no single IAP id, so IAPId throws.

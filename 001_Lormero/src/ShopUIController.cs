@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Main shop screen: currency exchange, hard currency packs, bundles, special offers and permanent

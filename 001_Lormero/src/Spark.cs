@@ -34,7 +34,7 @@ public class Spark
 		offset = 0f;
 		transform.localPosition = new Vector3(UnityEngine.Random.Range(bounds.rect.xMin, bounds.rect.xMax), UnityEngine.Random.Range(bounds.rect.yMin, bounds.rect.yMax));
 		transform.localRotation = Quaternion.Euler(0f, 0f, UnityEngine.Random.value * 360f);
-		transform.SetActive(active: true);
+		transform.SetActive(value: true);
 	}
 
 	public void Animate(float delta)
@@ -43,7 +43,7 @@ public class Spark
 		// can overshoot slightly.
 		if (offset >= 1f)
 		{
-			transform.SetActive(active: false);
+			transform.SetActive(value: false);
 			this.OnComplete?.Invoke(this);
 			return;
 		}

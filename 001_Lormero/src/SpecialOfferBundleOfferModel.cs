@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Like ShopProductBundleOfferModel, but limited to bundles whose id contains SPECIAL_OFFER, and it

@@ -30,7 +30,7 @@ public class TimedBoostActivation : IEquatable<TimedBoostActivation>
     public double Duration { get; private set; }
     public string FormattedDuration => IsPermanent 
         ? "∞" 
-        : TimeFormatter.Format(Duration, TimeFormatterUnit.AllUnits);
+        : TimeFormatter.Format(Duration, TimeFormatterUnit.All);
     public DateTime EndDate => StartDate + DurationSpan;
     public double TimeSpent => Math.Min((DateTime.UtcNow - StartDate).TotalSeconds, Duration);
     /// <summary>

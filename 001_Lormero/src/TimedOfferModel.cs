@@ -1,4 +1,5 @@
 using UnityEngine.Purchasing;
+using Lormero.Ads.Utils;
 
 /// <summary>
 /// Offer that comes with a badge model alongside a delay timer to dismiss

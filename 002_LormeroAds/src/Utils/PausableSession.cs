@@ -2,7 +2,7 @@ using System;
 
 namespace Lormero.Ads.Utils
 {
-    public class PausableSession : IPausableSession
+    public class PausableSession : IPausableSession, IApplicationPauseNotifier
     {
         public event Action<bool> OnPause;
 

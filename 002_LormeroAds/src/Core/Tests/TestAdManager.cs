@@ -36,6 +36,10 @@ namespace Lormero.Ads.Core.Tests
         /// </summary>
         public bool IsFail { get; set; }
 
+        public ILocalAdsAnalytics LocalAnalytics { get; private set; }
+
+        public void UpdateLocalAnalyticsInstance(ILocalAdsAnalytics localAnalytics) => LocalAnalytics = localAnalytics;
+
         public Task Initialize()
         {
             OnInitialize?.Invoke();

@@ -1,0 +1,6 @@
+/// <summary>
+/// Offer that trades one currency for another.
+/// </summary>
+public interface ICurrencyExchangeOfferModel : IProductOffer
+{
+}

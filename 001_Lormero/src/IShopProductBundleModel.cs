@@ -1,0 +1,6 @@
+/// <summary>
+/// Product bundle sold in the shop.
+/// </summary>
+public interface IShopProductBundleModel : IProductBundleIAPModel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Ad placement offered on a timed cycle of cooldowns.
+/// </summary>
+public interface ITimedAdPlacementModel : IAdPlacementModel
+{
+}

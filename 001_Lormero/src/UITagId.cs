@@ -1,0 +1,4 @@
+public static class UITagId
+{
+    public const string EssentialTutorialDisabled = "EssentialTutorialDisabled";
+}

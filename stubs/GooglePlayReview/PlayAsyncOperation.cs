@@ -1,0 +1,35 @@
+// Stands in for Google Play Core's PlayAsyncOperation (Google.Play.Common): an operation that is finished when made,
+// usable as a coroutine yield instruction.
+using System;
+
+namespace Google.Play.Common
+{
+    public struct VoidResult { }
+
+    public class PlayAsyncOperation<TResult, TError> : UnityEngine.CustomYieldInstruction
+    {
+        private readonly TResult result;
+
+        public bool IsDone => true;
+        public bool IsSuccessful { get; }
+        public TError Error { get; }
+
+        public override bool keepWaiting => !IsDone;
+
+        internal PlayAsyncOperation(TResult result, TError error, bool successful)
+        {
+            this.result = result;
+            Error = error;
+            IsSuccessful = successful;
+        }
+
+        public TResult GetResult()
+        {
+            if (!IsSuccessful)
+            {
+                throw new InvalidOperationException("GetResult called on a failed operation: " + Error);
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,179 @@
+// Stands in for the Unity engine: UnityEngine.GameObject (components, activity, scene, Find).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal SceneData sceneData;
+        internal bool activeField = true;
+        internal bool blank;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, null)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            this.sceneData = SceneManager.ActiveSceneData();
+            foreach (Type type in components ?? Type.EmptyTypes)
+            {
+                this.AddComponent(type);
+            }
+        }
+
+        // Not in any scene, like a prefab asset: it gets no messages until it is instantiated or parented into a scene.
+        internal GameObject(string name, bool rect)
+        {
+            this.objectName = name ?? "";
+            this.components.Add(rect ? new RectTransform { gameObject = this } : new Transform { gameObject = this });
+            Lifecycle.AllGameObjects.Add(this);
+        }
+
+        public Transform transform => (Transform)this.components[0];
+        public GameObject gameObject => this;
+        public bool activeSelf => this.activeField;
+        public bool activeInHierarchy => this.activeField && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
+        public int layer { get; set; }
+        public string tag { get; set; } = "Untagged";
+        public Scene scene => new Scene(this.transform.root.gameObject.sceneData);
+
+        internal bool InScene => this.transform.root.gameObject.sceneData != null;
+
+        public void SetActive(bool value)
+        {
+            if (this.activeField == value || this.destroyed)
+            {
+                return;
+            }
+            bool wasActive = this.activeInHierarchy;
+            this.activeField = value;
+            if (wasActive != this.activeInHierarchy && this.InScene)
+            {
+                Lifecycle.ActivationChanged(this, value);
+            }
+        }
+
+        public bool CompareTag(string tag) => this.tag == tag;
+
+        public T AddComponent<T>() where T : Component => (T)this.AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(Transform))
+            {
+                return null;
+            }
+            if (type == typeof(RectTransform))
+            {
+                return this.MakeRectTransform();
+            }
+            foreach (Type required in Lifecycle.RequiredComponents(type))
+            {
+                if (this.GetComponent(required) == null)
+                {
+                    this.AddComponent(required);
+                }
+            }
+            var c = (Component)Lifecycle.Create(type);
+            c.gameObject = this;
+            this.components.Add(c);
+            Lifecycle.ComponentAdded(c);
+            return c;
+        }
+
+        internal RectTransform MakeRectTransform()
+        {
+            if (this.components[0] is RectTransform rt)
+            {
+                return rt;
+            }
+            rt = new RectTransform { gameObject = this };
+            rt.TakeOver(this.transform);
+            this.components[0] = rt;
+            return rt;
+        }
+
+        public T GetComponent<T>() => (T)(object)this.GetComponent(typeof(T));
+        public Component GetComponent(Type type) =>
+            this.components.FirstOrDefault(c => type.IsInstanceOfType(c) && c.IsAlive) ?? (this.blank ? Placeholders.EngineComponent(this, type) : null);
+        public bool TryGetComponent<T>(out T component) => (component = this.GetComponent<T>()) != null;
+        public T[] GetComponents<T>() => this.components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray();
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(this.GetComponents<T>());
+        }
+        public Component[] GetComponents(Type type) => this.components.Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToArray();
+
+        public T GetComponentInChildren<T>() => this.GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => this.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public Component GetComponentInChildren(Type type) => this.GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive) => this.GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() => this.GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => this.GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
+        public void GetComponentsInChildren<T>(List<T> results) => this.GetComponentsInChildren(false, results);
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+        {
+            results.Clear();
+            results.AddRange(this.GetComponentsInChildren<T>(includeInactive));
+        }
+        public Component[] GetComponentsInChildren(Type type) => this.GetComponentsInChildren(type, false);
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            var found = new List<Component>();
+            this.Collect(type, includeInactive, found);
+            return found.ToArray();
+        }
+
+        private void Collect(Type type, bool includeInactive, List<Component> found)
+        {
+            if (!includeInactive && !this.activeInHierarchy)
+            {
+                return;
+            }
+            found.AddRange(this.GetComponents(type));
+            foreach (Transform child in this.transform.children.ToArray())
+            {
+                child.gameObject.Collect(type, includeInactive, found);
+            }
+        }
+
+        public T GetComponentInParent<T>() => this.GetComponentInParent<T>(false);
+        public T GetComponentInParent<T>(bool includeInactive) => (T)(object)this.GetComponentInParent(typeof(T), includeInactive);
+        public Component GetComponentInParent(Type type) => this.GetComponentInParent(type, false);
+        public Component GetComponentInParent(Type type, bool includeInactive) => this.GetComponentsInParent(type, includeInactive).FirstOrDefault();
+        private Component[] GetComponentsInParent(Type type, bool includeInactive)
+        {
+            var found = new List<Component>();
+            for (Transform t = this.transform; t != null; t = t.parent)
+            {
+                if (includeInactive || t.gameObject.activeInHierarchy)
+                {
+                    found.AddRange(t.gameObject.GetComponents(type));
+                }
+            }
+            return found.ToArray();
+        }
+
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in Lifecycle.AllGameObjects.ToArray())
+            {
+                if (go && go.InScene && go.activeInHierarchy && Lifecycle.MatchesPath(go.transform, name))
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+    }
+}

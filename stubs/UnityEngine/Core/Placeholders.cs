@@ -1,0 +1,86 @@
+// Stands in for the Unity engine: the blank prefabs and assets that take the place of art and prefabs the tree lacks.
+// A blank prefab (and its clones) also carries any engine component its scripts ask of it with GetComponent, as the
+// missing prefab would.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Placeholders
+    {
+        private const int MaxDepth = 3;
+
+        internal static Object Prefab(string name, Type type)
+        {
+            var root = new GameObject(name, true) { blank = true };
+            if (type == typeof(GameObject))
+            {
+                return root;
+            }
+            Component c = type == typeof(Transform) || type == typeof(RectTransform) ? root.transform : root.GetComponent(type) ?? root.AddComponent(type);
+            Fill(c, 0, new List<Type> { type });
+            return c;
+        }
+
+        private static void Fill(Component c, int depth, List<Type> chain)
+        {
+            foreach (FieldInfo f in UnityJson.SerializedFields(c.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.GetValue(c) != null || !typeof(Object).IsAssignableFrom(t))
+                {
+                    continue;
+                }
+                if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+                {
+                    if (depth >= MaxDepth || t.IsAbstract || chain.Contains(t))
+                    {
+                        continue;
+                    }
+                    var child = new GameObject(f.Name, true) { blank = true };
+                    Cloner.Attach(child.transform, c.transform);
+                    Component added = t == typeof(GameObject) ? null : t == typeof(Transform) || t == typeof(RectTransform) ? child.transform : child.AddComponent(t);
+                    f.SetValue(c, t == typeof(GameObject) ? (object)child : added);
+                    if (added != null && !(added is Transform))
+                    {
+                        chain.Add(t);
+                        Fill(added, depth + 1, chain);
+                        chain.Remove(t);
+                    }
+                }
+                else
+                {
+                    f.SetValue(c, Blank(t, f.Name));
+                }
+            }
+            UnityJson.FillDefaults(c);
+        }
+
+        internal static Component EngineComponent(GameObject go, Type type) =>
+            type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)
+                ? go.AddComponent(type) : null;
+
+        internal static Object Blank(Type type, string name)
+        {
+            if (type.IsAbstract || typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
+            {
+                return null;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                ScriptableObject so = ScriptableObject.CreateSilently(type);
+                so.name = name;
+                UnityJson.FillDefaults(so);
+                return so;
+            }
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+            {
+                return null;
+            }
+            var asset = (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
+            return asset;
+        }
+    }
+}

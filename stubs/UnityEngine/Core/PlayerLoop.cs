@@ -1,0 +1,108 @@
+// Stands in for the Unity engine: the frame driver the host and the tests use.
+// Step(seconds) runs one frame: Time, pending scene loads and resource requests, Start, Update, coroutines,
+// LateUpdate, end-of-frame coroutines, then the destroys due. Reset() tears down every object and all engine state.
+// Reset() also installs the engine's main-thread SynchronizationContext on the calling thread: call it once on the
+// host's main thread before the game starts.
+// SendApplicationPause/Focus/Quit deliver those messages; QuitRequested is set by Application.Quit.
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        public static bool QuitRequested { get; internal set; }
+
+        public static void Step(float seconds)
+        {
+            if (MainThreadContext.Current == null)
+            {
+                MainThreadContext.Install();
+            }
+            Time.Advance(seconds);
+            SceneManager.RunPending();
+            Resources.RunPending();
+            foreach (MonoBehaviour mb in Lifecycle.Behaviours.ToArray())
+            {
+                if (!mb.started && mb.isActiveAndEnabled)
+                {
+                    mb.started = true;
+                    if (Messages.Send(mb, "Start") is IEnumerator routine && mb.isActiveAndEnabled)
+                    {
+                        mb.StartCoroutine(routine);
+                    }
+                }
+            }
+            Send("Update");
+            Coroutines.Tick(false);
+            MainThreadContext.Current.Run();
+            Send("LateUpdate");
+            Coroutines.Tick(true);
+            Lifecycle.RunPendingDestroys(false);
+        }
+
+        private static void Send(string message)
+        {
+            foreach (MonoBehaviour mb in Lifecycle.Behaviours.ToArray())
+            {
+                if (mb.started && mb.isActiveAndEnabled)
+                {
+                    Messages.Send(mb, message);
+                }
+            }
+        }
+
+        public static void SendApplicationPause(bool paused)
+        {
+            SendToActive("OnApplicationPause", paused);
+            if (paused)
+            {
+                PlayerPrefs.Save();
+            }
+        }
+
+        public static void SendApplicationFocus(bool focused) => SendToActive("OnApplicationFocus", focused);
+
+        public static void SendApplicationQuit()
+        {
+            SendToActive("OnApplicationQuit", null);
+            Application.RaiseQuitting();
+            PlayerPrefs.Save();
+        }
+
+        private static void SendToActive(string message, object arg)
+        {
+            foreach (MonoBehaviour mb in Lifecycle.Behaviours.ToArray())
+            {
+                if (mb && mb.gameObject.InScene && mb.gameObject.activeInHierarchy)
+                {
+                    Messages.Send(mb, message, arg);
+                }
+            }
+        }
+
+        public static void Reset()
+        {
+            foreach (GameObject go in Lifecycle.AllGameObjects.ToArray())
+            {
+                if (go && go.transform.parent == null)
+                {
+                    Lifecycle.DestroyNow(go);
+                }
+            }
+            foreach (ScriptableObject so in Lifecycle.ScriptableObjects.ToArray())
+            {
+                Lifecycle.DestroyNow(so);
+            }
+            Lifecycle.Clear();
+            Coroutines.Clear();
+            SceneManager.Reset();
+            Resources.Reset();
+            PlayerPrefs.Reset();
+            Application.Reset();
+            Time.Reset();
+            QuitRequested = false;
+            MainThreadContext.Install();
+        }
+    }
+}

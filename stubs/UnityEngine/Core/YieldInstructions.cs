@@ -1,0 +1,141 @@
+// Stands in for the Unity engine: coroutine handles and the things a coroutine can wait for.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator root;
+        internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
+        internal object waitingFor;
+        internal float waitUntil;
+        internal int yieldFrame;
+        internal bool done;
+        internal bool atEndOfFrame;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator root)
+        {
+            this.owner = owner;
+            this.root = root;
+            this.stack.Push(root);
+        }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => this.keepWaiting;
+        public virtual void Reset()
+        {
+        }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        private float waitEnd = -1f;
+
+        public WaitForSecondsRealtime(float time) => this.waitTime = time;
+
+        public float waitTime { get; set; }
+
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (this.waitEnd < 0f)
+                {
+                    this.waitEnd = Time.realtimeSinceStartup + this.waitTime;
+                }
+                if (Time.realtimeSinceStartup < this.waitEnd)
+                {
+                    return true;
+                }
+                this.waitEnd = -1f;
+                return false;
+            }
+        }
+
+        public override void Reset() => this.waitEnd = -1f;
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
+
+        public override bool keepWaiting => !this.predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> predicate;
+
+        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
+
+        public override bool keepWaiting => this.predicate();
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        private Action<AsyncOperation> completedHandlers;
+        internal bool finished;
+        internal Action activate;
+
+        public bool isDone => this.finished;
+        public float progress => this.finished ? 1f : 0.9f;
+        public bool allowSceneActivation { get; set; } = true;
+
+        public event Action<AsyncOperation> completed
+        {
+            add
+            {
+                if (this.finished)
+                {
+                    value(this);
+                }
+                else
+                {
+                    this.completedHandlers += value;
+                }
+            }
+            remove => this.completedHandlers -= value;
+        }
+
+        internal void Finish()
+        {
+            if (this.finished)
+            {
+                return;
+            }
+            this.activate?.Invoke();
+            this.finished = true;
+            this.completedHandlers?.Invoke(this);
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object loaded;
+
+        public Object asset => this.loaded;
+    }
+}
