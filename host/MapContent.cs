@@ -43,6 +43,14 @@ namespace Lormero.Host
             var ground = new GameObject("Ground").AddComponent<MeshRenderer>();
             ground.transform.SetParent(view.GroundContainer, false);
 
+            var investorAnimator = GetField<Animator>(view.InvestorRewardsView, "animator");
+            var controller = new RuntimeAnimatorController();
+            var clip = new AnimationClip { name = "vip_boat_master_enter" };
+            SceneContent.SetField(controller, "clips", new[] { clip });
+            investorAnimator.runtimeAnimatorController = controller;
+
+            BuildEntranceMesh();
+            BuildLineMesh();
             foreach (var replaceable in root.GetComponentsInChildren<BaseMeshReplaceable>(true))
             {
                 var evolution = ScriptableObject.CreateInstance<ResourcesMapper>();
@@ -50,6 +58,50 @@ namespace Lormero.Host
                 SceneContent.SetField(replaceable, "evolution", evolution);
             }
             return view;
+        }
+
+        /// <summary>
+        /// The entrance mesh: one queue line per possible entrance queue and the express line.
+        /// </summary>
+        private static void BuildEntranceMesh()
+        {
+            var mesh = Resources.Load<GameObject>("Meshes/" + nameof(MapEntranceView)).transform;
+            if (mesh.childCount > 0)
+            {
+                return;
+            }
+            for (int i = 0; i < 8; i++)
+            {
+                Line(Resources.Load<MapEntranceQueueView>(nameof(MapEntranceQueueView)), mesh, "Queue" + i, i);
+            }
+            Line(Resources.Load<ExpressLineView>(nameof(ExpressLineView)), mesh, "ExpressLine", -1);
+        }
+
+        /// <summary>
+        /// An attraction's line mesh: its queue and its exit line, whose ground material the
+        /// exit line looks up by name.
+        /// </summary>
+        private static void BuildLineMesh()
+        {
+            var mesh = Resources.Load<GameObject>("Meshes/" + nameof(LineManagerView)).transform;
+            if (mesh.childCount > 0)
+            {
+                return;
+            }
+            Line(Resources.Load<QueueView>(nameof(QueueView)), mesh, "Queue", 0);
+            var exit = Line(Resources.Load<ExitLineView>(nameof(ExitLineView)), mesh, "ExitLine", 1);
+            var ground = SceneContent.BlankAsset(typeof(Material));
+            ground.name = "mat_line_ground";
+            GetField<MeshRenderer>(exit, "exitLineMesh").material = (Material)ground;
+        }
+
+        private static T Line<T>(T prefab, Transform mesh, string name, float z) where T : BaseLineView
+        {
+            var line = Place(prefab, mesh, name, 0);
+            line.transform.localPosition = new Vector3(0, 0, z);
+            var waypoints = Enumerable.Range(0, 3).Select(i => Point("Waypoint" + i, line.transform, -i * 2, 0).gameObject.AddComponent<PathWaypoint>()).ToArray();
+            SceneContent.SetField(line, "waypoints", waypoints);
+            return line;
         }
 
         private static T Place<T>(T prefab, Transform parent, string name, float x) where T : Component

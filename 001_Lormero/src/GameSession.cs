@@ -48,6 +48,10 @@ public class GameSession : MonoBehaviour
 	private void Awake()
 	{
 		Current = this;
+	}
+
+	private void Start()
+	{
 		this.save = Persistence.GameSaveFile.Model;
 		this.sessionData = this.save.GameSessionData;
 		this.AllGameData = this.save.GameContextsData;

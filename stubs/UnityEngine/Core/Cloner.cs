@@ -86,6 +86,7 @@ namespace UnityEngine
             };
             go.activeField = src.activeSelf;
             go.blank = src.blank;
+            go.blankChildren = src.blankChildren;
             map[src] = go;
             map[src.transform] = go.transform;
             CopyTransform(src.transform, go.transform);

@@ -12,6 +12,7 @@ namespace UnityEngine
         internal SceneData sceneData;
         internal bool activeField = true;
         internal bool blank;
+        internal bool blankChildren;
 
         public GameObject() : this("New Game Object")
         {
@@ -66,7 +67,11 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)this.AddComponent(typeof(T));
 
-        public Component AddComponent(Type type)
+        private static readonly List<Type> adding = new List<Type>();
+
+        public Component AddComponent(Type type) => this.AddComponent(type, null);
+
+        internal Component AddComponent(Type type, Action<Component> beforeAwake)
         {
             if (type == typeof(Transform))
             {
@@ -76,16 +81,19 @@ namespace UnityEngine
             {
                 return this.MakeRectTransform();
             }
+            adding.Add(type);
             foreach (Type required in Lifecycle.RequiredComponents(type))
             {
-                if (this.GetComponent(required) == null)
+                if (!this.components.Any(c => required.IsInstanceOfType(c) && c.IsAlive) && !adding.Any(required.IsAssignableFrom))
                 {
                     this.AddComponent(required);
                 }
             }
+            adding.Remove(type);
             var c = (Component)Lifecycle.Create(type);
             c.gameObject = this;
             this.components.Add(c);
+            beforeAwake?.Invoke(c);
             Lifecycle.ComponentAdded(c);
             return c;
         }
@@ -115,9 +123,10 @@ namespace UnityEngine
         public Component[] GetComponents(Type type) => this.components.Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToArray();
 
         public T GetComponentInChildren<T>() => this.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => this.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)this.GetComponentInChildren(typeof(T), includeInactive);
         public Component GetComponentInChildren(Type type) => this.GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) => this.GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+        public Component GetComponentInChildren(Type type, bool includeInactive) =>
+            this.GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (this.blankChildren ? Placeholders.Child(this, type) : null);
         public T[] GetComponentsInChildren<T>() => this.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => this.GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
         public void GetComponentsInChildren<T>(List<T> results) => this.GetComponentsInChildren(false, results);

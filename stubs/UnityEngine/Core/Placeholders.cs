@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: the blank prefabs and assets that take the place of art and prefabs the tree lacks.
-// A blank prefab (and its clones) also carries any engine component its scripts ask of it with GetComponent, as the
-// missing prefab would.
+// A blank prefab (and its clones) also carries any component its scripts ask of it with GetComponent, and, unless it
+// stands for art (a plain GameObject such as a mesh), a blank child with any component asked of it with
+// GetComponentInChildren, as the missing prefab would.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -9,11 +10,11 @@ namespace UnityEngine
 {
     internal static class Placeholders
     {
-        private const int MaxDepth = 3;
+        private const int MaxDepth = 6;
 
         internal static Object Prefab(string name, Type type)
         {
-            var root = new GameObject(name, true) { blank = true };
+            var root = new GameObject(name, true) { blank = true, blankChildren = type != typeof(GameObject) };
             if (type == typeof(GameObject))
             {
                 return root;
@@ -38,7 +39,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    var child = new GameObject(f.Name, true) { blank = true };
+                    var child = new GameObject(f.Name, true) { blank = true, blankChildren = c.gameObject.blankChildren };
                     Cloner.Attach(child.transform, c.transform);
                     Component added = t == typeof(GameObject) ? null : t == typeof(Transform) || t == typeof(RectTransform) ? child.transform : child.AddComponent(t);
                     f.SetValue(c, t == typeof(GameObject) ? (object)child : added);
@@ -57,9 +58,24 @@ namespace UnityEngine
             UnityJson.FillDefaults(c);
         }
 
+        internal static Component Child(GameObject parent, Type type)
+        {
+            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
+            {
+                return null;
+            }
+            var child = new GameObject(type.Name, true) { blank = true, blankChildren = true };
+            child.SetActive(false);
+            Cloner.Attach(child.transform, parent.transform);
+            Component added = type == typeof(RectTransform) ? child.transform : child.AddComponent(type);
+            Fill(added, 1, new List<Type> { type });
+            child.SetActive(true);
+            return added;
+        }
+
         internal static Component EngineComponent(GameObject go, Type type) =>
-            type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)
-                ? go.AddComponent(type) : null;
+            typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)
+                ? go.AddComponent(type, c => Fill(c, 1, new List<Type> { type })) : null;
 
         internal static Object Blank(Type type, string name)
         {

@@ -128,7 +128,17 @@ namespace UnityEngine
             }
             this.activate?.Invoke();
             this.finished = true;
-            this.completedHandlers?.Invoke(this);
+            foreach (Action<AsyncOperation> handler in this.completedHandlers?.GetInvocationList() ?? new Delegate[0])
+            {
+                try
+                {
+                    handler(this);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
         }
     }
 

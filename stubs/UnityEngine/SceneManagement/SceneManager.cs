@@ -99,7 +99,17 @@ namespace UnityEngine.SceneManagement
             {
                 activeSceneChanged?.Invoke(new Scene(previous), new Scene(scene));
             }
-            sceneLoaded?.Invoke(new Scene(scene), mode);
+            foreach (UnityAction<Scene, LoadSceneMode> handler in sceneLoaded?.GetInvocationList() ?? new Delegate[0])
+            {
+                try
+                {
+                    handler(new Scene(scene), mode);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
         }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));

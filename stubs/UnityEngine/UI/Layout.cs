@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.UI layout components (they hold their settings; no layout is computed).
+// Stands in for the Unity engine: UnityEngine.UI layout components (present on objects; no layout is computed).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
