@@ -96,11 +96,19 @@ namespace Lormero.Host
                     PlayerLoop.SendApplicationPause(false);
                     PlayerLoop.Step(FrameTime);
                     return null;
+                case "back":
+                    Input.Press(KeyCode.Escape);
+                    PlayerLoop.Step(FrameTime);
+                    return null;
                 case "show":
                     return Show(argument);
                 case "quit":
                     PlayerLoop.SendApplicationQuit();
-                    PlayerLoop.Step(FrameTime);
+                    for (int i = 0; i < 50; i++)
+                    {
+                        PlayerLoop.Step(FrameTime);
+                        System.Threading.Thread.Sleep(10);
+                    }
                     Quit = true;
                     return null;
                 default:

@@ -49,8 +49,13 @@ namespace Lormero.Host
             SceneContent.SetField(controller, "clips", new[] { clip });
             investorAnimator.runtimeAnimatorController = controller;
 
+            var managementCenter = view.ManagementCenter;
+            SceneContent.SetField(managementCenter, "clickable", managementCenter.GetComponent<WorldClickable>());
+
             BuildEntranceMesh();
             BuildLineMesh();
+            BuildManagementCenterUI();
+            BuildGuestReactionSprites();
             foreach (var replaceable in root.GetComponentsInChildren<BaseMeshReplaceable>(true))
             {
                 var evolution = ScriptableObject.CreateInstance<ResourcesMapper>();
@@ -95,11 +100,35 @@ namespace Lormero.Host
             GetField<MeshRenderer>(exit, "exitLineMesh").material = (Material)ground;
         }
 
+        /// <summary>
+        /// The management centre screen's tab bar: its one tab, the build tab.
+        /// </summary>
+        private static void BuildManagementCenterUI()
+        {
+            var tabSelection = GetField<TabSelectionUI>(Resources.Load<ManagementCenterUIView>(nameof(ManagementCenterUIView)), "tabSelection");
+            if (GetField<TabButtonUI[]>(tabSelection, "tabs").Length == 0)
+            {
+                SceneContent.SetField(tabSelection, "tabs", new[] { Place(Resources.Load<TabButtonUI>(nameof(TabButtonUI)), tabSelection.transform, "BuildTab", 0) });
+            }
+        }
+
+        /// <summary>
+        /// The guest reaction bubble's sprites: one blank sprite for each mood.
+        /// </summary>
+        private static void BuildGuestReactionSprites()
+        {
+            var reaction = Resources.Load<GuestReactionView>(nameof(GuestReactionView));
+            foreach (var field in new[] { "angrySprites", "happySprites", "neutralSprites" })
+            {
+                SceneContent.SetField(reaction, field, new[] { (Sprite)SceneContent.BlankAsset(typeof(Sprite)) });
+            }
+        }
+
         private static T Line<T>(T prefab, Transform mesh, string name, float z) where T : BaseLineView
         {
             var line = Place(prefab, mesh, name, 0);
             line.transform.localPosition = new Vector3(0, 0, z);
-            var waypoints = Enumerable.Range(0, 3).Select(i => Point("Waypoint" + i, line.transform, -i * 2, 0).gameObject.AddComponent<PathWaypoint>()).ToArray();
+            var waypoints = Enumerable.Range(0, 3).Select(i => Point("Waypoint" + i, line.transform, -i * 16, 0).gameObject.AddComponent<PathWaypoint>()).ToArray();
             SceneContent.SetField(line, "waypoints", waypoints);
             return line;
         }

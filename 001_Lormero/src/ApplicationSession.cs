@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Lormero.Ads.Core;
 using Lormero.Ads.Utils;
+using Lormero.RemoteConfig;
 using Lormero.Serialization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -68,6 +69,7 @@ public static class ApplicationSession
 		ZaldetroSDK.initSDK();
 
 		await Persistence.Load();
+		RemoteSettings.Fetch();
 		await Task.Run(() => RemoteGameBalanceSettings.Instance.Load());
 		IsApplicationGenuine = new AppValidator().IsAppValid;
 
@@ -95,6 +97,10 @@ public static class ApplicationSession
 	{
 		OnPause?.Invoke(paused);
 		pausableSession.Pause(paused);
+		if (!paused)
+		{
+			RemoteSettings.Fetch();
+		}
 	}
 
 	public static void Quit()

@@ -6,12 +6,11 @@ public class OpenShopButtonUIController : IDisposable
     private readonly OpenShopButton view = null;
     private readonly DefaultStoreListener model = null;
 
-    /// <summary>
-    /// Only the model is kept; the view argument is not stored and nothing is subscribed.
-    /// </summary>
     public OpenShopButtonUIController(DefaultStoreListener model, OpenShopButton view)
     {
         this.model = model;
+        this.view = view;
+        view.OnClick += OpenShopUI;
     }
 
     private void OpenShopUI()
@@ -21,6 +20,6 @@ public class OpenShopButtonUIController : IDisposable
 
     public void Dispose()
     {
-        
+        view.OnClick -= OpenShopUI;
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for Unity IAP (UnityEngine.Purchasing): the store interfaces and the headless store behind them.
 // The store has the products the game configured, priced from StandardPurchasingModule.LocalPrices. A purchase
-// answers unpaid (OnPurchaseFailed with UserCancelled) unless a test set StandardPurchasingModule.TestPaysNextPurchase.
+// answers unpaid (OnPurchaseFailed with PaymentDeclined) unless a test set StandardPurchasingModule.TestPaysNextPurchase.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -109,7 +109,7 @@ namespace UnityEngine.Purchasing
             if (!StandardPurchasingModule.TestPaysNextPurchase)
             {
                 Debug.Log($"Purchasing: {productId} not paid.");
-                listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled);
+                listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 return;
             }
             StandardPurchasingModule.TestPaysNextPurchase = false;

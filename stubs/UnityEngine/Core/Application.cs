@@ -83,10 +83,9 @@ namespace UnityEngine
 
         internal static void RaiseQuitting() => quitting?.Invoke();
 
+        // Log listeners are kept: the game's static crash handler subscribes once per process.
         internal static void Reset()
         {
-            logMessageReceived = null;
-            logMessageReceivedThreaded = null;
             quitting = null;
         }
     }

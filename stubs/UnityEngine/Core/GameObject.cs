@@ -93,6 +93,7 @@ namespace UnityEngine
             var c = (Component)Lifecycle.Create(type);
             c.gameObject = this;
             this.components.Add(c);
+            UnityJson.FillDefaults(c);
             beforeAwake?.Invoke(c);
             Lifecycle.ComponentAdded(c);
             return c;

@@ -1,7 +1,6 @@
 // Stands in for the Unity engine: the blank prefabs and assets that take the place of art and prefabs the tree lacks.
-// A blank prefab (and its clones) also carries any component its scripts ask of it with GetComponent, and, unless it
-// stands for art (a plain GameObject such as a mesh), a blank child with any component asked of it with
-// GetComponentInChildren, as the missing prefab would.
+// A blank prefab (and its clones) also carries any component its scripts ask of it with GetComponent, and a blank
+// child with any component asked of it with GetComponentInChildren, as the missing prefab would.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,7 +13,7 @@ namespace UnityEngine
 
         internal static Object Prefab(string name, Type type)
         {
-            var root = new GameObject(name, true) { blank = true, blankChildren = type != typeof(GameObject) };
+            var root = new GameObject(name, true) { blank = true, blankChildren = true };
             if (type == typeof(GameObject))
             {
                 return root;

@@ -5,6 +5,7 @@
 // host's main thread before the game starts.
 // SendApplicationPause/Focus/Quit deliver those messages; QuitRequested is set by Application.Quit.
 using System.Collections;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -39,6 +40,20 @@ namespace UnityEngine
             Send("LateUpdate");
             Coroutines.Tick(true);
             Lifecycle.RunPendingDestroys(false);
+            PaceWithWorkers();
+        }
+
+        // A frame takes real time in the engine: while thread-pool work is under way (a load the game runs with
+        // Task.Run, a file write), a frame lasts a millisecond, so that work moves on between frames as it would.
+        private static void PaceWithWorkers()
+        {
+            ThreadPool.GetAvailableThreads(out int available, out int io);
+            ThreadPool.GetMaxThreads(out int max, out io);
+            int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
+            if (busy > 0 || ThreadPool.PendingWorkItemCount > 0)
+            {
+                Thread.Sleep(1);
+            }
         }
 
         private static void Send(string message)
@@ -101,6 +116,7 @@ namespace UnityEngine
             PlayerPrefs.Reset();
             Application.Reset();
             Time.Reset();
+            Input.Reset();
             QuitRequested = false;
             MainThreadContext.Install();
         }
