@@ -56,6 +56,8 @@ namespace Lormero.Host
             BuildLineMesh();
             BuildManagementCenterUI();
             BuildGuestReactionSprites();
+            WireUpgradeButtons(Resources.Load<MapAttractionUIView>(nameof(MapAttractionUIView)));
+            WireUpgradeButtons(Resources.Load<MapEntranceUIView>(nameof(MapEntranceUIView)));
             foreach (var replaceable in root.GetComponentsInChildren<BaseMeshReplaceable>(true))
             {
                 var evolution = ScriptableObject.CreateInstance<ResourcesMapper>();
@@ -121,6 +123,17 @@ namespace Lormero.Host
             foreach (var field in new[] { "angrySprites", "happySprites", "neutralSprites" })
             {
                 SceneContent.SetField(reaction, field, new[] { (Sprite)SceneContent.BlankAsset(typeof(Sprite)) });
+            }
+        }
+
+        /// <summary>
+        /// Each upgrade element's click repeater sits on the element's own price button.
+        /// </summary>
+        private static void WireUpgradeButtons(Component screen)
+        {
+            foreach (var element in screen.GetComponentsInChildren<AttractionUpgradeElementUI>(true))
+            {
+                SceneContent.SetField(GetField<ButtonClickRepeater>(element, "clickRepeater"), "button", element.Button);
             }
         }
 

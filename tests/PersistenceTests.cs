@@ -101,13 +101,14 @@ namespace Lormero.Tests
         public void CloudSaveFromAnotherDeviceConflicts()
         {
             GameHost.Start(NewDataFolder());
-            var cloudSave = new CloudSaveModel(ApplicationSession.User, ApplicationSession.AppTrackingTransparencyManager.Model);
-            GameSaveFile conflict = null;
-            cloudSave.OnCloudSaveConflict += save => conflict = save;
             DateTime now = DateTime.UtcNow;
             GameSaveFile Save(string device, DateTime updated) => new GameSaveFile(new GameSaveModel(),
                 new GameSaveMetadata("save", now.ToBinary(), updated.ToBinary(), new() { [GameSaveMetadata.DEVICE_ID_KEY] = device }));
             Run(Persistence.Overwrite(Save("phone", now)));
+            ApplicationSession.User.SignIn();
+            var cloudSave = new CloudSaveModel(ApplicationSession.User, ApplicationSession.AppTrackingTransparencyManager.Model);
+            GameSaveFile conflict = null;
+            cloudSave.OnCloudSaveConflict += save => conflict = save;
 
             cloudSave.ValidateIncomingCloudSave(Save("phone", now.AddHours(-1)));
             Assert.Null(conflict);

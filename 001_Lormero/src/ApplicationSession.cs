@@ -69,6 +69,10 @@ public static class ApplicationSession
 		ZaldetroSDK.initSDK();
 
 		await Persistence.Load();
+		if (Settings.PlatformAutoLogin)
+		{
+			User.SignIn();
+		}
 		RemoteSettings.Fetch();
 		await Task.Run(() => RemoteGameBalanceSettings.Instance.Load());
 		IsApplicationGenuine = new AppValidator().IsAppValid;

@@ -17,8 +17,12 @@ public abstract class BaseOfferBadge : MonoBehaviour, ICoroutineRunner
         button.OnDelayedClick.AddListener(RaiseOnClick);
     }
 
+    /// <summary>
+    /// The lower badge container starts hidden, so showing a badge shows its container too.
+    /// </summary>
     public void Show()
     {
+        transform.parent.gameObject.SetActive(true);
         gameObject.SetActive(true);
     }
 

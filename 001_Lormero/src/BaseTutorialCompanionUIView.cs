@@ -38,6 +38,7 @@ public abstract class BaseTutorialCompanionUIView : MonoBehaviour, ICoroutineRun
 
     public virtual void Show(CompanionAnchor anchor)
     {
+        StopAllCoroutines();
         gameObject.SetActive(true);
         animator.enabled = true;
         animator.Play(SHOW_ANIMATION);

@@ -51,7 +51,8 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static string version { get; set; } = "1.0.0";
+        // The build's bundle version is a project setting the tree lacks: the newest save version the game migrates to.
+        public static string version { get; set; } = "1.1.0";
         public static string identifier { get; set; } = "";
         public static ApplicationInstallMode installMode => ApplicationInstallMode.Unknown;
         public static string installerName => "";

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Placeholders
     {
-        private const int MaxDepth = 6;
+        private const int MaxDepth = 8;
 
         internal static Object Prefab(string name, Type type)
         {
