@@ -56,6 +56,8 @@ namespace Lormero.Host
             BuildLineMesh();
             BuildManagementCenterUI();
             BuildGuestReactionSprites();
+            BuildCityStates();
+            WireInvestorCurrencyButton();
             WireUpgradeButtons(Resources.Load<MapAttractionUIView>(nameof(MapAttractionUIView)));
             WireUpgradeButtons(Resources.Load<MapEntranceUIView>(nameof(MapEntranceUIView)));
             foreach (var replaceable in root.GetComponentsInChildren<BaseMeshReplaceable>(true))
@@ -123,6 +125,36 @@ namespace Lormero.Host
             foreach (var field in new[] { "angrySprites", "happySprites", "neutralSprites" })
             {
                 SceneContent.SetField(reaction, field, new[] { (Sprite)SceneContent.BlankAsset(typeof(Sprite)) });
+            }
+        }
+
+        /// <summary>
+        /// A city row of the city management screen: one child for each of its four states.
+        /// </summary>
+        private static void BuildCityStates()
+        {
+            var city = GetField<CitySelectionElementUI>(Resources.Load<CityManagementUIView>(nameof(CityManagementUIView)), "cityPrefab");
+            if (city.GetComponentInChildren<CitySelectionElementUIState>(true) == null)
+            {
+                Place(Resources.Load<CitySelectionElementUIStateLocked>(nameof(CitySelectionElementUIStateLocked)), city.transform, "Locked", 0);
+                Place(Resources.Load<CitySelectionElementUIStateUnlocked>(nameof(CitySelectionElementUIStateUnlocked)), city.transform, "Unlocked", 0);
+                Place(Resources.Load<CitySelectionElementUIStateAvailable>(nameof(CitySelectionElementUIStateAvailable)), city.transform, "Available", 0);
+                Place(Resources.Load<CitySelectionElementUIStateCurrent>(nameof(CitySelectionElementUIStateCurrent)), city.transform, "Current", 0);
+            }
+        }
+
+        /// <summary>
+        /// The investor popup's secondary button is its hard-currency price button.
+        /// </summary>
+        private static void WireInvestorCurrencyButton()
+        {
+            var popup = Resources.Load<InvestorRewardsPopupUIView>(nameof(InvestorRewardsPopupUIView));
+            var currencyButton = GetField<CurrencyButtonUI>(popup, "currencyButton");
+            var secondaryButton = GetField<ButtonBehaviourUI>(popup, "secondaryButton");
+            if (secondaryButton != currencyButton)
+            {
+                secondaryButton.gameObject.SetActive(false);
+                SceneContent.SetField(popup, "secondaryButton", currencyButton);
             }
         }
 

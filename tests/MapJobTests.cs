@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Lormero;
@@ -45,7 +46,7 @@ namespace Lormero.Tests
         public static ISoftCurrencyWalletModel Wallet => GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet();
         public static HardCurrencyWallet HardWallet => GameSession.Current.Player.WalletsManager.HardCurrencyWallet;
         public static Number Spent => Wallet.TotalEarned - Wallet.Current;
-        public static void AssertSpent(Number before, Number cost)
+        internal static void AssertSpent(Number before, Number cost)
         {
             var difference = Spent - before - cost;
             Assert.True(difference < 0.001 && difference > -0.001, $"spent {Spent - before}, expected {cost}");
@@ -153,6 +154,189 @@ namespace Lormero.Tests
             Assert.Equal((2, 2), (entrance.RoundTimeLevel, entrance.QueueLevel));
             Assert.True(entrance.CurrentRoundTime < roundTime);
             AssertSpent(spent, cost);
+        }
+
+        [Fact]
+        public void GuestsQueueRideAndPayEachRoundReactAndABottleneckRaisesTheEntranceBadge()
+        {
+            var host = StartPastTutorial();
+            var map = GameContext.Current.MapManager.ActiveMap;
+            var attraction = Attraction(WorkstationId.Workstation1);
+            int rounds = 0, paid = 0, reactions = 0;
+            attraction.RoundRunner.OnRoundEnded += x => rounds++;
+            Wallet.OnEarn += (delta, source, position) => paid += source == CurrencyEarnSource.Workstation && delta == attraction.CurrentIncome ? 1 : 0;
+            map.GuestReactionModel.OnGuestReaction += (guest, reaction) => reactions++;
+
+            Assert.True(host.RunUntil(() => map.Entrance.Queues.Any(x => x.Count > 0), 20));
+            Assert.True(host.RunUntil(() => rounds >= 2, 60));
+            Assert.True(paid >= rounds);
+            Assert.True(reactions > 0);
+            Assert.True(host.RunUntil(() => GameHost.Find("EntranceBottleneckBadgeUIView(Clone)") != null, 300));
+        }
+
+        [Fact]
+        public void TheWalletsAndProductionShownFollowTheEarnings()
+        {
+            var host = StartPastTutorial();
+            var map = GameContext.Current.MapManager.ActiveMap;
+            string Text(string path) => GameHost.Find(path).GetComponent<TMPro.TMP_Text>().text;
+
+            Wallet.Earn(new Number(1000), CurrencyEarnSource.RewardedVideo);
+            HardWallet.Earn(7, CurrencyEarnSource.RewardedVideo);
+            host.Wait(0.1f);
+            Assert.Equal(new CurrencyInfo(Wallet.Current, CurrencyType.Soft, map.MapId).ToEmojiString(), Text("SoftCurrencyUIView/text"));
+            Assert.Contains(">7", Text("HardCurrencyUIView/text"));
+
+            host.Execute("tap managementCenter");
+            host.Execute("click unlockablesContainer/Workstation2/buildButton");
+            host.Wait(0.5f);
+            var perMinute = (map.CurrencyGenerationInfo.GetTotalProductionPerSecond() * 60d).ToNiceString(true, "0.00");
+            Assert.Contains($" {perMinute}/", Text("ProductionUIView/text"));
+            Assert.Equal(new CurrencyInfo(Wallet.Current, CurrencyType.Soft, map.MapId).ToEmojiString(), Text("SoftCurrencyUIView/text"));
+        }
+
+        private static GameHost StartAwayFor(TimeSpan absence) => StartPastTutorial(edit: save =>
+            save["model"]["gameContextModels"][0]["value"]["idleReward"]["lastActiveTime"] = DateTime.UtcNow - absence);
+
+        /// <summary>
+        /// The reward for the idle time at the map's production without boosts, as the calculator gives it.
+        /// </summary>
+        private static Number IdleReward(double seconds) => IdleRewardCalculator.GetIdleReward(
+            GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecondNoBoost() * GameContext.Current.IdleReward.Settings.RewardRatio,
+            seconds, new TimedBoostActivation[0], DateTimeProvider.Instance);
+
+        private static Number IdleRewardPaid(GameHost host, string button)
+        {
+            var paid = Number.Zero;
+            Wallet.OnEarn += (delta, source, position) => paid += source == CurrencyEarnSource.IdleReward ? delta : Number.Zero;
+            Assert.True(host.RunUntil(() => GameHost.Find("IdleRewardPopupUIView(Clone)") != null, 5));
+            host.Execute("click IdleRewardPopupUIView(Clone)/" + button);
+            host.Wait(1);
+            return paid;
+        }
+
+        private static void AssertAbout(Number expected, Number actual)
+        {
+            Assert.True(actual > expected * 0.999 && actual < expected * 1.001, $"{actual} is not {expected}");
+        }
+
+        [Fact]
+        public void ALongAbsenceOffersTheRewardForTheMaximumOfflineTimeAndTakingItPlainlyPaysIt()
+        {
+            var host = StartAwayFor(TimeSpan.FromHours(10));
+            var settings = GameContext.Current.IdleReward.Settings;
+            var expected = IdleReward(settings.MaxOfflineTime);
+
+            Assert.True(host.RunUntil(() => GameHost.Find("IdleRewardPopupUIView(Clone)") != null, 5));
+            Assert.Equal(new CurrencyInfo(expected, CurrencyType.Soft, GameContext.Current.Id).ToEmojiString(),
+                GameHost.Find("IdleRewardPopupUIView(Clone)/rewardText").GetComponent<TMPro.TMP_Text>().text);
+            AssertAbout(expected, IdleRewardPaid(host, "closeButton"));
+            Assert.Null(GameHost.Find("IdleRewardPopupUIView(Clone)"));
+        }
+
+        [Fact]
+        public void TakingTheIdleRewardWithTheAdMultipliesIt()
+        {
+            var host = StartAwayFor(TimeSpan.FromHours(10));
+            var settings = GameContext.Current.IdleReward.Settings;
+            AssertAbout(IdleReward(settings.MaxOfflineTime) * settings.AdMultiplier, IdleRewardPaid(host, "adButton"));
+        }
+
+        [Fact]
+        public void TakingTheIdleRewardWithHardCurrencySpendsItAndMultipliesTheReward()
+        {
+            var host = StartAwayFor(TimeSpan.FromHours(10));
+            var settings = GameContext.Current.IdleReward.Settings;
+            HardWallet.Earn(settings.CurrencyCost + 1, CurrencyEarnSource.RewardedVideo);
+            AssertAbout(IdleReward(settings.MaxOfflineTime) * settings.CurrencyMultiplier, IdleRewardPaid(host, "hcButton"));
+            Assert.Equal(1, HardWallet.Current);
+        }
+
+        [Fact]
+        public void TakingTheIdleRewardWithHardCurrencyIsRefusedWithoutIt()
+        {
+            var host = StartAwayFor(TimeSpan.FromMinutes(30));
+            Assert.Equal(Number.Zero, IdleRewardPaid(host, "hcButton"));
+            Assert.NotNull(GameHost.Find("IdleRewardPopupUIView(Clone)"));
+        }
+
+        [Fact]
+        public void AnAbsenceShorterThanTheMinimumPaysSilentlyWithoutThePopup()
+        {
+            var host = StartAwayFor(TimeSpan.FromSeconds(20));
+            host.Wait(1);
+            Assert.Null(GameHost.Find("IdleRewardPopupUIView(Clone)"));
+        }
+
+        private static void BuyEpicUpgrade(GameHost host)
+        {
+            host.Execute("tap Workstation1");
+            host.Execute("click activeUpgradesContainer/epicUpgradePrefab(Clone)");
+            host.Execute("click EpicUpgradeConfirmationUI(Clone)/button");
+            host.Wait(1);
+        }
+
+        private static void CompleteDynamicSteps(JObject save)
+        {
+            foreach (var step in save["model"]["gameSessionData"]["tutorial"]["dynamic"]["steps"])
+            {
+                step["completed"] = true;
+            }
+        }
+
+        [Fact]
+        public void AnEpicUpgradeBoughtWithHardCurrencyIsKeptAndRaisesProduction()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var host = StartPastTutorial(folder, CompleteDynamicSteps);
+            HardWallet.Earn(100, CurrencyEarnSource.RewardedVideo);
+            var upgrade = GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1);
+            var cost = upgrade.NextUpgradeCost.IntValue;
+            var production = GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond();
+
+            BuyEpicUpgrade(host);
+
+            Assert.Equal(1, upgrade.Level);
+            Assert.Equal(100 - cost, HardWallet.Current);
+            Assert.True(GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond() > production);
+            host.Execute("pause");
+            host.Wait(1);
+            GameBoot.Start(folder);
+            Assert.Equal(1, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
+        }
+
+        [Fact]
+        public void AnEpicUpgradeWithoutTheHardCurrencyIsRefused()
+        {
+            var host = StartPastTutorial(edit: CompleteDynamicSteps);
+            var production = GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond();
+
+            BuyEpicUpgrade(host);
+
+            Assert.Equal(0, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
+            Assert.Equal(production, GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond());
+        }
+
+        [Fact]
+        public void TappingAReadyTimedGeneratorPaysAndRestartsItsCooldownWhileATapDuringTheCooldownPaysNothing()
+        {
+            var host = StartPastTutorial();
+            var generator = GameContext.Current.MapManager.ActiveMap.TimedGenerators.Single();
+            var settings = RemoteTimedGeneratorSettings.Instance;
+            var paid = new List<Number>();
+            Wallet.OnEarn += (delta, source, position) => { if (source == CurrencyEarnSource.TimedGenerator) paid.Add(delta); };
+            Assert.True(host.RunUntil(() => generator.IsRewardAvailable, settings.CooldownMax + 1));
+
+            Assert.Null(host.Execute("tap TimedGenerator"));
+            Assert.Single(paid);
+            Assert.True(paid[0] > Number.Zero);
+            Assert.False(generator.IsRewardAvailable);
+
+            host.Execute("tap TimedGenerator");
+            host.Wait(5);
+            Assert.Single(paid);
+            Assert.False(generator.IsRewardAvailable);
+            Assert.True(host.RunUntil(() => generator.IsRewardAvailable, settings.CooldownMax));
         }
     }
 }

@@ -13,69 +13,28 @@ namespace Lormero.Tests
 {
     public class SystemJobTests
     {
-        private static string Shipped(string path) => File.ReadAllText(Path.Combine(Resources.RootPath, path));
-
-        private static void WriteRemoteConfig(string folder, JObject values)
-        {
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "remote-config.json"), values.ToString());
-        }
-
-        /// <summary>Remote values outlive a start, so a test that changed them fetches the shipped ones back.</summary>
-        private static void FetchShipped()
-        {
-            WriteRemoteConfig(Application.persistentDataPath, new JObject
-            {
-                ["TutorialSettings"] = JObject.Parse(Shipped("RemoteConfig/TutorialSettings.json")),
-                ["GameBalanceData"] = JObject.Parse(Shipped("Balance/game-balance.json")),
-            });
-            RemoteSettings.Fetch();
-        }
-
-        /// <summary>Starts with the tutorial skipped through remote config, as the tutorial settings allow.</summary>
-        private static GameHost StartPastTutorial()
-        {
-            var folder = GameBoot.NewDataFolder();
-            var tutorial = JObject.Parse(Shipped("RemoteConfig/TutorialSettings.json"));
-            foreach (var step in tutorial["StepSettings"])
-            {
-                step["Skip"] = true;
-            }
-            WriteRemoteConfig(folder, new JObject { ["TutorialSettings"] = tutorial });
-            var host = GameBoot.Start(folder);
-            Assert.True(host.RunUntil(() => GameSession.Current.TutorialModel.IsStepComplete(TutorialStepId.FinalExplanation), 10));
-            return host;
-        }
-
         [Fact]
         public void PauseSchedulesTheNotificationsInTheAllowedHoursAndResumeCancelsThem()
         {
-            try
-            {
-                var host = StartPastTutorial();
+            var host = OfferJobTests.StartWithTutorialDone();
 
-                host.Execute("pause");
-                var scheduled = Manager.Instance.Scheduled;
-                Assert.Contains(scheduled, n => n.Notification.id == (int)LocalNotificationType.DailyReturn);
-                Assert.All(scheduled, n => Assert.InRange(n.FireTimeUtc.ToLocalTime().Hour, 8, 21));
-                // Permissions are always held here, so the permission prompt's condition is never met.
-                Assert.Null(GameHost.Find("AskForNotificationPermissionPopupUIView(Clone)"));
+            host.Execute("pause");
+            var scheduled = Manager.Instance.Scheduled;
+            Assert.Contains(scheduled, n => n.Notification.id == (int)LocalNotificationType.DailyReturn);
+            Assert.All(scheduled, n => Assert.InRange(n.FireTimeUtc.ToLocalTime().Hour, 8, 21));
+            // Permissions are always held here, so the permission prompt's condition is never met.
+            Assert.Null(GameHost.Find("AskForNotificationPermissionPopupUIView(Clone)"));
 
-                host.Execute("resume");
-                Assert.Empty(Manager.Instance.Scheduled);
-            }
-            finally
-            {
-                FetchShipped();
-            }
+            host.Execute("resume");
+            Assert.Empty(Manager.Instance.Scheduled);
         }
 
         [Fact]
         public void NotificationsTurnedOffInTheSettingsScheduleNothingOnPause()
         {
+            var host = OfferJobTests.StartWithTutorialDone();
             try
             {
-                var host = StartPastTutorial();
                 Assert.Null(host.Execute("click SettingsButtonUIView"));
                 Assert.Null(host.Execute("click notificationToggle"));
                 host.Execute("back");
@@ -83,12 +42,12 @@ namespace Lormero.Tests
                 host.Execute("pause");
                 Assert.False(ApplicationSession.Settings.IsNotificationActive);
                 Assert.Empty(Manager.Instance.Scheduled);
+                host.Execute("resume");
             }
             finally
             {
                 // The settings are read once per process, so the next start would find them off.
                 ApplicationSession.Settings.ToggleNotification(true);
-                FetchShipped();
             }
         }
 
@@ -191,15 +150,16 @@ namespace Lormero.Tests
         [Fact]
         public void ANewRemoteBalanceFetchedOnResumeChangesTheAttractionCosts()
         {
+            var host = GameBoot.Start();
+            var attraction = GameContext.Current.MapManager.ActiveMap.Attractions.First(x => x.Id == WorkstationId.Workstation2);
+            Assert.Equal(new Number(150), attraction.BuildCost);
+            string shipped = File.ReadAllText(Path.Combine(Resources.RootPath, "Balance/game-balance.json"));
+            string remoteConfig = Path.Combine(Application.persistentDataPath, "remote-config.json");
             try
             {
-                var host = GameBoot.Start();
-                var attraction = GameContext.Current.MapManager.ActiveMap.Attractions.First(x => x.Id == WorkstationId.Workstation2);
-                Assert.Equal(new Number(150), attraction.BuildCost);
-
-                var balance = JObject.Parse(Shipped("Balance/game-balance.json"));
+                var balance = JObject.Parse(shipped);
                 balance["Maps"][0]["baseValues"][1]["buildCost"] = 300;
-                WriteRemoteConfig(Application.persistentDataPath, new JObject { ["GameBalanceData"] = balance });
+                File.WriteAllText(remoteConfig, new JObject { ["GameBalanceData"] = balance }.ToString());
                 host.Execute("pause");
                 host.Execute("resume");
 
@@ -207,7 +167,9 @@ namespace Lormero.Tests
             }
             finally
             {
-                FetchShipped();
+                // Remote values outlive a start, so the shipped balance is fetched back.
+                File.WriteAllText(remoteConfig, new JObject { ["GameBalanceData"] = JObject.Parse(shipped) }.ToString());
+                RemoteSettings.Fetch();
             }
         }
 

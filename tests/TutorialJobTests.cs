@@ -52,9 +52,33 @@ namespace Lormero.Tests
         {
             var host = GameBoot.Start();
             Assert.True(TalkUntil(host, () => At(TutorialStepId.StadiumUpgrade) && Bubble() == null));
-            output.WriteLine(host.Execute("tap Workstation1") ?? "tapped");
+            Assert.Null(host.Execute("tap Workstation1"));
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Null(host.Execute("click upgradeIncomeButton"));
+            }
+            Assert.True(TalkUntil(host, () => Main.ActiveStep.Completed && Bubble() == null));
+            Assert.Null(host.Execute("click MapAttractionUIView(Clone)/closeButton"));
+            Assert.True(TalkUntil(host, () => At(TutorialStepId.EntranceUpgrade) && Bubble() == null));
+            Assert.Null(host.Execute("tap entrance"));
+            Assert.Null(host.Execute("click upgradeRoundTimeButton"));
+            Assert.True(TalkUntil(host, () => Main.ActiveStep.Completed && Bubble() == null));
+            Assert.Null(host.Execute("click MapEntranceUIView(Clone)/closeButton"));
+            Assert.True(TalkUntil(host, () => At(TutorialStepId.TimedGenerator) && Bubble() == null));
+            Assert.Null(host.Execute("tap TimedGenerator"));
+            Assert.True(TalkUntil(host, () => At(TutorialStepId.BuildSecondStadium) && Bubble() == null));
+            Assert.Null(host.Execute("tap managementCenter"));
+            Assert.Null(host.Execute("click unlockablesContainer/Workstation2/buildButton"));
+            Assert.True(TalkUntil(host, () => At(TutorialStepId.FirstPrestige) && Bubble() == null));
+            GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(100000), CurrencyEarnSource.RewardedVideo);
+            Assert.Null(host.Execute("tap managementCenter"));
+            Assert.Null(host.Execute("click unlockablesContainer/Workstation3/buildButton"));
+            Assert.True(TalkUntil(host, () => Main.ActiveStep.Substep > 0 || GameHost.Find("OpenCityManagementButton") != null && Bubble() == null, 10));
+            output.WriteLine(host.Execute("click OpenCityManagementButton") ?? "opened");
             host.Wait(1);
-            output.WriteLine(host.Show(null));
+            output.WriteLine(host.Show("CityManagementUIView(Clone)/citiesContainer/Map1"));
+            output.WriteLine(host.Execute("click citiesContainer/Map1/Available/button") ?? "clicked");
+            Assert.True(TalkUntil(host, () => Main.Completed, 30));
         }
     }
 }

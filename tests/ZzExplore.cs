@@ -17,12 +17,13 @@ namespace Lormero.Tests
             var host = OfferJobTests.StartWithTutorialDone();
             host.Wait(1);
             var o = new System.Text.StringBuilder();
-            o.AppendLine("shop: " + host.Execute("click OpenShopButton"));
-            o.AppendLine(host.Show("permanentUpgradesCategory"));
-            o.AppendLine(host.Show("specialOfferBundleCategory"));
-            o.AppendLine("noads: " + host.Execute("click noAdsOffer"));
-            o.AppendLine(host.Show("popupsContainer"));
-            o.AppendLine(Newtonsoft.Json.JsonConvert.SerializeObject(GameSession.Current.Player.IAPData));
+            GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(100000), CurrencyEarnSource.RewardedVideo);
+            o.AppendLine("mc: " + host.Execute("tap MapView/managementCenter"));
+            o.AppendLine("build: " + host.Execute("click unlockablesContainer/Workstation2/buildButton"));
+            host.Wait(1);
+            o.AppendLine("ent: " + host.Execute("tap MapView/entrance"));
+            o.AppendLine(host.Show("MapEntranceUIView(Clone)"));
+            foreach (var q in GameContext.Current.QuestManager.Model.TrackedQuests) o.AppendLine(q.Id + " " + q.CurrentProgress + "/" + q.Goal + " " + q.IsRewardAvailable);
             File.WriteAllText("/tmp/j13/e2.txt", o + "\n-----\n" + log);
         }
     }

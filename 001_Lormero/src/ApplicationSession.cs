@@ -75,7 +75,9 @@ public static class ApplicationSession
 		}
 		RemoteSettings.Fetch();
 		await Task.Run(() => RemoteGameBalanceSettings.Instance.Load());
-		IsApplicationGenuine = new AppValidator().IsAppValid;
+		var appValidator = new AppValidator();
+		IsApplicationGenuine = appValidator.IsAppValid;
+		appValidator.SendValidationReport();
 
 		SceneManager.LoadScene(SceneNames.Main);
 	}
