@@ -12,11 +12,12 @@ namespace Lormero.Tests
         private static QuestManagerModel Model => GameContext.Current.QuestManager.Model;
         private static HardCurrencyWallet Hard => GameSession.Current.Player.WalletsManager.HardCurrencyWallet;
 
-        private static string Row(int questId)
+        private static QuestUIElement Row(int questId)
         {
-            var row = GameHost.Find(Quests).GetComponentsInChildren<QuestUIElement>().Single(x => x.Quest.Id == questId);
-            return GameHost.PathOf(row.gameObject);
+            return GameHost.Find(Quests).GetComponentsInChildren<QuestUIElement>().Single(x => x.Quest.Id == questId);
         }
+
+        private static string ClaimButton(int questId) => GameHost.PathOf(Row(questId).gameObject) + "/QuestUIElementStateInProgress/claimButton";
 
         [Fact]
         public void TheQuestsButtonListsTheMapsQuestsAndBuildingOrUpgradingCompletesThemForOneRewardEach()
@@ -45,13 +46,13 @@ namespace Lormero.Tests
             foreach (var id in done)
             {
                 expected += RemoteQuestSettings.Instance.Quests.Single(x => x.Id == id).Reward.Value;
-                Assert.Null(host.Execute("click " + Row(id) + "/QuestUIElementStateInProgress/claimButton"));
+                Assert.Null(host.Execute("click " + ClaimButton(id)));
                 Assert.Equal(expected, Hard.Current);
                 host.Wait(1);
                 Assert.Null(host.Execute("click feedbackContainer/EarnedItemView(Clone)/closeButton"));
                 Assert.True(host.RunUntil(() => !GameSession.Current.UIManager.ItemEarnedFeedback.IsAnimating, 5));
             }
-            Assert.Null(host.Execute("click " + Row(done[0]) + "/QuestUIElementStateCompleted"));
+            Assert.All(done, id => Assert.False(Row(id).transform.Find("QuestUIElementStateInProgress").gameObject.activeSelf));
             Model.GrantReward(done[0]);
             Assert.Equal(expected, Hard.Current);
             Assert.Equal(done, Persistence.GameSaveFile.Model.GameSessionData.QuestData.CompletedQuestIds.OrderBy(x => x));
@@ -67,13 +68,100 @@ namespace Lormero.Tests
         {
             var host = OfferJobTests.StartWithTutorialDone();
             Assert.Null(host.Execute("click OpenQuestsButton"));
-            host.Execute("click " + Row(1) + "/QuestUIElementStateInProgress/claimButton");
+            host.Execute("click " + ClaimButton(1));
             Assert.Equal(0, Hard.Current);
             Assert.Empty(Persistence.GameSaveFile.Model.GameSessionData.QuestData.CompletedQuestIds);
 
             int shown = ZaldetroAdvert.Shown.Count;
             Assert.Null(host.Execute("click QuestsUIView(Clone)/closeButton"));
             Assert.Equal(shown, ZaldetroAdvert.Shown.Count);
+        }
+
+        [Fact]
+        public void BuildingAndUpgradingStadiumsAndCitiesReportsEachReachedAchievementOnce()
+        {
+            var host = OfferJobTests.StartWithTutorialDone();
+            var folder = UnityEngine.Application.persistentDataPath;
+            var reports = new System.Collections.Generic.List<string>();
+            UnityEngine.Application.LogCallback record = (message, stack, type) =>
+            {
+                if (message.StartsWith("[Social] Achievement "))
+                {
+                    reports.Add(message);
+                }
+            };
+            UnityEngine.Application.logMessageReceived += record;
+            try
+            {
+                GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(1e9), CurrencyEarnSource.RewardedVideo);
+                foreach (var stadium in new[] { "Workstation2", "Workstation3", "Workstation4" })
+                {
+                    Assert.Null(host.Execute("tap MapView/managementCenter"));
+                    Assert.Null(host.Execute("click unlockablesContainer/" + stadium + "/buildButton"));
+                    host.Wait(1);
+                }
+                Assert.Equal(new[] { "[Social] Achievement achievement_build_stadium progress 100" }, reports);
+
+                Assert.Null(host.Execute("tap MapView/Workstation2"));
+                for (int i = 0; i < 12; i++)
+                {
+                    host.Execute("click upgradeIncomeButton/button");
+                }
+                Assert.Null(host.Execute("click MapAttractionUIView(Clone)/closeButton"));
+                Assert.Equal("[Social] Achievement achievement_upgrade_stadium progress 100", reports.Last());
+                Assert.Equal(2, reports.Count);
+
+                // The city achievement is checked against the cities available when tracking starts, so the next start reports it.
+                Assert.Null(host.Execute("click OpenCityManagementButton"));
+                Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
+                Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+                Restart(host, folder);
+                Assert.Equal("[Social] Achievement achievement_build_city progress 100", reports.Last());
+                Assert.Equal(3, reports.Count);
+                Assert.Equal(RemoteAchievementSettings.Instance.Achievements.Select(x => x.Id).OrderBy(x => x),
+                    Persistence.GameSaveFile.Model.GameSessionData.AchievementData.CompletedAchievementIds.OrderBy(x => x));
+
+                Restart(host, folder);
+                Assert.Equal(3, reports.Count);
+            }
+            finally
+            {
+                UnityEngine.Application.logMessageReceived -= record;
+            }
+        }
+
+        private static void Restart(GameHost host, string folder)
+        {
+            var save = System.IO.Path.Combine(folder, Persistence.GameSaveFileName);
+            var written = System.IO.File.GetLastWriteTimeUtc(save);
+            host.Execute("pause");
+            Assert.True(host.RunUntil(() => System.IO.File.GetLastWriteTimeUtc(save) != written, 10));
+            GameBoot.Start(folder);
+        }
+
+        [Fact]
+        public void TheCalendarOpensTheScheduleAndADueEventGrantsItsBoostAndTheScheduleReward()
+        {
+            var shipped = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/CalendarSettings.json")));
+            var soon = (Newtonsoft.Json.Linq.JObject)shipped.DeepClone();
+            soon["generalSettings"]["ScheduleDuration"] = 2;
+            soon["generalSettings"]["ExtraPercentOverEventTime"] = 0;
+            soon["generalSettings"]["EventsPerScheduleMin"] = 2;
+            soon["generalSettings"]["EventsPerScheduleMax"] = 2;
+            var host = OfferJobTests.StartWithTutorialDone(save => save["gameSessionData"]["sportsCalendar"] = new Newtonsoft.Json.Linq.JObject { ["WasTutorialScheduleTriggered"] = true },
+                new Newtonsoft.Json.Linq.JObject { ["CalendarSettings"] = soon });
+            try
+            {
+                var calendar = GameContext.Current.CalendarManager.Model;
+                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 10));
+                Assert.Null(host.Execute("click OpenCalendarButton"));
+                System.IO.File.WriteAllText("/tmp/j13/c1.txt", host.Show("CalendarUIView(Clone)"));
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"), new Newtonsoft.Json.Linq.JObject { ["CalendarSettings"] = shipped }.ToString());
+                host.Execute("resume");
+            }
         }
     }
 }

@@ -76,8 +76,10 @@ namespace Lormero.Tests
             Assert.True(TalkUntil(host, () => Main.ActiveStep.Substep > 0 || GameHost.Find("OpenCityManagementButton") != null && Bubble() == null, 10));
             output.WriteLine(host.Execute("click OpenCityManagementButton") ?? "opened");
             host.Wait(1);
-            output.WriteLine(host.Show("CityManagementUIView(Clone)/citiesContainer/Map1"));
-            output.WriteLine(host.Execute("click citiesContainer/Map1/Available/button") ?? "clicked");
+            host.Wait(1);
+            output.WriteLine(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton") ?? "clicked");
+            host.Wait(5);
+            foreach (var o in GameHost.AllObjects().Where(o => o.name.StartsWith("TutorialCompanion"))) output.WriteLine($"{GameHost.PathOf(o)} self {o.activeSelf} hier {o.activeInHierarchy} alive {o != null} scene {o.scene.name}");
             Assert.True(TalkUntil(host, () => Main.Completed, 30));
         }
     }

@@ -17,13 +17,11 @@ namespace Lormero.Tests
             var host = OfferJobTests.StartWithTutorialDone();
             host.Wait(1);
             var o = new System.Text.StringBuilder();
-            GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(100000), CurrencyEarnSource.RewardedVideo);
-            o.AppendLine("mc: " + host.Execute("tap MapView/managementCenter"));
-            o.AppendLine("build: " + host.Execute("click unlockablesContainer/Workstation2/buildButton"));
-            host.Wait(1);
-            o.AppendLine("ent: " + host.Execute("tap MapView/entrance"));
-            o.AppendLine(host.Show("MapEntranceUIView(Clone)"));
-            foreach (var q in GameContext.Current.QuestManager.Model.TrackedQuests) o.AppendLine(q.Id + " " + q.CurrentProgress + "/" + q.Goal + " " + q.IsRewardAvailable);
+            o.AppendLine(host.Show("OpenCalendarButton"));
+            o.AppendLine("cal: " + host.Execute("click OpenCalendarButton"));
+            o.AppendLine(host.Show("fullScreenUIContainer"));
+            var cal = GameContext.Current.CalendarManager.Model;
+            o.AppendLine(Newtonsoft.Json.JsonConvert.SerializeObject(Persistence.GameSaveFile.Model.GameSessionData.SportsCalendar));
             File.WriteAllText("/tmp/j13/e2.txt", o + "\n-----\n" + log);
         }
     }

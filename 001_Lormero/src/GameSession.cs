@@ -211,6 +211,13 @@ public class GameSession : MonoBehaviour
 	{
 		GameContext.OnGameContextInitialized -= HandleFirstGameContextInitialized;
 		this.ActiveContext?.Dispose();
+		this.NotificationPermissionManager?.Dispose();
+		this.closeGamePopupManager?.Dispose();
+		this.cloudBackupManager?.Dispose();
+		this.CloudSaveManager?.Dispose();
+		this.IAPManager?.Dispose();
+		this.TutorialModel?.Dispose();
+		this.AudioModel?.Dispose();
 		this.CameraManager?.Dispose();
 		if (Current == this)
 		{

@@ -1,4 +1,4 @@
-// Part of the UTNotifications stand-in: a notification kept by Manager until its time (for inspection).
+// Stands in for the UTNotifications plugin's record of a scheduled notification, kept by Manager until its time.
 using System;
 
 namespace UTNotifications

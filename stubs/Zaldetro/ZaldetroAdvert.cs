@@ -32,9 +32,12 @@ namespace Zaldetro.Api
 
         public static void LoadInterstitialAd() => interstitialDelegate?.Invoke(initialized ? AdEvent.AdEventLoaded : AdEvent.AdEventLoadFail);
 
-        public static bool VideoIsReady() => initialized && !showing;
+        public static bool VideoIsReady() => initialized && !Showing;
 
-        public static bool InterstitialIsReady() => initialized && !showing;
+        public static bool InterstitialIsReady() => initialized && !Showing;
+
+        // An ad still showing when the engine was torn down ended with its runner.
+        private static bool Showing => showing && runner != null;
 
         public static void ShowRewardVideo(string placement)
         {

@@ -64,8 +64,7 @@ namespace Lormero.Ads.Core
             this.settings = settings;
             this.defaultProvider = defaultProvider;
 
-            // Starts on the default provider; the factory passes null here, so every member
-            // touching adProvider throws until SetDummyProvider or SetNoAdsProvider runs.
+            // Starts on the default provider.
             adProvider = defaultProvider;
             this.localAnalytics = localAnalytics;
             this.att = att;

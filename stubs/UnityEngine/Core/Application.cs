@@ -56,8 +56,9 @@ namespace UnityEngine
         public static string identifier { get; set; } = "";
         public static ApplicationInstallMode installMode => ApplicationInstallMode.Unknown;
         public static string installerName => "";
+        // The build's tamper check cannot run here: it is unavailable, and nothing is vouched for.
         public static bool genuineCheckAvailable => false;
-        public static bool genuine => true;
+        public static bool genuine => false;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;

@@ -36,9 +36,9 @@ namespace Lormero.Ads.Core.Tests
         /// </summary>
         public bool IsFail { get; set; }
 
-        public ILocalAdsAnalytics LocalAnalytics { get; private set; }
-
-        public void UpdateLocalAnalyticsInstance(ILocalAdsAnalytics localAnalytics) => LocalAnalytics = localAnalytics;
+        public void UpdateLocalAnalyticsInstance(ILocalAdsAnalytics localAnalytics)
+        {
+        }
 
         public Task Initialize()
         {
