@@ -163,9 +163,19 @@ namespace Lormero.Host
             return handlers.Count > 0;
         }
 
+        /// <summary>
+        /// The active object at the path, at a path ending so, or of that name; "PATH#n" picks the
+        /// n-th (from 0) of several such objects, such as the entries of a list.
+        /// </summary>
         public static GameObject Find(string path)
         {
             var active = AllObjects().Where(o => o.activeInHierarchy).ToList();
+            var hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
+            {
+                var name = path.Substring(0, hash);
+                return active.Where(o => PathOf(o) == name || PathOf(o).EndsWith("/" + name) || o.name == name).ElementAtOrDefault(n);
+            }
             return active.FirstOrDefault(o => PathOf(o) == path)
                 ?? active.FirstOrDefault(o => PathOf(o).EndsWith("/" + path))
                 ?? active.FirstOrDefault(o => o.name == path);

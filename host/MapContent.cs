@@ -8,7 +8,9 @@ namespace Lormero.Host
     /// <summary>
     /// The content of a Map scene: the root MapView with blank placeholder views, one attraction per
     /// workstation of the map in the balance, the entrance, management centre, spawn points, exits
-    /// and a timed generator, laid out on a line; each mesh view evolves through a blank mesh.
+    /// and a timed generator, laid out on a line; each mesh view evolves through a blank mesh. The map's
+    /// prefabs get what their placeholders lack: lines long enough for the longest queue, the screens'
+    /// tabs and city rows, buttons wired as in the prefabs, and the guest reaction sprites.
     /// </summary>
     public static class MapContent
     {

@@ -157,9 +157,16 @@ namespace Lormero.Tests
         }
 
         [Fact]
-        public void GuestsQueueRideAndPayEachRoundReactAndABottleneckRaisesTheEntranceBadge()
+        public void AfterTheTutorialsStartStepGuestsQueueRideAndPayEachRoundAndReact()
         {
-            var host = StartPastTutorial();
+            var host = GameBoot.Start();
+            var tutorial = GameSession.Current.TutorialModel;
+            for (int i = 0; i < 40 && !tutorial.IsStepComplete(TutorialStepId.Start); i++)
+            {
+                host.Execute("click nextButton");
+                host.Wait(1);
+            }
+            Assert.True(tutorial.IsStepComplete(TutorialStepId.Start));
             var map = GameContext.Current.MapManager.ActiveMap;
             var attraction = Attraction(WorkstationId.Workstation1);
             int rounds = 0, paid = 0, reactions = 0;
@@ -168,10 +175,22 @@ namespace Lormero.Tests
             map.GuestReactionModel.OnGuestReaction += (guest, reaction) => reactions++;
 
             Assert.True(host.RunUntil(() => map.Entrance.Queues.Any(x => x.Count > 0), 20));
-            Assert.True(host.RunUntil(() => rounds >= 2, 60));
+            Assert.True(host.RunUntil(() => rounds >= 2 && reactions > 0, 60));
+            Assert.True(map.GuestGenerator.Guests.Count > 1);
             Assert.True(paid >= rounds);
-            Assert.True(reactions > 0);
-            Assert.True(host.RunUntil(() => GameHost.Find("EntranceBottleneckBadgeUIView(Clone)") != null, 300));
+        }
+
+        [Fact]
+        public void AnEntranceBottleneckRaisesItsBadge()
+        {
+            var host = StartPastTutorial();
+            var entrance = GameContext.Current.MapManager.ActiveMap.Entrance;
+            var bottleneck = false;
+            entrance.OnBottleneckDetected += () => bottleneck = true;
+
+            Assert.True(host.RunUntil(() => bottleneck, 300));
+            host.Wait(0.5f);
+            Assert.NotNull(GameHost.Find("EntranceBottleneckBadgeUIView(Clone)"));
         }
 
         [Fact]
@@ -187,9 +206,11 @@ namespace Lormero.Tests
             Assert.Equal(new CurrencyInfo(Wallet.Current, CurrencyType.Soft, map.MapId).ToEmojiString(), Text("SoftCurrencyUIView/text"));
             Assert.Contains(">7", Text("HardCurrencyUIView/text"));
 
+            var shownProduction = Text("ProductionUIView/text");
             host.Execute("tap managementCenter");
             host.Execute("click unlockablesContainer/Workstation2/buildButton");
             host.Wait(0.5f);
+            Assert.NotEqual(shownProduction, Text("ProductionUIView/text"));
             var perMinute = (map.CurrencyGenerationInfo.GetTotalProductionPerSecond() * 60d).ToNiceString(true, "0.00");
             Assert.Contains($" {perMinute}/", Text("ProductionUIView/text"));
             Assert.Equal(new CurrencyInfo(Wallet.Current, CurrencyType.Soft, map.MapId).ToEmojiString(), Text("SoftCurrencyUIView/text"));

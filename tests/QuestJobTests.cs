@@ -48,6 +48,12 @@ namespace Lormero.Tests
                 expected += RemoteQuestSettings.Instance.Quests.Single(x => x.Id == id).Reward.Value;
                 Assert.Null(host.Execute("click " + ClaimButton(id)));
                 Assert.Equal(expected, Hard.Current);
+                // While the reward is being shown, another claim is ignored.
+                if (id != done.Last())
+                {
+                    host.Execute("click " + ClaimButton(done.Last()));
+                    Assert.Equal(expected, Hard.Current);
+                }
                 host.Wait(1);
                 Assert.Null(host.Execute("click feedbackContainer/EarnedItemView(Clone)/closeButton"));
                 Assert.True(host.RunUntil(() => !GameSession.Current.UIManager.ItemEarnedFeedback.IsAnimating, 5));
@@ -139,28 +145,104 @@ namespace Lormero.Tests
             GameBoot.Start(folder);
         }
 
-        [Fact]
-        public void TheCalendarOpensTheScheduleAndADueEventGrantsItsBoostAndTheScheduleReward()
+        /// <summary>
+        /// Starts with a remote calendar config whose schedules put their two events within two seconds.
+        /// </summary>
+        private static GameHost StartWithSoonCalendarEvents(out Newtonsoft.Json.Linq.JObject shipped)
         {
-            var shipped = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/CalendarSettings.json")));
+            shipped = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/CalendarSettings.json")));
             var soon = (Newtonsoft.Json.Linq.JObject)shipped.DeepClone();
             soon["generalSettings"]["ScheduleDuration"] = 2;
             soon["generalSettings"]["ExtraPercentOverEventTime"] = 0;
             soon["generalSettings"]["EventsPerScheduleMin"] = 2;
             soon["generalSettings"]["EventsPerScheduleMax"] = 2;
-            var host = OfferJobTests.StartWithTutorialDone(save => save["gameSessionData"]["sportsCalendar"] = new Newtonsoft.Json.Linq.JObject { ["WasTutorialScheduleTriggered"] = true },
+            return OfferJobTests.StartWithTutorialDone(save => save["gameSessionData"]["sportsCalendar"] = new Newtonsoft.Json.Linq.JObject { ["WasTutorialScheduleTriggered"] = true },
                 new Newtonsoft.Json.Linq.JObject { ["CalendarSettings"] = soon });
+        }
+
+        /// <summary>
+        /// Presses the accept button of the event's row (the rows follow the schedule's order and share one name).
+        /// </summary>
+        private static void PressEvent(GameHost host, ICalendarEventModel calendarEvent)
+        {
+            int index = System.Array.IndexOf(GameContext.Current.CalendarManager.Model.ActiveSchedule.Events, calendarEvent);
+            var row = GameHost.Find("CalendarUIView(Clone)/scheduleView/eventsContainer").GetComponentsInChildren<CalendarEventUIView>()[index];
+            row.transform.Find("interactButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            host.Wait(0.1f);
+        }
+
+        private static void RestoreCalendarConfig(GameHost host, Newtonsoft.Json.Linq.JObject shipped)
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"), new Newtonsoft.Json.Linq.JObject { ["CalendarSettings"] = shipped }.ToString());
+            host.Execute("resume");
+        }
+
+        [Fact]
+        public void TheCalendarOpensTheScheduleAndADueEventGrantsItsBoostAndTheScheduleReward()
+        {
+            var host = StartWithSoonCalendarEvents(out var shipped);
             try
             {
                 var calendar = GameContext.Current.CalendarManager.Model;
-                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 10));
+                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 300));
                 Assert.Null(host.Execute("click OpenCalendarButton"));
-                System.IO.File.WriteAllText("/tmp/j13/c1.txt", host.Show("CalendarUIView(Clone)"));
+                Assert.Equal(calendar.ActiveSchedule.Events.Length, GameHost.Find("CalendarUIView(Clone)/scheduleView/eventsContainer").GetComponentsInChildren<CalendarEventUIView>().Length);
+
+                var due = calendar.ActiveSchedule.Events.First(x => x.Available);
+                PressEvent(host, due);
+                Assert.True(due.BoostActive);
+                var boosts = Persistence.GameSaveFile.Model.GameSessionData.TimedBoostManagerData;
+                var boost = boosts.ActiveIncomeBoosts.Concat(boosts.ActiveRoundTimeBoosts).Concat(boosts.ActiveGuestRateBoosts).Single();
+                Assert.Equal((due.MapId, due.WorkstationId, due.BoostMultiplier), (boost.MapId, boost.WorkstationId, boost.Multiplier));
+                Assert.InRange(boost.Duration, due.BoostDuration - 1, due.BoostDuration);
+                Assert.Equal(calendar.ActiveSchedule.HardCurrencyReward, Hard.Current);
+
+                // The reward is paid once a schedule: the next event accepted pays nothing more.
+                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 300));
+                PressEvent(host, calendar.ActiveSchedule.Events.First(x => x.Available));
+                Assert.True(calendar.ActiveSchedule.Events.All(x => x.BoostTriggered));
+                Assert.Equal(calendar.ActiveSchedule.HardCurrencyReward, Hard.Current);
             }
             finally
             {
-                System.IO.File.WriteAllText(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"), new Newtonsoft.Json.Linq.JObject { ["CalendarSettings"] = shipped }.ToString());
-                host.Execute("resume");
+                RestoreCalendarConfig(host, shipped);
+            }
+        }
+
+        [Fact]
+        public void AcceptingAnEventOfAnotherMapSwitchesToThatMap()
+        {
+            var host = StartWithSoonCalendarEvents(out var shipped);
+            try
+            {
+                GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(1e6), CurrencyEarnSource.RewardedVideo);
+                foreach (var stadium in new[] { "Workstation2", "Workstation3", "Workstation4" })
+                {
+                    host.Execute("tap MapView/managementCenter");
+                    Assert.Null(host.Execute("click unlockablesContainer/" + stadium + "/buildButton"));
+                    host.Wait(1);
+                }
+                Assert.Null(host.Execute("click OpenCityManagementButton"));
+                Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
+                Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+                Assert.All(GameContext.Current.CalendarManager.Model.ActiveSchedule.Events, x => Assert.Equal(MapId.Map1, x.MapId));
+
+                Assert.Null(host.Execute("click OpenCityManagementButton"));
+                Assert.Null(host.Execute("click citiesContainer/Map0/Available/button"));
+                Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map0 && GameContext.Current.Initialized, 30));
+
+                var calendar = GameContext.Current.CalendarManager.Model;
+                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 300));
+                var due = calendar.ActiveSchedule.Events.First(x => x.Available);
+                Assert.Null(host.Execute("click OpenCalendarButton"));
+                PressEvent(host, due);
+                Assert.True(due.BoostActive);
+                Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+                Assert.Equal(MapId.Map1, GameSession.Current.ActiveMapId);
+            }
+            finally
+            {
+                RestoreCalendarConfig(host, shipped);
             }
         }
     }
