@@ -67,6 +67,7 @@ namespace Lormero.Tests
             Assert.Null(host.Execute("click QuestsUIView(Clone)/closeButton"));
             Assert.Equal(shown + 1, ZaldetroAdvert.Shown.Count);
             Assert.Equal("interstitial", ZaldetroAdvert.Shown.Last());
+            Assert.True(host.RunUntil(() => ZaldetroAdvert.InterstitialIsReady(), ZaldetroAdvert.AdSeconds + 1));
         }
 
         [Fact]

@@ -44,6 +44,7 @@ public class GameSession : MonoBehaviour
 	private AchievementManager achievementManager;
 	private CloseGamePopupManager closeGamePopupManager;
 	private float unsavedPlayTime;
+	private bool migrationFeedbackInitialized;
 
 	private void Awake()
 	{
@@ -83,7 +84,6 @@ public class GameSession : MonoBehaviour
 		this.LocalNotificationManager = new LocalNotificationManager();
 		this.ReviewManager = new ReviewManager(this.Analytics);
 
-		GameContext.OnGameContextInitialized += HandleFirstGameContextInitialized;
 		ChangeGameContext(this.AllGameData.Count == 0 ? MapId.Invalid : this.sessionData.ActiveMapId);
 
 		this.IAPManager = new IAPManager(this.save.PlayerModel.IAPData, this.sessionData.NoAdsData,
@@ -95,8 +95,6 @@ public class GameSession : MonoBehaviour
 		this.CloudSaveManager = new CloudSaveManager(this.UIManager.PersistentUI, att);
 		this.cloudBackupManager = new CloudBackupManager();
 		ApplicationSession.AppTrackingTransparencyManager.InitializeView();
-		this.achievementManager = new AchievementManager(this.sessionData);
-		this.achievementManager.Initialize();
 		this.closeGamePopupManager = new CloseGamePopupManager();
 		this.IAPManager.OfferManager.DailyReward.Initialize();
 
@@ -104,12 +102,6 @@ public class GameSession : MonoBehaviour
 		this.TutorialModel.Initialize();
 		this.NotificationPermissionManager = new NotificationPermissionManager(this.sessionData.NotificationPermissionData);
 		this.LocalNotificationManager.Initialize();
-	}
-
-	private void HandleFirstGameContextInitialized()
-	{
-		GameContext.OnGameContextInitialized -= HandleFirstGameContextInitialized;
-		new MigrationFeedbackManager().Initialize();
 	}
 
 	public void ChangeGameContext(MapId id)
@@ -127,6 +119,9 @@ public class GameSession : MonoBehaviour
 		var mapManager = new MapManager(this.AllGameData, data, this.Player.WalletsManager,
 			ApplicationSession.AppTrackingTransparencyManager.Model);
 		context.SetMapManager(mapManager);
+		this.achievementManager?.Dispose();
+		this.achievementManager = new AchievementManager(this.sessionData);
+		this.achievementManager.Initialize();
 
 		this.sessionData.ActiveMapId = data.Id;
 		data.UpdateWorkstations(this.Balance.GetMap(data.Id).Workstations.Select(x => x.Id).ToList());
@@ -173,6 +168,11 @@ public class GameSession : MonoBehaviour
 
 		context.CompleteInitialization(idleReward, adPlacements, questManager, nonStackableUIController);
 		idleReward.Show();
+		if (!this.migrationFeedbackInitialized)
+		{
+			this.migrationFeedbackInitialized = true;
+			new MigrationFeedbackManager().Initialize();
+		}
 	}
 
 	private void Update()
@@ -209,8 +209,8 @@ public class GameSession : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		GameContext.OnGameContextInitialized -= HandleFirstGameContextInitialized;
 		this.ActiveContext?.Dispose();
+		this.achievementManager?.Dispose();
 		this.NotificationPermissionManager?.Dispose();
 		this.closeGamePopupManager?.Dispose();
 		this.cloudBackupManager?.Dispose();

@@ -1,5 +1,5 @@
 // Stands in for the Balaso App Tracking Transparency plugin (iOS). No one is asked: a request answers at once with
-// TrackingAuthorizationStatus, which becomes DENIED when still undetermined (a test may set it first).
+// DENIED.
 using System;
 
 namespace Balaso
@@ -10,15 +10,6 @@ namespace Balaso
 
         public static event Action<AuthorizationStatus> OnAuthorizationRequestDone;
 
-        public static AuthorizationStatus TrackingAuthorizationStatus { get; set; } = AuthorizationStatus.NOT_DETERMINED;
-
-        public static void RequestTrackingAuthorization()
-        {
-            if (TrackingAuthorizationStatus == AuthorizationStatus.NOT_DETERMINED)
-            {
-                TrackingAuthorizationStatus = AuthorizationStatus.DENIED;
-            }
-            OnAuthorizationRequestDone?.Invoke(TrackingAuthorizationStatus);
-        }
+        public static void RequestTrackingAuthorization() => OnAuthorizationRequestDone?.Invoke(AuthorizationStatus.DENIED);
     }
 }

@@ -10,22 +10,22 @@ namespace Google.Play.Common
     {
         private readonly TResult result;
 
-        public bool IsDone => true;
-        public bool IsSuccessful { get; }
+        private readonly bool successful;
+
         public TError Error { get; }
 
-        public override bool keepWaiting => !IsDone;
+        public override bool keepWaiting => false;
 
         internal PlayAsyncOperation(TResult result, TError error, bool successful)
         {
             this.result = result;
             Error = error;
-            IsSuccessful = successful;
+            this.successful = successful;
         }
 
         public TResult GetResult()
         {
-            if (!IsSuccessful)
+            if (!this.successful)
             {
                 throw new InvalidOperationException("GetResult called on a failed operation: " + Error);
             }

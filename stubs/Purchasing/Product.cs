@@ -7,28 +7,19 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; }
-        public string storeSpecificId { get; }
-        public ProductType type { get; }
 
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
-        {
-            this.id = id;
-            this.storeSpecificId = storeSpecificId;
-            this.type = type;
-        }
+        public ProductDefinition(string id, string storeSpecificId, ProductType type) => this.id = id;
     }
 
     public class ProductMetadata
     {
         public string localizedPriceString { get; }
         public decimal localizedPrice { get; }
-        public string isoCurrencyCode { get; }
 
-        public ProductMetadata(string priceString, decimal price, string currencyCode)
+        internal ProductMetadata(string priceString, decimal price)
         {
             localizedPriceString = priceString;
             localizedPrice = price;
-            isoCurrencyCode = currencyCode;
         }
     }
 

@@ -39,10 +39,8 @@ namespace UnityEngine.Purchasing
     {
         private static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
 
-        /// <summary>Price of each product id in the local store; products not listed cost DefaultPrice.</summary>
+        /// <summary>Price of each product id in the local store; products not listed cost 0.99 USD.</summary>
         public static readonly Dictionary<string, decimal> LocalPrices = new Dictionary<string, decimal>();
-        public static decimal DefaultPrice = 0.99m;
-        public static string CurrencyCode = "USD";
         /// <summary>Set by a test: the next purchase is paid (ProcessPurchase with a receipt). Resets after one purchase.</summary>
         public static bool TestPaysNextPurchase;
         /// <summary>Every product the game confirmed with ConfirmPendingPurchase, in order.</summary>
@@ -82,6 +80,8 @@ namespace UnityEngine.Purchasing
 
     internal class LocalStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
+        private const decimal DefaultPrice = 0.99m;
+        private const string CurrencyCode = "USD";
         private readonly IStoreListener listener;
         private int transactions;
 
@@ -92,9 +92,9 @@ namespace UnityEngine.Purchasing
             this.listener = listener;
             products = new ProductCollection(definitions.Select(d =>
             {
-                decimal price = StandardPurchasingModule.LocalPrices.TryGetValue(d.id, out var p) ? p : StandardPurchasingModule.DefaultPrice;
-                string text = price.ToString("0.00", CultureInfo.InvariantCulture) + " " + StandardPurchasingModule.CurrencyCode;
-                return new Product(d, new ProductMetadata(text, price, StandardPurchasingModule.CurrencyCode));
+                decimal price = StandardPurchasingModule.LocalPrices.TryGetValue(d.id, out var p) ? p : DefaultPrice;
+                string text = price.ToString("0.00", CultureInfo.InvariantCulture) + " " + CurrencyCode;
+                return new Product(d, new ProductMetadata(text, price));
             }));
         }
 

@@ -9,7 +9,7 @@ namespace SRF.Service
     [AttributeUsage(AttributeTargets.Class)]
     public class ServiceAttribute : Attribute
     {
-        public Type ServiceType { get; }
+        internal Type ServiceType { get; }
 
         public ServiceAttribute(Type serviceType) => ServiceType = serviceType;
     }
@@ -34,10 +34,8 @@ namespace SRF.Service
                 return null;
             }
             T created = (T)Activator.CreateInstance(implementation);
-            RegisterService<T>(created);
+            services[typeof(T)] = created;
             return created;
         }
-
-        public static void RegisterService<T>(object service) where T : class => services[typeof(T)] = service;
     }
 }

@@ -17,8 +17,6 @@ namespace UTNotifications
 
         /// <summary>The notifications waiting to be shown, one per id.</summary>
         public readonly List<ScheduledNotification> Scheduled = new List<ScheduledNotification>();
-        /// <summary>Whether the user allows notifications (a test may change it).</summary>
-        public bool Allowed = true;
         public int Badge { get; private set; }
         public bool Initialized { get; private set; }
 
@@ -43,6 +41,6 @@ namespace UTNotifications
             Debug.Log("UTNotifications: all notifications cancelled.");
         }
 
-        public bool NotificationsAllowed() => Allowed;
+        public bool NotificationsAllowed() => true;
     }
 }

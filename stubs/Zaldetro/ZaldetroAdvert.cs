@@ -13,7 +13,7 @@ namespace Zaldetro.Api
         public delegate void RewardVideoDelegate(AdEvent adEvent, bool rewarded);
         public delegate void InterstitialDelegate(AdEvent adEvent);
 
-        public static float AdSeconds = 3f;
+        public const float AdSeconds = 3f;
         public static readonly List<string> Shown = new List<string>();
 
         private static RewardVideoDelegate rewardVideoDelegate;

@@ -1,13 +1,11 @@
-// Stands in for the Zaldetro SDK's analytics: nothing is sent; every call is kept in ZaldetroAnalytics.Events
-// (e.g. "Event test_event") and logged when logging is on.
-using System.Collections.Generic;
+// Stands in for the Zaldetro SDK's analytics: nothing is sent; every call is logged (e.g. "Event test_event")
+// when logging is on.
 using UnityEngine;
 
 namespace Zaldetro.Analytics
 {
     public static class ZaldetroAnalytics
     {
-        public static readonly List<string> Events = new List<string>();
         private static bool logEnabled;
 
         public static void SetLogEnabled(bool enabled) => logEnabled = enabled;
@@ -23,11 +21,9 @@ namespace Zaldetro.Analytics
 
         private static void Record(string call, string value)
         {
-            string entry = value.Length == 0 ? call : call + " " + value;
-            Events.Add(entry);
             if (logEnabled)
             {
-                Debug.Log("ZaldetroAnalytics: " + entry);
+                Debug.Log("ZaldetroAnalytics: " + (value.Length == 0 ? call : call + " " + value));
             }
         }
     }

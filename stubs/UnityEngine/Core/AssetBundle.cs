@@ -16,8 +16,6 @@ namespace UnityEngine
             Resources.Enqueue(request);
             return request;
         }
-
-        public void Unload(bool unloadAllLoadedObjects) => Destroy(this);
     }
 
     public class AssetBundleCreateRequest : AsyncOperation

@@ -120,11 +120,7 @@ namespace UnityEngine
         {
             if (from is RectTransform a && to is RectTransform b)
             {
-                b.anchorMin = a.anchorMin;
-                b.anchorMax = a.anchorMax;
-                b.pivot = a.pivot;
-                b.sizeDelta = a.sizeDelta;
-                b.anchoredPosition3D = a.anchoredPosition3D;
+                b.CopyLayout(a);
             }
             else
             {

@@ -15,8 +15,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(LogType.Log, message, null);
-        public static void Log(object message, Object context) => Write(LogType.Log, message, null);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args), null);
         public static void LogWarning(object message) => Write(LogType.Warning, message, null);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, null);
         public static void LogError(object message) => Write(LogType.Error, message, null);
@@ -24,22 +22,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception exception, Object context) =>
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString());
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, "Assertion failed", null);
-            }
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write(LogType.Assert, message, null);
-            }
-        }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true)
         {

@@ -63,7 +63,6 @@ namespace UnityEngine
         internal TextAsset(byte[] bytes) => this.data = bytes;
 
         public string text => Encoding.UTF8.GetString(this.data);
-        public byte[] bytes => this.data;
         public override string ToString() => this.text;
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.GameObject (components, activity, scene, Find).
+// Stands in for the Unity engine: UnityEngine.GameObject (components, activity, scene membership).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,12 +40,10 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)this.components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => this.activeField;
         public bool activeInHierarchy => this.activeField && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
         public int layer { get; set; }
-        public string tag { get; set; } = "Untagged";
-        public Scene scene => new Scene(this.transform.root.gameObject.sceneData);
+        internal string tag { get; set; } = "Untagged";
 
         internal bool InScene => this.transform.root.gameObject.sceneData != null;
 
@@ -62,8 +60,6 @@ namespace UnityEngine
                 Lifecycle.ActivationChanged(this, value);
             }
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public T AddComponent<T>() where T : Component => (T)this.AddComponent(typeof(T));
 
@@ -112,32 +108,18 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)this.GetComponent(typeof(T));
-        public Component GetComponent(Type type) =>
+        internal Component GetComponent(Type type) =>
             this.components.FirstOrDefault(c => type.IsInstanceOfType(c) && c.IsAlive) ?? (this.blank ? Placeholders.EngineComponent(this, type) : null);
-        public bool TryGetComponent<T>(out T component) => (component = this.GetComponent<T>()) != null;
-        public T[] GetComponents<T>() => this.components.Where(c => c is T && c.IsAlive).Cast<T>().ToArray();
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(this.GetComponents<T>());
-        }
-        public Component[] GetComponents(Type type) => this.components.Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToArray();
+        internal bool TryGetComponent<T>(out T component) => (component = this.GetComponent<T>()) != null;
+        internal Component[] GetComponents(Type type) => this.components.Where(c => type.IsInstanceOfType(c) && c.IsAlive).ToArray();
 
         public T GetComponentInChildren<T>() => this.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)this.GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type) => this.GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) =>
+        internal Component GetComponentInChildren(Type type, bool includeInactive) =>
             this.GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (this.blankChildren ? Placeholders.Child(this, type) : null);
         public T[] GetComponentsInChildren<T>() => this.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => this.GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-        public void GetComponentsInChildren<T>(List<T> results) => this.GetComponentsInChildren(false, results);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(this.GetComponentsInChildren<T>(includeInactive));
-        }
-        public Component[] GetComponentsInChildren(Type type) => this.GetComponentsInChildren(type, false);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        internal Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var found = new List<Component>();
             this.Collect(type, includeInactive, found);
@@ -157,10 +139,7 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>() => this.GetComponentInParent<T>(false);
-        public T GetComponentInParent<T>(bool includeInactive) => (T)(object)this.GetComponentInParent(typeof(T), includeInactive);
-        public Component GetComponentInParent(Type type) => this.GetComponentInParent(type, false);
-        public Component GetComponentInParent(Type type, bool includeInactive) => this.GetComponentsInParent(type, includeInactive).FirstOrDefault();
+        internal T GetComponentInParent<T>() => (T)(object)this.GetComponentsInParent(typeof(T), false).FirstOrDefault();
         private Component[] GetComponentsInParent(Type type, bool includeInactive)
         {
             var found = new List<Component>();
@@ -172,18 +151,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Lifecycle.AllGameObjects.ToArray())
-            {
-                if (go && go.InScene && go.activeInHierarchy && Lifecycle.MatchesPath(go.transform, name))
-                {
-                    return go;
-                }
-            }
-            return null;
         }
     }
 }

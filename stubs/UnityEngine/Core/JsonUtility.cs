@@ -25,13 +25,5 @@ namespace UnityEngine
             }
             return JsonConvert.DeserializeObject(json, type, UnityJson.Settings);
         }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (!string.IsNullOrEmpty(json))
-            {
-                UnityJson.Populate(json, objectToOverwrite);
-            }
-        }
     }
 }

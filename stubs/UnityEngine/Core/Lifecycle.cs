@@ -32,20 +32,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool MatchesPath(Transform t, string path)
-        {
-            bool rooted = path.StartsWith("/");
-            string[] parts = path.Trim('/').Split('/');
-            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
-            {
-                if (t == null || t.name != parts[i])
-                {
-                    return false;
-                }
-            }
-            return !rooted || t == null;
-        }
-
         internal static void ComponentAdded(Component c)
         {
             if (c is MonoBehaviour mb)

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.MonoBehaviour (coroutines, print).
+// Stands in for the Unity engine: UnityEngine.MonoBehaviour (coroutines).
 using System.Collections;
 
 namespace UnityEngine
@@ -14,7 +14,5 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, routine);
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
         public void StopAllCoroutines() => Coroutines.StopAll(this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

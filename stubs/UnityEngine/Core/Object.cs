@@ -17,7 +17,7 @@ namespace UnityEngine
         internal virtual string Name { get => this.objectName; set => this.objectName = value ?? ""; }
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() => this.instanceId;
+        internal int GetInstanceID() => this.instanceId;
         public override int GetHashCode() => this.instanceId;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !this.IsAlive;
         public override string ToString() => this.IsAlive ? $"{this.name} ({this.GetType().FullName})" : "null";

@@ -1,7 +1,8 @@
 // Stands in for the Unity engine: the blank prefabs and assets that take the place of art and prefabs the tree lacks.
 // A blank prefab (and its clones) also carries any component its scripts ask of it with GetComponent, and a blank
 // child with any component asked of it with GetComponentInChildren, as the missing prefab would; not one of a type the
-// game loads as a prefab of its own (Resources.Load<T>), since the game makes those at run time.
+// game loads as a prefab of its own (Resources.Load<T>), since the game makes those at run time. A serialized list of
+// element views holds one blank element.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@
 // LateUpdate, end-of-frame coroutines, then the destroys due. Reset() tears down every object and all engine state.
 // Reset() also installs the engine's main-thread SynchronizationContext on the calling thread: call it once on the
 // host's main thread before the game starts.
-// SendApplicationPause/Focus/Quit deliver those messages; QuitRequested is set by Application.Quit.
+// SendApplicationPause/Quit deliver those messages.
 using System.Collections;
 using System.Threading;
 using UnityEngine.SceneManagement;
@@ -12,8 +12,6 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        public static bool QuitRequested { get; internal set; }
-
         public static void Step(float seconds)
         {
             if (MainThreadContext.Current == null)
@@ -76,12 +74,9 @@ namespace UnityEngine
             }
         }
 
-        public static void SendApplicationFocus(bool focused) => SendToActive("OnApplicationFocus", focused);
-
         public static void SendApplicationQuit()
         {
             SendToActive("OnApplicationQuit", null);
-            Application.RaiseQuitting();
             PlayerPrefs.Save();
         }
 
@@ -114,10 +109,8 @@ namespace UnityEngine
             SceneManager.Reset();
             Resources.Reset();
             PlayerPrefs.Reset();
-            Application.Reset();
             Time.Reset();
             Input.Reset();
-            QuitRequested = false;
             MainThreadContext.Install();
         }
     }

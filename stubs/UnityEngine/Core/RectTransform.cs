@@ -22,10 +22,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 anchorMin { get => this.anchorMinValue; set => this.anchorMinValue = value; }
-        public Vector2 anchorMax { get => this.anchorMaxValue; set => this.anchorMaxValue = value; }
         public Vector2 pivot { get => this.pivotValue; set => this.pivotValue = value; }
-        public Vector2 sizeDelta { get => this.size; set => this.size = value; }
 
         public override Vector3 localPosition
         {
@@ -42,16 +39,6 @@ namespace UnityEngine
         }
 
         public Vector2 anchoredPosition { get => this.anchored; set => this.anchored = value; }
-
-        public Vector3 anchoredPosition3D
-        {
-            get => new Vector3(this.anchored.x, this.anchored.y, this.z);
-            set
-            {
-                this.anchored = value;
-                this.z = value.z;
-            }
-        }
 
         public Rect rect
         {
@@ -73,15 +60,14 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMax
+        internal void CopyLayout(RectTransform from)
         {
-            get => this.anchoredPosition + Vector2.Scale(this.size, Vector2.one - this.pivotValue);
-            set
-            {
-                Vector2 delta = value - this.offsetMax;
-                this.size += delta;
-                this.anchoredPosition += Vector2.Scale(delta, this.pivotValue);
-            }
+            this.anchorMinValue = from.anchorMinValue;
+            this.anchorMaxValue = from.anchorMaxValue;
+            this.pivotValue = from.pivotValue;
+            this.size = from.size;
+            this.anchored = from.anchored;
+            this.z = from.z;
         }
 
         private void GetLocalCorners(Vector3[] corners)

@@ -29,20 +29,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-
-        public static Object[] LoadAll(string path, Type type)
-        {
-            string dir = Find(path);
-            if (dir == null || !Directory.Exists(dir))
-            {
-                return new Object[0];
-            }
-            return Directory.GetFiles(dir).Where(f => Extensions.Contains(Path.GetExtension(f))).OrderBy(f => f, StringComparer.Ordinal)
-                .Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'), type)).Where(a => a != null).ToArray();
-        }
-
         public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
 
@@ -55,13 +41,6 @@ namespace UnityEngine
         }
 
         internal static void Enqueue(AsyncOperation op) => pending.Add(op);
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Finish();
-            return op;
-        }
 
         internal static void RunPending()
         {

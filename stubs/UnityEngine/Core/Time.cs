@@ -5,28 +5,21 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
-        public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        internal static int frameCount { get; private set; }
 
         internal static void Advance(float seconds)
         {
             frameCount++;
             unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
-            deltaTime = seconds * timeScale;
+            deltaTime = seconds;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            time = deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
-            timeScale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 }

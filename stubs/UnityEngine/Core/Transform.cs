@@ -24,7 +24,7 @@ namespace UnityEngine
         }
 
         public Transform parent { get => this.parentTransform; set => this.SetParent(value, true); }
-        public Transform root => this.parentTransform == null ? this : this.parentTransform.root;
+        internal Transform root => this.parentTransform == null ? this : this.parentTransform.root;
         public int childCount => this.children.Count;
 
         public virtual Vector3 localPosition { get => this.localPos; set => this.localPos = value; }
@@ -44,13 +44,8 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => this.rotation.eulerAngles; set => this.rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => this.localRot.eulerAngles; set => this.localRotation = Quaternion.Euler(value); }
 
         public Vector3 lossyScale => this.parentTransform == null ? this.localScl : Vector3.Scale(this.parentTransform.lossyScale, this.localScl);
-
-        public Vector3 forward { get => this.rotation * Vector3.forward; set => this.rotation = Quaternion.LookRotation(value); }
-        public Vector3 right { get => this.rotation * Vector3.right; set => this.rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => this.rotation * Vector3.up; set => this.rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
         public void SetParent(Transform p) => this.SetParent(p, true);
 
@@ -126,7 +121,7 @@ namespace UnityEngine
         public Transform GetChild(int index) => this.children[index];
         public int GetSiblingIndex() => this.parentTransform == null ? this.RootSiblings().IndexOf(this) : this.parentTransform.children.IndexOf(this);
 
-        public void SetSiblingIndex(int index)
+        private void SetSiblingIndex(int index)
         {
             if (this.parentTransform == null)
             {
@@ -158,45 +153,12 @@ namespace UnityEngine
             return current;
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in this.children.ToArray())
-            {
-                c.SetParent(null, true);
-            }
-        }
-
         public IEnumerator GetEnumerator() => this.children.ToList().GetEnumerator();
 
-        public void Translate(Vector3 translation) => this.Translate(translation, Space.Self);
-        public void Translate(float x, float y, float z) => this.Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) => this.Translate(new Vector3(x, y, z), relativeTo);
         public void Translate(Vector3 translation, Space relativeTo) =>
             this.position += relativeTo == Space.World ? translation : this.TransformDirection(translation);
-        public void Translate(Vector3 translation, Transform relativeTo) =>
-            this.position += relativeTo == null ? translation : relativeTo.TransformDirection(translation);
 
-        public void Rotate(Vector3 eulers) => this.Rotate(eulers, Space.Self);
-        public void Rotate(float x, float y, float z) => this.Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                this.localRotation = this.localRot * q;
-            }
-            else
-            {
-                this.rotation = q * this.rotation;
-            }
-        }
-        public void Rotate(Vector3 axis, float angle) => this.Rotate(axis, angle, Space.Self);
-        public void Rotate(Vector3 axis, float angle, Space relativeTo) =>
-            this.rotation = relativeTo == Space.Self ? this.rotation * Quaternion.AngleAxis(angle, axis) : Quaternion.AngleAxis(angle, axis) * this.rotation;
-
-        public void LookAt(Transform target) => this.LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => this.LookAt(target.position, worldUp);
-        public void LookAt(Vector3 worldPosition) => this.LookAt(worldPosition, Vector3.up);
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             Vector3 dir = worldPosition - this.position;
@@ -206,22 +168,18 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = this.localPosition + this.localRot * Vector3.Scale(this.localScl, p);
             return this.parentTransform == null ? local : this.parentTransform.TransformPoint(local);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) => this.TransformPoint(new Vector3(x, y, z));
-
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = this.parentTransform == null ? p : this.parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(this.localRot) * (local - this.localPosition);
             return new Vector3(Div(v.x, this.localScl.x), Div(v.y, this.localScl.y), Div(v.z, this.localScl.z));
         }
-
-        public Vector3 InverseTransformPoint(float x, float y, float z) => this.InverseTransformPoint(new Vector3(x, y, z));
-        public Vector3 TransformDirection(Vector3 d) => this.rotation * d;
+        private Vector3 TransformDirection(Vector3 d) => this.rotation * d;
     }
 }

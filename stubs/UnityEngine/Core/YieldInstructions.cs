@@ -48,34 +48,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private float waitEnd = -1f;
-
-        public WaitForSecondsRealtime(float time) => this.waitTime = time;
-
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (this.waitEnd < 0f)
-                {
-                    this.waitEnd = Time.realtimeSinceStartup + this.waitTime;
-                }
-                if (Time.realtimeSinceStartup < this.waitEnd)
-                {
-                    return true;
-                }
-                this.waitEnd = -1f;
-                return false;
-            }
-        }
-
-        public override void Reset() => this.waitEnd = -1f;
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         private readonly Func<bool> predicate;
@@ -83,15 +55,6 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
 
         public override bool keepWaiting => !this.predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
-
-        public override bool keepWaiting => this.predicate();
     }
 
     public class AsyncOperation : YieldInstruction
@@ -102,7 +65,6 @@ namespace UnityEngine
 
         public bool isDone => this.finished;
         public float progress => this.finished ? 1f : 0.9f;
-        public bool allowSceneActivation { get; set; } = true;
 
         public event Action<AsyncOperation> completed
         {

@@ -1,12 +1,12 @@
 // Stands in for the Unity engine: UnityEngine.EventSystems (event system, input modules, pointer data, handler interfaces).
-// Headless there is no pointer: a host clicks an object by calling ExecuteEvents.Execute(target, data, ExecuteEvents.pointerClickHandler).
+// Headless there is no pointer: a host clicks an object by calling OnPointerClick on its IPointerClickHandler components.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive() => this.isActiveAndEnabled;
+        internal bool IsActive() => this.isActiveAndEnabled;
 
         protected virtual void Awake()
         {
@@ -84,34 +84,5 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler
     {
         void OnPointerUp(PointerEventData eventData);
-    }
-
-    public static class ExecuteEvents
-    {
-        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
-
-        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick((PointerEventData)d);
-        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown((PointerEventData)d);
-        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp((PointerEventData)d);
-
-        // Calls the handler on every active and enabled component of the target that implements it.
-        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
-        {
-            if (target == null || !target.activeInHierarchy)
-            {
-                return false;
-            }
-            bool handled = false;
-            foreach (T handler in target.GetComponents<T>())
-            {
-                if (handler is Behaviour b && !b.isActiveAndEnabled)
-                {
-                    continue;
-                }
-                functor(handler, eventData);
-                handled = true;
-            }
-            return handled;
-        }
     }
 }

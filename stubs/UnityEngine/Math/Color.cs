@@ -38,7 +38,7 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
-        // Reads "#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA" or one of Unity's colour names.
+        // Reads "#RGB", "#RGBA", "#RRGGBB" or "#RRGGBBAA".
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(0f, 0f, 0f, 1f);
@@ -48,8 +48,7 @@ namespace UnityEngine
             }
             if (htmlString[0] != '#')
             {
-                var hex = NamedColor(htmlString.ToLowerInvariant());
-                return hex != null && TryParseHtmlString(hex, out color);
+                return false;
             }
             var s = htmlString.Substring(1);
             if (s.Length == 3 || s.Length == 4)
@@ -78,15 +77,5 @@ namespace UnityEngine
             Color32 c = color;
             return $"{c.r:X2}{c.g:X2}{c.b:X2}";
         }
-
-        private static string NamedColor(string name) => name switch
-        {
-            "red" => "#FF0000", "cyan" => "#00FFFF", "blue" => "#0000FF", "darkblue" => "#0000A0",
-            "lightblue" => "#ADD8E6", "purple" => "#800080", "yellow" => "#FFFF00", "lime" => "#00FF00",
-            "fuchsia" => "#FF00FF", "white" => "#FFFFFF", "silver" => "#C0C0C0", "grey" => "#808080",
-            "black" => "#000000", "orange" => "#FFA500", "brown" => "#A52A2A", "maroon" => "#800000",
-            "green" => "#008000", "olive" => "#808000", "navy" => "#000080", "teal" => "#008080",
-            "aqua" => "#00FFFF", "magenta" => "#FF00FF", _ => null,
-        };
     }
 }

@@ -7,10 +7,10 @@ namespace UnityEngine
     public struct Rect
     {
         public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
-        public Vector2 min => new Vector2(x, y);
-        public Vector2 size => new Vector2(width, height);
+        internal Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        internal Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
+        internal Vector2 min => new Vector2(x, y);
+        internal Vector2 size => new Vector2(width, height);
         public float xMin => x;
         public float yMin => y;
         public float xMax => x + width;
@@ -38,9 +38,9 @@ namespace UnityEngine
     public struct Ray
     {
         private Vector3 dir;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get => dir; set => dir = value.normalized; }
+        internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
+        internal Vector3 origin { get; }
+        internal Vector3 direction => dir;
         public Vector3 GetPoint(float distance) => origin + dir * distance;
     }
 
@@ -52,8 +52,8 @@ namespace UnityEngine
             distance = -Vector3.Dot(normal, inPoint);
         }
 
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
+        private Vector3 normal { get; }
+        private float distance { get; }
 
         public bool Raycast(Ray ray, out float enter)
         {

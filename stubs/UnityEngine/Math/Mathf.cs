@@ -5,9 +5,8 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
+        internal const float Deg2Rad = (float)Math.PI / 180f;
+        internal const float Rad2Deg = 180f / (float)Math.PI;
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
@@ -26,9 +25,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
-
-        public static void InitState(int seed) => random = new System.Random(seed);
+        private static readonly System.Random random = new System.Random();
 
         public static float value => (float)random.NextDouble();
 

@@ -7,36 +7,15 @@ namespace UnityEngine
     public struct Quaternion
     {
         public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        private static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             var n = axis.normalized;
             double half = angle * Math.PI / 360.0;
             float s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
-        }
-
-        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
-        {
-            var f = fromDirection.normalized;
-            var t = toDirection.normalized;
-            float d = Math.Clamp(Vector3.Dot(f, t), -1f, 1f);
-            var axis = Vector3.Cross(f, t);
-            if (axis.sqrMagnitude < 1E-12f)
-            {
-                if (d > 0f)
-                {
-                    return identity;
-                }
-                axis = Vector3.Cross(f, Vector3.right);
-                if (axis.sqrMagnitude < 1E-12f)
-                {
-                    axis = Vector3.Cross(f, Vector3.up);
-                }
-            }
-            return AngleAxis((float)(Math.Acos(d) * Mathf.Rad2Deg), axis);
         }
 
         public static Quaternion Euler(float x, float y, float z) =>
@@ -103,7 +82,7 @@ namespace UnityEngine
             return new Quaternion((m02 + m20) / s, (m12 + m21) / s, s / 4f, (m10 - m01) / s);
         }
 
-        public static Quaternion Inverse(Quaternion q)
+        internal static Quaternion Inverse(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
             return n > 0f ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : identity;

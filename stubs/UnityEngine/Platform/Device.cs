@@ -9,16 +9,10 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; private set; } = 1080;
-        public static int height { get; private set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
         public static Rect safeArea => new Rect(0f, 0f, width, height);
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
     }
 
     public static class SleepTimeout

@@ -15,7 +15,6 @@ namespace UnityEngine.SceneManagement
         private static int nextHandle = 1;
         internal readonly int handle = nextHandle++;
         internal string name;
-        internal int buildIndex;
         internal bool loaded;
     }
 
@@ -27,11 +26,8 @@ namespace UnityEngine.SceneManagement
 
         internal SceneData Data => this.data;
         public string name => this.data?.name;
-        public int buildIndex => this.data?.buildIndex ?? -1;
-        public int handle => this.data?.handle ?? 0;
         public bool isLoaded => this.data != null && this.data.loaded;
 
-        public bool IsValid() => this.data != null;
         public GameObject[] GetRootGameObjects() => this.Roots().ToArray();
 
         public void GetRootGameObjects(List<GameObject> rootGameObjects)
@@ -46,9 +42,7 @@ namespace UnityEngine.SceneManagement
             return d == null ? Enumerable.Empty<GameObject>() : Lifecycle.AllGameObjects.Where(g => g && g.transform.parent == null && g.sceneData == d);
         }
 
-        public static bool operator ==(Scene a, Scene b) => a.data == b.data;
-        public static bool operator !=(Scene a, Scene b) => a.data != b.data;
         public override bool Equals(object other) => other is Scene s && s.data == this.data;
-        public override int GetHashCode() => this.handle;
+        public override int GetHashCode() => this.data?.handle ?? 0;
     }
 }

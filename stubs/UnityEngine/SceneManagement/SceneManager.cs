@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         private static readonly List<SceneData> scenes = new List<SceneData>();
-        private static readonly List<string> buildNames = new List<string>();
         private static readonly List<Action> pending = new List<Action>();
         private static SceneData active;
         private static SceneData dontDestroy;
@@ -19,13 +18,7 @@ namespace UnityEngine.SceneManagement
         public static Action<Scene> SceneContentProvider;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount => scenes.Count;
-
-        public static Scene GetActiveScene() => new Scene(ActiveSceneData());
-        public static Scene GetSceneAt(int index) => new Scene(scenes[index]);
         public static Scene GetSceneByName(string name) => new Scene(scenes.LastOrDefault(s => s.name == name));
 
         public static bool SetActiveScene(Scene scene)
@@ -34,38 +27,17 @@ namespace UnityEngine.SceneManagement
             {
                 return false;
             }
-            SetActive(scene.Data, true);
+            active = scene.Data;
             return true;
         }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName, mode);
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            if (!buildNames.Contains(sceneName))
-            {
-                buildNames.Add(sceneName);
-            }
-            var scene = new SceneData { name = sceneName, buildIndex = buildNames.IndexOf(sceneName) };
+            var scene = new SceneData { name = sceneName };
             scenes.Add(scene);
-            var op = new AsyncOperation();
-            op.activate = () => Load(scene, mode);
-            pending.Add(() => Activate(op));
-            return op;
-        }
-
-        private static void Activate(AsyncOperation op)
-        {
-            if (op.allowSceneActivation)
-            {
-                op.Finish();
-            }
-            else
-            {
-                pending.Add(() => Activate(op));
-            }
+            pending.Add(() => Load(scene, mode));
         }
 
         private static void Load(SceneData scene, LoadSceneMode mode)
@@ -94,10 +66,6 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Additive && previous != null && previous.loaded && scenes.Contains(previous))
             {
                 active = previous;
-            }
-            else if (previous != scene)
-            {
-                activeSceneChanged?.Invoke(new Scene(previous), new Scene(scene));
             }
             foreach (UnityAction<Scene, LoadSceneMode> handler in sceneLoaded?.GetInvocationList() ?? new Delegate[0])
             {
@@ -139,18 +107,7 @@ namespace UnityEngine.SceneManagement
             scene.loaded = false;
             if (active == scene)
             {
-                SetActive(scenes.FirstOrDefault(s => s.loaded), true);
-            }
-            sceneUnloaded?.Invoke(new Scene(scene));
-        }
-
-        private static void SetActive(SceneData scene, bool notify)
-        {
-            SceneData previous = active;
-            active = scene;
-            if (notify && previous != scene)
-            {
-                activeSceneChanged?.Invoke(new Scene(previous), new Scene(scene));
+                active = scenes.FirstOrDefault(s => s.loaded);
             }
         }
 
@@ -158,7 +115,7 @@ namespace UnityEngine.SceneManagement
         {
             if (active == null)
             {
-                active = new SceneData { name = "", buildIndex = -1, loaded = true };
+                active = new SceneData { name = "", loaded = true };
                 scenes.Add(active);
             }
             return active;
@@ -166,7 +123,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void MoveToDontDestroyOnLoad(GameObject root)
         {
-            dontDestroy = dontDestroy ?? new SceneData { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true };
+            dontDestroy = dontDestroy ?? new SceneData { name = "DontDestroyOnLoad", loaded = true };
             root.sceneData = dontDestroy;
         }
 
@@ -187,8 +144,6 @@ namespace UnityEngine.SceneManagement
             active = null;
             dontDestroy = null;
             sceneLoaded = null;
-            sceneUnloaded = null;
-            activeSceneChanged = null;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual bool IsInteractable() => this.m_Interactable;
+        internal bool IsInteractable() => this.m_Interactable;
     }
 
     public class Button : Selectable, IPointerClickHandler
