@@ -8,7 +8,6 @@ namespace UnityEngine.Purchasing.Security
     {
         string productID { get; }
         string transactionID { get; }
-        DateTime purchaseDate { get; }
     }
 
     public class IAPSecurityException : Exception

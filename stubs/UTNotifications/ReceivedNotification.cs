@@ -12,7 +12,7 @@ namespace UTNotifications
         public readonly string notificationProfile;
         public readonly int badgeNumber;
 
-        public ReceivedNotification(string title, string text, int id, IDictionary<string, string> userData, string notificationProfile, int badgeNumber)
+        internal ReceivedNotification(string title, string text, int id, IDictionary<string, string> userData, string notificationProfile, int badgeNumber)
         {
             this.title = title;
             this.text = text;

@@ -8,7 +8,7 @@ namespace UTNotifications
         public readonly DateTime FireTimeUtc;
         public readonly ReceivedNotification Notification;
 
-        public ScheduledNotification(DateTime fireTimeUtc, ReceivedNotification notification)
+        internal ScheduledNotification(DateTime fireTimeUtc, ReceivedNotification notification)
         {
             FireTimeUtc = fireTimeUtc;
             Notification = notification;

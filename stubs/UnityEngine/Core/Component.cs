@@ -1,6 +1,4 @@
 // Stands in for the Unity engine: UnityEngine.Component (the link to its GameObject, GetComponent* forwarding).
-using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -39,11 +39,6 @@ namespace UnityEngine
         public RuntimeInitializeLoadType loadType { get; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
-    }
-
     public interface ISerializationCallbackReceiver
     {
         void OnBeforeSerialize();

@@ -6,11 +6,6 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, UnityJson.Settings);
-
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
         public static object FromJson(string json, Type type)

@@ -38,7 +38,7 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 position { get; set; }
+        internal Vector2 position { get; set; }
         public GameObject pointerEnter { get; set; }
     }
 

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Mathf, Random (seedable), LayerMask.
+// Stands in for the Unity engine: Mathf, Random, LayerMask.
 using System;
 
 namespace UnityEngine
