@@ -1,22 +1,28 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using Lormero.Host;
 using Newtonsoft.Json.Linq;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Lormero.Tests
 {
     public class SaveJobTests
     {
-        private readonly ITestOutputHelper output;
-
-        public SaveJobTests(ITestOutputHelper output) => this.output = output;
-
         private static ISoftCurrencyWalletModel Wallet => GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet();
 
-        private static double SavedWallet(string file) =>
-            (double)JObject.Parse(File.ReadAllText(file)).SelectToken("model.playerModel.softCurrencyWallets[0].value.current");
+        private static double SavedWallet(string file)
+        {
+            try
+            {
+                return (double)JObject.Parse(File.ReadAllText(file)).SelectToken("model.playerModel.softCurrencyWallets[0].value.current");
+            }
+            catch (Exception e) when (e is IOException || e is Newtonsoft.Json.JsonReaderException)
+            {
+                return double.NaN;
+            }
+        }
 
         private static bool Showing(string path) => GameHost.Find(path) != null;
 
@@ -105,6 +111,20 @@ namespace Lormero.Tests
             Assert.False(GameSession.Current.TutorialModel.Completed);
         }
 
+        /// <summary>
+        /// Starts as a new process would, with the cloud lock free: a session of this process torn down
+        /// in the middle of an upload leaves it held.
+        /// </summary>
+        private static GameHost StartCloud(string folder = null)
+        {
+            var semaphore = (SemaphoreSlim)typeof(CloudPersistence).GetField("semaphore", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            if (semaphore.CurrentCount == 0)
+            {
+                semaphore.Release();
+            }
+            return GameBoot.Start(folder);
+        }
+
         private static string CloudFile(string folder) => Path.Combine(folder, "Cloud", "CloudSave.json");
 
         /// <summary>
@@ -114,10 +134,11 @@ namespace Lormero.Tests
         private static string ConflictingSaves()
         {
             var folder = GameBoot.NewDataFolder();
-            var host = GameBoot.Start(folder);
+            var host = StartCloud(folder);
             Wallet.Earn(new Number(250), CurrencyEarnSource.RewardedVideo);
             host.Execute("pause");
-            Assert.True(host.RunUntil(() => File.Exists(CloudFile(folder)), 5));
+            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 350, 10));
+            host.Wait(1);
             var file = Path.Combine(folder, Persistence.GameSaveFileName);
             var save = JObject.Parse(File.ReadAllText(file));
             save.SelectToken("model.playerModel.softCurrencyWallets[0].value")["current"] = 999.0;
@@ -125,24 +146,101 @@ namespace Lormero.Tests
             return folder;
         }
 
+        /// <summary>Runs the action with the game's log written into the returned text.</summary>
+        private static string Logged(Action action)
+        {
+            var log = new StringWriter();
+            var error = Console.Error;
+            Console.SetError(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+            return log.ToString();
+        }
+
         [Fact]
-        public void ScratchCloud()
+        public void AFlushUploadsTheSaveToTheLocalCloudFileOfTheSignedInPlayer()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var host = StartCloud(folder);
+            Assert.Equal(AuthState.Connected, ApplicationSession.User.FirebaseAuthState);
+            Wallet.Earn(new Number(250), CurrencyEarnSource.RewardedVideo);
+            host.Execute("pause");
+            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 350, 10));
+        }
+
+        [Fact]
+        public void TakingTheCloudSaveInAConflictReloadsTheSessionOnItAfterABackup()
         {
             var folder = ConflictingSaves();
-            Assert.Equal(350, SavedWallet(CloudFile(folder)));
-            var host = GameBoot.Start(folder);
-            output.WriteLine($"auth {ApplicationSession.User.FirebaseAuthState} pending {GameSession.Current.CloudSaveManager.Model.HasPendingConflict} cache {ApplicationSession.User.CloudPersistence?.GetLatestSaveAsyncUnsafe().Result?.Model.PlayerModel.SoftCurrencyWallets[0].Current}");
-            var t = ApplicationSession.User.CloudPersistence.GetLatestSaveAsync(false);
-            output.WriteLine($"meta {Persistence.GameSaveFile.Metadata == null} fb {ApplicationSession.Firebase.Auth.ConnectedPlatform} done {t.Wait(2000)} {t.Result?.Model.PlayerModel.SoftCurrencyWallets[0].Current}");
-            host.Wait(3);
-            output.WriteLine($"auth {ApplicationSession.User.FirebaseAuthState} pending {GameSession.Current.CloudSaveManager.Model.HasPendingConflict}");
-            output.WriteLine(host.Show("cloudSaveConflictContainer"));
-            output.WriteLine(host.Execute("click CloudSaveUIView(Clone)/cloudSaveInfo") ?? "ok");
+            GameSession session = null;
+            var log = Logged(() =>
+            {
+                var host = StartCloud(folder);
+                session = GameSession.Current;
+                Assert.True(host.RunUntil(() => GameHost.Find("CloudSaveUIView(Clone)") != null, 10));
+                Assert.Equal("<sprite name=Soft0>350.00", GameHost.Find("CloudSaveUIView(Clone)/cloudSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
+                Assert.Equal("<sprite name=Soft0>999.00", GameHost.Find("CloudSaveUIView(Clone)/localSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
+                Assert.Null(host.Execute("click CloudSaveUIView(Clone)/cloudSaveInfo"));
+                host.Wait(0.5f);
+                Assert.Null(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton"));
+                Assert.True(host.RunUntil(() => GameSession.Current != session && GameContext.Current?.Initialized == true, 10));
+            });
+            Assert.Equal(new Number(350), Wallet.Current);
+            Assert.Equal(350, SavedWallet(Path.Combine(folder, Persistence.GameSaveFileName)));
+            Assert.Contains("Save backup uploaded successfully!", log);
+        }
+
+        [Fact]
+        public void KeepingTheLocalSaveInAConflictUploadsIt()
+        {
+            var folder = ConflictingSaves();
+            var host = StartCloud(folder);
+            var session = GameSession.Current;
+            Assert.True(host.RunUntil(() => GameHost.Find("CloudSaveUIView(Clone)") != null, 10));
+            Assert.Null(host.Execute("click CloudSaveUIView(Clone)/localSaveInfo"));
+            host.Wait(0.5f);
+            Assert.Null(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton"));
+            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 999, 10));
+            Assert.Null(GameHost.Find("CloudSaveUIView(Clone)"));
+            Assert.Same(session, GameSession.Current);
+            Assert.Equal(new Number(999), Wallet.Current);
+        }
+
+        [Fact]
+        public void APurchaseThatDoesNotCompleteIsNotBackedUp()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var host = StartCloud(folder);
+            host.Execute("pause");
             host.Wait(1);
-            output.WriteLine(host.Show("CloudSaveConfirmationUIView(Clone)"));
-            output.WriteLine(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton") ?? "ok");
-            host.Wait(3);
-            output.WriteLine($"wallet {Wallet.Current} local {SavedWallet(Path.Combine(folder, Persistence.GameSaveFileName))}");
+            var file = Path.Combine(folder, Persistence.GameSaveFileName);
+            var save = JObject.Parse(File.ReadAllText(file));
+            save.SelectToken("model.gameSessionData.tutorial.main")["completed"] = true;
+            File.WriteAllText(file, save.ToString());
+            Directory.Delete(Path.Combine(folder, "Cloud"), true);
+
+            const string product = "fullScreenUIContainer/ShopUIView(Clone)/hardCurrencyIAPCategory/productsContainer/hardCurrencyIAPPrefab(Clone)";
+            var log = Logged(() =>
+            {
+                host = StartCloud(folder);
+                host.Wait(1);
+                Assert.Null(host.Execute("click OpenShopButton"));
+                Assert.Null(host.Execute("click " + product));
+                host.Wait(1);
+                Assert.Null(host.Execute("click IAPPurchaseErrorPopupUIView(Clone)/button"));
+                UnityEngine.Purchasing.StandardPurchasingModule.TestPaysNextPurchase = true;
+                Assert.Null(host.Execute("click " + product));
+                host.Wait(1);
+            });
+            Assert.Contains("PaymentDeclined", log);
+            Assert.Contains("SignatureInvalid", log);
+            Assert.DoesNotContain("Save backup", log);
         }
     }
 }

@@ -76,8 +76,10 @@ namespace Lormero.Tests
             Assert.Null(host.Execute("click OpenCityManagementButton"));
             host.Wait(1);
             Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
+            Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 10));
+            // The cities helper asked for the companion while the prestige step held it; its speech waited until now.
+            Assert.Contains(GameHost.Find("TutorialCompanionSmallUIView").GetComponentsInChildren<TMPro.TMP_Text>(), x => x.text == "Main/tutorial_helper_cities_screen");
             Assert.True(TalkUntil(host, () => Main.Completed, 30));
-            Assert.Equal(MapId.Map1, GameContext.Current.Id);
 
             host.Execute("pause");
             GameBoot.Start(folder);
