@@ -35,6 +35,7 @@ namespace Lormero.Tests
             var folder = GameBoot.NewDataFolder();
             var host = GameBoot.Start(folder);
             host.Execute("pause");
+            GameBoot.WaitForSaveWritten(folder);
             var file = Path.Combine(folder, Persistence.GameSaveFileName);
             var save = JObject.Parse(File.ReadAllText(file));
             var model = save["model"];
@@ -57,12 +58,14 @@ namespace Lormero.Tests
             var host = GameBoot.Start(folder);
             Wallet.Earn(new Number(250), CurrencyEarnSource.RewardedVideo);
             host.Execute("pause");
+            GameBoot.WaitForSaveWritten(folder);
             Assert.Equal(350, SavedWallet(file));
 
             host.Execute("resume");
             Wallet.Earn(new Number(50), CurrencyEarnSource.RewardedVideo);
             var expected = Wallet.Current;
             host.Execute("quit");
+            GameBoot.WaitForSaveWritten(folder);
             Assert.Equal(400, SavedWallet(file));
 
             GameBoot.Start(folder);
@@ -135,6 +138,7 @@ namespace Lormero.Tests
         {
             var folder = GameBoot.NewDataFolder();
             var host = StartCloud(folder);
+            Assert.True(host.RunUntil(() => !ApplicationSession.User.CloudPersistence.SaveConflictPending, 10));
             Wallet.Earn(new Number(250), CurrencyEarnSource.RewardedVideo);
             host.Execute("pause");
             Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 350, 10));
@@ -169,6 +173,7 @@ namespace Lormero.Tests
             var folder = GameBoot.NewDataFolder();
             var host = StartCloud(folder);
             Assert.Equal(AuthState.Connected, ApplicationSession.User.FirebaseAuthState);
+            Assert.True(host.RunUntil(() => !ApplicationSession.User.CloudPersistence.SaveConflictPending, 10));
             Wallet.Earn(new Number(250), CurrencyEarnSource.RewardedVideo);
             host.Execute("pause");
             Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 350, 10));
