@@ -98,7 +98,6 @@ public class GameSession : MonoBehaviour
 		this.closeGamePopupManager = new CloseGamePopupManager();
 		this.IAPManager.OfferManager.DailyReward.Initialize();
 
-
 		this.TutorialModel.Initialize();
 		this.NotificationPermissionManager = new NotificationPermissionManager(this.sessionData.NotificationPermissionData);
 		this.LocalNotificationManager.Initialize();
@@ -124,7 +123,7 @@ public class GameSession : MonoBehaviour
 		this.achievementManager.Initialize();
 
 		this.sessionData.ActiveMapId = data.Id;
-		data.UpdateWorkstations(this.Balance.GetMap(data.Id).Workstations.Select(x => x.Id).ToList());
+		data.UpdateWorkstations(workstationIds);
 		this.Player.WalletsManager.ChangeActiveWallet(data.Id);
 
 		context.SetCalendarManager(new CalendarManager(this.sessionData.SportsCalendar));
