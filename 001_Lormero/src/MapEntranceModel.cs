@@ -158,6 +158,8 @@ public class MapEntranceModel : IMapEntranceModel
         if (softCurrencyWallet.Spend(RoundTimeUpgradeCost))
         {
             RoundTimeLevel++;
+            foreach (EntranceRoundRunner runner in roundRunners)
+                runner.SetDefaultRoundDuration(RoundDuration);
             // A new level may raise throughput, so any running bottleneck state is closed before
             // listeners react.
             bottleneckDetector.HandleBottleneckEnd();
@@ -214,8 +216,7 @@ public class MapEntranceModel : IMapEntranceModel
 
     private void HandleQueueCreated(IEntranceQueueModel queue)
     {
-        // Round duration is read once here; the runner keeps it, so later round-time upgrades do
-        // not reach runners already made.
+        // Later round-time upgrades reach the runner through UpgradeRoundTime.
         EntranceRoundRunner runner = new EntranceRoundRunner(queue, RoundDuration, roundTimeBoost, coroutineRunner, TimeProvider.Instance);
         runner.OnRoundEnded += HandleRoundEnded;
         roundRunners.Add(runner);

@@ -11,7 +11,7 @@ public abstract class ModifiableRoundRunner : EntityRoundRunner
     protected float ExpressRoundDuration => defaultRoundDuration / expressRounds.TotalMultiplier;
     
     private readonly IWorkstationTimedBoostHandler expressRounds;
-    private readonly float defaultRoundDuration;
+    private float defaultRoundDuration;
     private readonly WaitForSeconds waitForDefaultRoundDuration;
     private float roundDuration;
     private WaitForSeconds waitRoundRoutine;
@@ -28,6 +28,11 @@ public abstract class ModifiableRoundRunner : EntityRoundRunner
         
         EvaluateModifier();
     }
+    
+    /// <summary>
+    /// Takes effect from the next default round on.
+    /// </summary>
+    public void SetDefaultRoundDuration(float duration) => defaultRoundDuration = duration;
     
     /// <summary>
     /// Re-evaluated at each start so boosts that expired between rounds fall back to the default
