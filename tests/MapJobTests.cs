@@ -157,6 +157,32 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void AnEntranceRoundTimeUpgradeSpeedsUpTheQueuesAlreadyRunning()
+        {
+            var host = StartPastTutorial();
+            Wallet.Earn(new Number(1000), CurrencyEarnSource.RewardedVideo);
+            var entrance = GameContext.Current.MapManager.ActiveMap.Entrance;
+            int guests = 0;
+            entrance.OnGuestConsumed += (queue, guest) => guests++;
+            host.Wait(20);
+            guests = 0;
+            host.Wait(40);
+            var before = guests;
+
+            host.Execute("tap entrance");
+            for (int i = 0; i < 3; i++)
+            {
+                host.Execute("click upgradeRoundTimeButton");
+            }
+            host.Wait(5);
+            guests = 0;
+            host.Wait(40);
+
+            Assert.Equal(4, entrance.RoundTimeLevel);
+            Assert.True(guests > before + 3, $"{before} guests before, {guests} after");
+        }
+
+        [Fact]
         public void AfterTheTutorialsStartStepGuestsQueueRideAndPayEachRoundAndReact()
         {
             var host = GameBoot.Start();
