@@ -16,7 +16,7 @@ public class LocalizedText
     public string Value => Translate(term);
 
     /// <summary>
-    /// Replaces the placeholders $0, $1, ... with the arguments in order.
+    /// Replaces the placeholders $0, $1, ... or {0}, {1}, ... with the arguments in order.
     /// </summary>
     public string Format(params object[] args) => Format(Value, args);
 
@@ -35,7 +35,7 @@ public class LocalizedText
         // From the last index down, so $1 does not match the start of $10.
         for (int i = args.Length - 1; i >= 0; i--)
         {
-            text = text.Replace("$" + i, args[i]?.ToString());
+            text = text.Replace("$" + i, args[i]?.ToString()).Replace("{" + i + "}", args[i]?.ToString());
         }
 
         return text;
