@@ -30,10 +30,16 @@ public class WalletsManager : IWalletsProvider
     }
 
     /// <summary>
-    /// A map played for the first time gets an empty wallet, added to the save.
+    /// A map played for the first time gets an empty wallet, added to the save; MapId.Invalid gets an
+    /// empty one that is not kept.
     /// </summary>
     public ISoftCurrencyWalletModel GetSoftCurrencyWallet(MapId mapId)
     {
+        if (mapId == MapId.Invalid)
+        {
+            return new SoftCurrencyWalletModel(new CurrencyData<Number>(), CurrencyType.Soft);
+        }
+
         if (!softCurrencyWallets.TryGetValue(mapId, out var wallet))
         {
             var walletData = new CurrencyData<Number>();
