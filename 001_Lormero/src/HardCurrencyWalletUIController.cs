@@ -22,7 +22,8 @@ public class HardCurrencyWalletUIController : IDisposable
 
     private void OnChange(int finalValue)
     {
-        view.SetText(new CurrencyInfo(finalValue, CurrencyType.Hard, MapId.Invalid).ToEmojiString());
+        var currencyInfo = new CurrencyInfo(finalValue, CurrencyType.Hard, MapId.Invalid);
+        view.SetText(currencyInfo.Emoji + currencyInfo.ToFormattedString());
     }
 
     public void Dispose()
