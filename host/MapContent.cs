@@ -10,7 +10,8 @@ namespace Lormero.Host
     /// workstation of the map in the balance, the entrance, management centre, spawn points, exits
     /// and a timed generator, laid out on a line; each mesh view evolves through a blank mesh. The map's
     /// prefabs get what their placeholders lack: lines long enough for the longest queue, the screens'
-    /// tabs and city rows, buttons wired as in the prefabs, and the guest reaction sprites.
+    /// tabs, city rows and city preview entries, buttons wired as in the prefabs, and the guest
+    /// reaction sprites.
     /// </summary>
     public static class MapContent
     {
@@ -59,6 +60,7 @@ namespace Lormero.Host
             BuildManagementCenterUI();
             BuildGuestReactionSprites();
             BuildCityStates();
+            BuildCityPreview();
             WireInvestorCurrencyButton();
             WireUpgradeButtons(Resources.Load<MapAttractionUIView>(nameof(MapAttractionUIView)));
             WireUpgradeButtons(Resources.Load<MapEntranceUIView>(nameof(MapEntranceUIView)));
@@ -143,6 +145,23 @@ namespace Lormero.Host
                 Place(Resources.Load<CitySelectionElementUIStateAvailable>(nameof(CitySelectionElementUIStateAvailable)), city.transform, "Available", 0);
                 Place(Resources.Load<CitySelectionElementUIStateCurrent>(nameof(CitySelectionElementUIStateCurrent)), city.transform, "Current", 0);
             }
+        }
+
+        /// <summary>
+        /// The city preview, closed until a city is previewed: one entry per attraction of the
+        /// largest map in the balance.
+        /// </summary>
+        private static void BuildCityPreview()
+        {
+            var preview = GetField<CityPreviewUIView>(Resources.Load<CityManagementUIView>(nameof(CityManagementUIView)), "cityPreviewUI");
+            var entries = GetField<CityPreviewEntryUIView[]>(preview, "entries");
+            var count = GameSession.Current.Balance.Maps.Values.Max(x => x.Workstations.Count);
+            if (entries.Length < count)
+            {
+                SceneContent.SetField(preview, "entries", entries.Concat(Enumerable.Range(entries.Length, count - entries.Length)
+                    .Select(i => Place(entries[0], entries[0].transform.parent, "entries" + i, 0))).ToArray());
+            }
+            preview.gameObject.SetActive(false);
         }
 
         /// <summary>
