@@ -49,6 +49,21 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void ThePrestigeCaptionShowsTheNameOfTheCityUnlocked()
+        {
+            var host = StartPastTutorial();
+            Wallet.Earn(new Number(5000), CurrencyEarnSource.RewardedVideo);
+            Build(host, WorkstationId.Workstation2);
+            Build(host, WorkstationId.Workstation3);
+
+            host.Execute("click OpenCityManagementButton");
+            Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
+            Assert.True(host.RunUntil(() => GameContext.Current.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+
+            Assert.Equal(MapId.Map1.ToLocalizedString(), GameHost.Find("prestigeSceneTransition/text").GetComponent<TMPro.TMP_Text>().text);
+        }
+
+        [Fact]
         public void UnlockingTheSecondCityBeforeItsRuleIsMetIsRefused()
         {
             var host = StartPastTutorial();
