@@ -51,7 +51,7 @@ public class CloudPersistence: IDisposable
     /// Duration() makes this symmetric, so an update time in the future also counts. With no local
     /// cache the value is null and there is no cooldown.
     /// </summary>
-    private bool SaveUploadOnCooldown => (DateTime.UtcNow - localCache?.Metadata.UpdatedTimeUtc)?.Duration() is TimeSpan LastUploaded && LastUploaded < UploadCooldown;
+    private bool SaveUploadOnCooldown => (DateTime.UtcNow - localCache?.Metadata?.UpdatedTimeUtc)?.Duration() is TimeSpan LastUploaded && LastUploaded < UploadCooldown;
     /// <summary>
     /// Clearing the conflict also clears the pending download; setting it back to true leaves
     /// downloadPending as it was.
@@ -105,6 +105,7 @@ public class CloudPersistence: IDisposable
             {
                 return false;
             }
+            await PersistenceFileManager.Write(Path.Combine(SAVE_PATH, $"{customPrefix}_{Path.GetFileName(LocalFilePath)}"), saveFileClone);
         }
         finally
         {
@@ -134,17 +135,24 @@ public class CloudPersistence: IDisposable
             }
             var save = customSave;
 
-            // SystemInfo must be read on the main thread. The device id written here is the model
-            // name, which is not the device unique identifier used in CustomMetadata.
+            DateTime now = DateTime.UtcNow;
+            // The save is stamped on the main thread, where the game reads it, with the device and
+            // user ids of CustomMetadata.
             await MainThread.ScheduleTask(() =>
             {
-                save.Metadata?.SetDeviceId(SystemInfo.deviceModel);
+                save.SetMetadata(new GameSaveMetadata(UserBucket.DefaultFileName, (save.Metadata?.CreationTimeUtc ?? now).ToBinary(), now.ToBinary(), new Dictionary<string, string>(CustomMetadata)));
             });
 
             // The cache changes before the file write, so if the write fails the memory and disk
             // copies differ.
             localCache = save;
             await PersistenceFileManager.Write(LocalFilePath, save);
+            if (save == Persistence.GameSaveFile)
+            {
+                // The local save is written with its stamp too, so the next start finds it in step
+                // with the cloud copy.
+                await Persistence.Flush();
+            }
             Debug.Log("Cloud save successfully uploaded");
             return true;
         }

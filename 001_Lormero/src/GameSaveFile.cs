@@ -31,6 +31,11 @@ public class GameSaveFile
         this.Model = migratedModel;
     }
 
+    public void SetMetadata(GameSaveMetadata metadata)
+    {
+        this.Metadata = metadata;
+    }
+
     public bool ConflictsWithCloud(GameSaveFile cloud)
     {
         // Without local metadata the sync state is unknown, so it counts as a conflict.
