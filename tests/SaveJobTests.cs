@@ -130,11 +130,8 @@ namespace Lormero.Tests
 
         private static string CloudFile(string folder) => Path.Combine(folder, "Cloud", "CloudSave.json");
 
-        /// <summary>
-        /// A game whose flush uploaded a save with 350 coins to the cloud file, and whose local save then
-        /// went its own way to 999 coins.
-        /// </summary>
-        private static string ConflictingSaves()
+        /// <summary>A game whose flush uploaded a save with 350 coins to the cloud file.</summary>
+        private static string Uploaded()
         {
             var folder = GameBoot.NewDataFolder();
             var host = StartCloud(folder);
@@ -143,10 +140,20 @@ namespace Lormero.Tests
             host.Execute("pause");
             Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 350, 10));
             host.Wait(1);
-            var file = Path.Combine(folder, Persistence.GameSaveFileName);
-            var save = JObject.Parse(File.ReadAllText(file));
-            save.SelectToken("model.playerModel.softCurrencyWallets[0].value")["current"] = 999.0;
-            File.WriteAllText(file, save.ToString());
+            return folder;
+        }
+
+        /// <summary>
+        /// That game's cloud copy, as another device uploaded it, found by a new install: its local save is a
+        /// new game's, with 100 coins and no sync metadata.
+        /// </summary>
+        private static string ConflictingSaves()
+        {
+            var folder = Uploaded();
+            var cloud = JObject.Parse(File.ReadAllText(CloudFile(folder)));
+            cloud["metadata"]["customData"][GameSaveMetadata.DEVICE_ID_KEY] = "another device";
+            File.WriteAllText(CloudFile(folder), cloud.ToString());
+            File.Delete(Path.Combine(folder, Persistence.GameSaveFileName));
             return folder;
         }
 
@@ -180,25 +187,25 @@ namespace Lormero.Tests
         }
 
         [Fact]
-        public void TakingTheCloudSaveInAConflictReloadsTheSessionOnItAfterABackup()
+        public void TakingTheCloudSaveInAConflictReloadsTheSessionOnItAfterABackupAndEndsTheConflict()
         {
             var folder = ConflictingSaves();
-            GameSession session = null;
-            var log = Logged(() =>
-            {
-                var host = StartCloud(folder);
-                session = GameSession.Current;
-                Assert.True(host.RunUntil(() => GameHost.Find("CloudSaveUIView(Clone)") != null, 10));
-                Assert.Equal("<sprite name=Soft0>350.00", GameHost.Find("CloudSaveUIView(Clone)/cloudSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
-                Assert.Equal("<sprite name=Soft0>999.00", GameHost.Find("CloudSaveUIView(Clone)/localSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
-                Assert.Null(host.Execute("click CloudSaveUIView(Clone)/cloudSaveInfo"));
-                host.Wait(0.5f);
-                Assert.Null(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton"));
-                Assert.True(host.RunUntil(() => GameSession.Current != session && GameContext.Current?.Initialized == true, 10));
-            });
+            var host = StartCloud(folder);
+            var session = GameSession.Current;
+            Assert.True(host.RunUntil(() => GameHost.Find("CloudSaveUIView(Clone)") != null, 10));
+            Assert.Equal("<sprite name=Soft0>350.00", GameHost.Find("CloudSaveUIView(Clone)/cloudSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Equal("<sprite name=Soft0>100.00", GameHost.Find("CloudSaveUIView(Clone)/localSaveInfo/currencyText").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Null(host.Execute("click CloudSaveUIView(Clone)/cloudSaveInfo"));
+            host.Wait(0.5f);
+            Assert.Null(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton"));
+            Assert.True(host.RunUntil(() => GameSession.Current != session && GameContext.Current?.Initialized == true, 10));
             Assert.Equal(new Number(350), Wallet.Current);
             Assert.Equal(350, SavedWallet(Path.Combine(folder, Persistence.GameSaveFileName)));
-            Assert.Contains("Save backup uploaded successfully!", log);
+            Assert.Equal(350, SavedWallet(Assert.Single(Directory.GetFiles(Path.Combine(folder, "Cloud"), "ConflictDiscard_*_CloudSave.json"))));
+
+            host = StartCloud(folder);
+            Assert.True(host.RunUntil(() => !ApplicationSession.User.CloudPersistence.SaveConflictPending, 10));
+            Assert.Null(GameHost.Find("CloudSaveUIView(Clone)"));
         }
 
         [Fact]
@@ -211,10 +218,35 @@ namespace Lormero.Tests
             Assert.Null(host.Execute("click CloudSaveUIView(Clone)/localSaveInfo"));
             host.Wait(0.5f);
             Assert.Null(host.Execute("click CloudSaveConfirmationUIView(Clone)/confirmButton"));
-            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 999, 10));
+            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 100, 10));
             Assert.Null(GameHost.Find("CloudSaveUIView(Clone)"));
             Assert.Same(session, GameSession.Current);
-            Assert.Equal(new Number(999), Wallet.Current);
+            Assert.Equal(new Number(100), Wallet.Current);
+        }
+
+        [Fact]
+        public void ARestartAfterAnUploadShowsNoConflict()
+        {
+            var host = StartCloud(Uploaded());
+            Assert.True(host.RunUntil(() => !ApplicationSession.User.CloudPersistence.SaveConflictPending, 10));
+            Assert.Null(GameHost.Find("CloudSaveUIView(Clone)"));
+        }
+
+        /// <summary>
+        /// The cloud copy is stamped as uploaded ten minutes ago, past the upload cooldown.
+        /// </summary>
+        [Fact]
+        public void AFlushAfterTheUploadCooldownUploadsAgain()
+        {
+            var folder = Uploaded();
+            var cloud = JObject.Parse(File.ReadAllText(CloudFile(folder)));
+            cloud["metadata"]["updatedtimeMillis"] = DateTime.UtcNow.AddMinutes(-10).ToBinary();
+            File.WriteAllText(CloudFile(folder), cloud.ToString());
+            var host = StartCloud(folder);
+            Assert.True(host.RunUntil(() => !ApplicationSession.User.CloudPersistence.SaveConflictPending, 10));
+            Wallet.Earn(new Number(50), CurrencyEarnSource.RewardedVideo);
+            host.Execute("pause");
+            Assert.True(host.RunUntil(() => SavedWallet(CloudFile(folder)) == 400, 10));
         }
 
         [Fact]
