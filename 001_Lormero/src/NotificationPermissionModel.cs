@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class NotificationPermissionModel : IDisposable
 {
-	public event Action OnPermissionPopupRequested { add { } remove { } }
+	public event Action OnPermissionPopupRequested;
 
 	/// <summary>
 	/// With repeats off every prompt counts as the first; otherwise only before any prompt was
@@ -118,10 +118,12 @@ public class NotificationPermissionModel : IDisposable
 
 	public void PromptAskForPermission()
 	{
+		OnPermissionPopupRequested?.Invoke();
 	}
 
 	public void AskForPermission()
 	{
+		manager.AskForPermission();
 	}
 
 	public void Dispose()

@@ -1,7 +1,9 @@
 // Stands in for the UTNotifications plugin's Manager: no system notifications; scheduled ones are kept in
-// Manager.Instance.Scheduled and logged.
+// Manager.Instance.Scheduled and logged. Initialize stands for the device's permission dialog, answered yes: the
+// answer is kept in the data folder, and notifications are allowed there once it is.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace UTNotifications
@@ -20,8 +22,16 @@ namespace UTNotifications
         public int Badge { get; private set; }
         public bool Initialized { get; private set; }
 
+        private static string PermissionFile => Path.Combine(Application.persistentDataPath, "notifications-allowed");
+
         public bool Initialize(bool willHandleReceivedNotifications, int startId = 0, bool incrementalId = false)
         {
+            if (!NotificationsAllowed())
+            {
+                Directory.CreateDirectory(Application.persistentDataPath);
+                File.WriteAllText(PermissionFile, "allowed");
+                Debug.Log("UTNotifications: the device asked for permission and the player allowed notifications.");
+            }
             Initialized = true;
             return true;
         }
@@ -41,6 +51,6 @@ namespace UTNotifications
             Debug.Log("UTNotifications: all notifications cancelled.");
         }
 
-        public bool NotificationsAllowed() => true;
+        public bool NotificationsAllowed() => File.Exists(PermissionFile);
     }
 }

@@ -77,7 +77,7 @@ namespace Lormero.Notifications
 
 #region Properties
 
-        public bool HasPermissions => true;
+        public bool HasPermissions => notificationManager.HasPermissions();
 
         private bool IsActive => ApplicationSession.Settings.IsNotificationActive;
 
@@ -116,6 +116,7 @@ namespace Lormero.Notifications
 
         public void AskForPermission()
         {
+            notificationManager.Initialize();
         }
 
         private void InitializePushNotifications()

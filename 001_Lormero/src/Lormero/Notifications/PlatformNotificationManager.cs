@@ -67,6 +67,6 @@ namespace Lormero.Notifications
             manager.CancelAllNotifications();
         }
 
-        public bool HasPermissions() => manager.NotificationsAllowed();
+        public bool HasPermissions() => Manager.Instance.NotificationsAllowed();
     }
 }
