@@ -17,13 +17,12 @@ namespace Lormero.Tests
         public void PauseSchedulesTheNotificationsInTheAllowedHoursAndResumeCancelsThem()
         {
             var host = OfferJobTests.StartWithTutorialDone();
+            GameSession.Current.NotificationPermissionManager.Model.AskForPermission();
 
             host.Execute("pause");
             var scheduled = Manager.Instance.Scheduled;
             Assert.Contains(scheduled, n => n.Notification.id == (int)LocalNotificationType.DailyReturn);
             Assert.All(scheduled, n => Assert.InRange(n.FireTimeUtc.ToLocalTime().Hour, 8, 21));
-            // Permissions are always held here, so the permission prompt's condition is never met.
-            Assert.Null(GameHost.Find("AskForNotificationPermissionPopupUIView(Clone)"));
 
             host.Execute("resume");
             Assert.Empty(Manager.Instance.Scheduled);
@@ -33,6 +32,7 @@ namespace Lormero.Tests
         public void NotificationsTurnedOffInTheSettingsScheduleNothingOnPause()
         {
             var host = OfferJobTests.StartWithTutorialDone();
+            GameSession.Current.NotificationPermissionManager.Model.AskForPermission();
             try
             {
                 Assert.Null(host.Execute("click SettingsButtonUIView"));

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Lormero.Host;
+using UTNotifications;
 using Xunit;
 
 namespace Lormero.Tests
@@ -29,18 +30,10 @@ namespace Lormero.Tests
             return condition();
         }
 
-        [Fact]
-        public void TheMainSequenceRunsStepByStepOnThePlayersActionsAndADoneTutorialIsNotShownAgain()
+        /// <summary>Plays the main sequence from the welcome through the final explanation, as a player does.</summary>
+        private static void PlayThroughTheFinalExplanation(GameHost host)
         {
-            var folder = GameBoot.NewDataFolder();
-            var host = GameBoot.Start(folder);
             var tutorial = GameSession.Current.TutorialModel;
-            Assert.True(At(TutorialStepId.Welcome));
-            Assert.NotNull(GameHost.Find("PrivacyConsentUI(Clone)/consentDescription"));
-            host.Wait(3);
-            Assert.Null(GameHost.Find("PrivacyConsentUI(Clone)/consentDescription"));
-            Assert.Equal("Main/tutorial_welcome_1", GameHost.Find("TutorialCompanionBigUIView/body").GetComponent<TMPro.TMP_Text>().text);
-
             Assert.True(TalkUntil(host, () => At(TutorialStepId.StadiumUpgrade) && Bubble() == null));
             Assert.True(tutorial.IsStepComplete(TutorialStepId.FirstGuests));
             Assert.Null(host.Execute("tap Workstation1"));
@@ -62,6 +55,23 @@ namespace Lormero.Tests
             Assert.Null(host.Execute("tap TimedGenerator"));
             Assert.True(TalkUntil(host, () => At(TutorialStepId.BuildSecondStadium) && Bubble() == null));
             Assert.True(tutorial.IsStepComplete(TutorialStepId.FinalExplanation));
+        }
+
+        [Fact]
+        public void TheMainSequenceRunsStepByStepOnThePlayersActionsAndADoneTutorialIsNotShownAgain()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var host = GameBoot.Start(folder);
+            Assert.True(At(TutorialStepId.Welcome));
+            Assert.NotNull(GameHost.Find("PrivacyConsentUI(Clone)/consentDescription"));
+            host.Wait(3);
+            Assert.Null(GameHost.Find("PrivacyConsentUI(Clone)/consentDescription"));
+            Assert.Equal("Main/tutorial_welcome_1", GameHost.Find("TutorialCompanionBigUIView/body").GetComponent<TMPro.TMP_Text>().text);
+
+            PlayThroughTheFinalExplanation(host);
+            host.Execute("back");
+            Assert.Null(GameHost.Find(PermissionPopup));
+            Assert.True(TalkUntil(host, () => Bubble() == null));
             Assert.Null(host.Execute("tap managementCenter"));
             Assert.Null(host.Execute("click unlockablesContainer/Workstation2/buildButton"));
 
@@ -86,6 +96,33 @@ namespace Lormero.Tests
             Assert.True(GameSession.Current.TutorialModel.Completed);
             host.Wait(3);
             Assert.Null(Bubble());
+        }
+
+        private const string PermissionPopup = "AskForNotificationPermissionPopupUIView(Clone)";
+
+        [Fact]
+        public void TheEndOfTheTutorialAsksANewPlayerToAllowNotificationsAndAcceptingLetsAPauseScheduleThem()
+        {
+            var host = GameBoot.Start();
+            PlayThroughTheFinalExplanation(host);
+            Assert.NotNull(GameHost.Find(PermissionPopup));
+            Assert.False(GameSession.Current.LocalNotificationManager.HasPermissions);
+
+            Assert.Null(host.Execute("click " + PermissionPopup + "/acceptButton"));
+            Assert.Null(GameHost.Find(PermissionPopup));
+            Assert.True(GameSession.Current.LocalNotificationManager.HasPermissions);
+            host.Execute("pause");
+            Assert.Contains(Manager.Instance.Scheduled, n => n.Notification.id == (int)LocalNotificationType.DailyReturn);
+            host.Execute("resume");
+        }
+
+        [Fact]
+        public void WithNotificationsAlreadyAllowedTheEndOfTheTutorialDoesNotAsk()
+        {
+            var host = GameBoot.Start();
+            GameSession.Current.NotificationPermissionManager.Model.AskForPermission();
+            PlayThroughTheFinalExplanation(host);
+            Assert.Null(GameHost.Find(PermissionPopup));
         }
 
         [Fact]
