@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Lormero.Host;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Lormero.Tests
@@ -79,14 +81,56 @@ namespace Lormero.Tests
         }
 
         [Fact]
-        public void RateUsRunsTheReviewFlowAndOpensTheStorePageWhenTheReviewIsUnavailable()
+        public void RateUsShowsTheRateBoxWhoseNoOpensTheFeedbackPopupAndWhoseYesRunsTheReviewFlow()
         {
             var host = GameBoot.Start();
             Assert.Null(host.Execute("click SettingsButtonUIView"));
             Assert.Null(host.Execute("click rateUs"));
             host.Wait(0.5f);
+            Assert.Equal("Generic/generic_rate_enjoying", Text("AskForReviewPopupUI(Clone)/titleText"));
+            Assert.Null(host.Execute("click AskForReviewPopupUI(Clone)/negativeButton"));
+            Assert.Null(GameHost.Find("AskForReviewPopupUI(Clone)"));
+            Assert.Null(host.Execute("click AskForFeedbackPopupUI(Clone)/positiveButton"));
+            host.Wait(0.5f);
+            Assert.Contains("[OpenURL] mailto:support@studio.example?subject=%5BSportsCity%5D%20Feedback", log.ToString());
+            Assert.Null(GameHost.Find("AskForFeedbackPopupUI(Clone)"));
+
+            Assert.Null(host.Execute("click rateUs"));
+            host.Wait(0.5f);
+            Assert.Null(host.Execute("click AskForReviewPopupUI(Clone)/positiveButton"));
+            host.Wait(0.5f);
             Assert.Contains("PlayStoreNotFound", log.ToString());
             Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=", log.ToString());
+            Assert.Equal(2, GameSession.Current.Analytics.TimesRequestedReview);
+        }
+
+        [Fact]
+        public void BuildingTheFirstStadiumAsksForAReviewOnceAndNoMoreAsksComePastTheLimit()
+        {
+            var host = OfferJobTests.StartWithTutorialDone(remoteConfig: new JObject { ["MaximumAskForReviewTimes"] = 1 });
+            try
+            {
+                var sources = new List<AskForReviewSource>();
+                GameSession.Current.ReviewManager.OnAskForReview += sources.Add;
+                MapJobTests.Wallet.Earn(new Number(5000), CurrencyEarnSource.RewardedVideo);
+                foreach (var id in new[] { WorkstationId.Workstation2, WorkstationId.Workstation3 })
+                {
+                    Assert.Null(host.Execute("tap managementCenter"));
+                    Assert.Null(host.Execute($"click unlockablesContainer/{id}/buildButton"));
+                    host.Wait(1);
+                    Assert.Equal(id == WorkstationId.Workstation2, GameHost.Find("AskForReviewPopupUI(Clone)") != null);
+                    host.Execute("click AskForReviewPopupUI(Clone)/negativeButton");
+                    host.Execute("click AskForFeedbackPopupUI(Clone)/negativeButton");
+                }
+                Assert.Equal(new[] { AskForReviewSource.BuildFirstStadium }, sources);
+                Assert.Equal(1, GameSession.Current.Analytics.TimesRequestedReview);
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"),
+                    new JObject { ["MaximumAskForReviewTimes"] = JToken.Parse(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/MaximumAskForReviewTimes.json"))) }.ToString());
+                host.Execute("resume");
+            }
         }
 
         [Fact]

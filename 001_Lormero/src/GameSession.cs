@@ -82,7 +82,7 @@ public class GameSession : MonoBehaviour
 		this.MigrationFeedbackModel = new MigrationFeedbackModel();
 		this.MigrationFeedbackModel.Initialize(Persistence.MigrationsInfo);
 		this.LocalNotificationManager = new LocalNotificationManager();
-		this.ReviewManager = new ReviewManager(this.Analytics);
+		this.ReviewManager = new ReviewManager(this.Analytics, RemoteReviewSettings.Instance, this.TutorialModel, this.ManagementCenterWrapper);
 
 		ChangeGameContext(this.AllGameData.Count == 0 ? MapId.Invalid : this.sessionData.ActiveMapId);
 
