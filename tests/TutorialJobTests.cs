@@ -64,12 +64,14 @@ namespace Lormero.Tests
             Assert.True(tutorial.IsStepComplete(TutorialStepId.FinalExplanation));
             Assert.Null(host.Execute("tap managementCenter"));
             Assert.Null(host.Execute("click unlockablesContainer/Workstation2/buildButton"));
+            Assert.Null(host.Execute("click AskForReviewPopupUI(Clone)/positiveButton"));
 
             Assert.True(TalkUntil(host, () => At(TutorialStepId.FirstPrestige) && Bubble() == null));
             Assert.NotNull(GameHost.Find("OpenCityManagementButton/padlock"));
             GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(100000), CurrencyEarnSource.RewardedVideo);
             Assert.Null(host.Execute("tap managementCenter"));
             Assert.Null(host.Execute("click unlockablesContainer/Workstation3/buildButton"));
+            Assert.Null(host.Execute("click AskForReviewPopupUI(Clone)/positiveButton"));
             Assert.Null(GameHost.Find("OpenCityManagementButton/padlock"));
             Assert.NotNull(GameHost.Find("OpenCityManagementButton/glow"));
             Assert.True(TalkUntil(host, () => Bubble() == null, 10));
@@ -80,6 +82,8 @@ namespace Lormero.Tests
             // The cities helper asked for the companion while the prestige step held it; its speech waited until now.
             Assert.Contains(GameHost.Find("TutorialCompanionSmallUIView").GetComponentsInChildren<TMPro.TMP_Text>(), x => x.text == "Main/tutorial_helper_cities_screen");
             Assert.True(TalkUntil(host, () => Main.Completed, 30));
+            Assert.NotNull(GameHost.Find("AskForReviewPopupUI(Clone)"));
+            Assert.Equal(3, GameSession.Current.Analytics.TimesRequestedReview);
 
             host.Execute("pause");
             GameBoot.Start(folder);
