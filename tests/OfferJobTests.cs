@@ -104,7 +104,7 @@ namespace Lormero.Tests
                 var prices = GameHost.Find(Shop + "/hardCurrencyIAPCategory/productsContainer").GetComponentsInChildren<HardCurrencyIAPUIView>()
                     .Select(x => x.transform.Find("priceText").GetComponent<TMPro.TMP_Text>().text);
                 var catalogue = GameSession.Current.IAPManager.StoreListener.StoreController.products.all
-                    .Where(x => x.definition.id.StartsWith(HardCurrencyIAPModel.ITEM_PREFIX)).Select(x => x.metadata.localizedPriceString);
+                    .Where(x => x.definition.id.StartsWith(HardCurrencyIAPModel.ITEM_PREFIX) && !x.definition.id.Contains(PopupOfferManagerModel.POPUP_SUFFIX)).Select(x => x.metadata.localizedPriceString);
                 Assert.Equal(catalogue, prices);
                 Assert.Contains("4.99 USD", prices);
 
