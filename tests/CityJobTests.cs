@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using Lormero;
 using Lormero.Host;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using static Lormero.Tests.MapJobTests;
 
@@ -169,6 +171,51 @@ namespace Lormero.Tests
             Assert.True(difference >= -0.001 && (prize.Type == CurrencyType.Soft || difference < 0.001));
             Assert.False(model.Visible);
             Assert.Equal(RemoteInvestorRewardsSettings.Instance.AcceptCooldown, cooldown);
+        }
+
+        [Fact]
+        public void TheInvestorsSecondShowingOpensWithAPopupOfferAndPays()
+        {
+            var host = StartPastTutorial();
+            var model = OfferInvestor(host);
+            host.Execute("click InvestorRewardsPopupUIView(Clone)/acceptButton");
+            Assert.True(WaitUntil(host, () => model.Visible, RemoteInvestorRewardsSettings.Instance.AcceptCooldown + 1));
+
+            Assert.Null(host.Execute("tap investorRewardsView"));
+            var popup = GameHost.Find("InvestorRewardsPopupUIView(Clone)");
+            Assert.NotNull(popup);
+            Assert.Contains(PopupOfferManagerModel.POPUP_SUFFIX, popup.GetComponent<InvestorRewardsPopupUIView>().BundleOfferView.ProductId);
+            var prize = model.ActivePrize.Currency;
+            var before = Current(prize.Type);
+            host.Execute("click InvestorRewardsPopupUIView(Clone)/acceptButton");
+            host.Wait(1);
+            Assert.True(Current(prize.Type) - before - prize.Value >= -0.001);
+            Assert.Equal(2, model.UseCount);
+        }
+
+        [Fact]
+        public void TheInvestorsPrizeGrowsWithTheStadiumsBuilt()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var settings = JObject.Parse(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/InvestorRewardsSettings.json")));
+            settings["HardCurrencyChance"] = 0;
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "remote-config.json"), new JObject { ["InvestorRewardsSettings"] = settings }.ToString());
+            var host = StartPastTutorial(folder);
+            var model = OfferInvestor(host);
+            var withOne = model.ActivePrize.Currency.Value;
+            host.Execute("back");
+            host.Wait(1);
+            Assert.Null(GameHost.Find("InvestorRewardsPopupUIView(Clone)"));
+
+            Wallet.Earn(new Number(1e9), CurrencyEarnSource.RewardedVideo);
+            Build(host, WorkstationId.Workstation2);
+            Build(host, WorkstationId.Workstation3);
+            Build(host, WorkstationId.Workstation4);
+            Assert.True(WaitUntil(host, () => model.Visible, RemoteInvestorRewardsSettings.Instance.DismissCooldown + 1));
+            Assert.Null(host.Execute("tap investorRewardsView"));
+
+            Assert.True(model.ActivePrize.Currency.Value > withOne, $"{model.ActivePrize.Currency.Value} with four stadiums, {withOne} with one");
         }
 
         private static void FreeInvestorOfferUsed(Newtonsoft.Json.Linq.JObject save) =>

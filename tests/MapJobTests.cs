@@ -282,6 +282,38 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void ASecondAbsenceOpensTheIdleRewardPopupAgainWithAPopupOfferAndPaysIt()
+        {
+            var host = StartAwayFor(TimeSpan.FromHours(10));
+            var exceptions = new List<string>();
+            UnityEngine.Application.LogCallback record = (message, stack, type) =>
+            {
+                if (type == UnityEngine.LogType.Exception)
+                {
+                    exceptions.Add(message);
+                }
+            };
+            UnityEngine.Application.logMessageReceived += record;
+            try
+            {
+                Assert.True(IdleRewardPaid(host, "closeButton") > 0);
+
+                host.Execute("pause");
+                GameSession.Current.AllGameData[GameContext.Current.Id].IdleReward.LastActiveTime = DateTime.UtcNow.AddHours(-1);
+                host.Execute("resume");
+
+                Assert.True(host.RunUntil(() => GameHost.Find("IdleRewardPopupUIView(Clone)") != null, 5));
+                Assert.Contains(PopupOfferManagerModel.POPUP_SUFFIX, GameHost.Find("IdleRewardPopupUIView(Clone)").GetComponent<IdleRewardUIView>().BundleOfferView.ProductId);
+                AssertAbout(IdleReward(3600), IdleRewardPaid(host, "closeButton"));
+                Assert.Empty(exceptions);
+            }
+            finally
+            {
+                UnityEngine.Application.logMessageReceived -= record;
+            }
+        }
+
+        [Fact]
         public void AnAbsenceShorterThanTheMinimumPaysSilentlyWithoutThePopup()
         {
             var host = StartAwayFor(TimeSpan.FromSeconds(20));
