@@ -90,6 +90,25 @@ namespace Lormero.Tests
             Assert.Equal(Offers.DailyReward.Reward, Wallets.HardCurrencyWallet.Current);
         }
 
+        [Fact]
+        public void TheNoAdsBadgeOpensTheNoAdsPopupWhosePurchaseEndsUnpaid()
+        {
+            var host = StartWithTutorialDone();
+            for (int i = 0; i < RemoteNoAdsSettings.Instance.AdsDismissesToEnable; i++)
+            {
+                GameSession.Current.Analytics.OnAdDismissed();
+            }
+            Assert.NotNull(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
+            host.Execute("back");
+            Assert.Null(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
+
+            Assert.Null(host.Execute("click NoAdsBadgeUIView(Clone)"));
+            Assert.NotNull(GameHost.Find("popupsContainer/NoAdsOfferPopupUIView(Clone)"));
+            Assert.Null(host.Execute("click NoAdsOfferPopupUIView(Clone)/acceptButton"));
+            Assert.NotNull(GameHost.Find("IAPPurchaseErrorPopupUIView(Clone)"));
+            Assert.False(Offers.NoAds.IsActive());
+        }
+
         private const string Shop = "fullScreenUIContainer/ShopUIView(Clone)";
 
         [Fact]

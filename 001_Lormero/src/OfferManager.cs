@@ -61,6 +61,13 @@ public class OfferManager : IDisposable
             view: OfferViewFactory.LazyCreateNoAdsBadge(persistentUI.LowerBadgeContainer),
             settings: RemoteOfferBadgeSettings.Instance);
 
+        noAdsPopupUIController = new NoAdsPopupUIController(
+            productManager: productManager,
+            model: NoAds,
+            view: OfferViewFactory.LazyCreateNoAdsPopup(persistentUI.PopupsContainer),
+            audioModel: GameSession.Current.AudioModel.SFX,
+            waitingFeedbackUI: GameSession.Current.UIManager.IAPWaitingFeedback);
+
         IncreasedOfflineTime = new IncreasedOfflineTimeModel(
             connectionVerifier: ApplicationSession.ConnectionVerifier,
             inventory: GameSession.Current.Player.Inventory,
@@ -241,9 +248,7 @@ public class OfferManager : IDisposable
         badgeManagerController.Dispose();
 
         NoAds.Dispose();
-        // noAdsPopupUIController is never assigned in the constructor, so the null-conditional
-        // call is needed here.
-        noAdsPopupUIController?.Dispose();
+        noAdsPopupUIController.Dispose();
         noAdsBadgeUIController.Dispose();
 
         IncreasedOfflineTime.Dispose();
