@@ -297,44 +297,82 @@ namespace Lormero.Tests
             host.Wait(1);
         }
 
-        private static void CompleteDynamicSteps(JObject save)
+        /// <summary>
+        /// Marks the other dynamic steps done, the calendar's tutorial schedule past, and plays the shop epic-upgrade
+        /// step: the free hard currency from the shop's tutorial category, then the first attraction's epic upgrade.
+        /// </summary>
+        private static GameHost PlayShopEpicUpgradeStep(string folder = null)
         {
-            foreach (var step in save["model"]["gameSessionData"]["tutorial"]["dynamic"]["steps"])
+            var host = StartPastTutorial(folder, save =>
             {
-                step["completed"] = true;
+                foreach (var step in save["model"]["gameSessionData"]["tutorial"]["dynamic"]["steps"])
+                {
+                    step["completed"] = (int)step["stepId"] != (int)TutorialStepId.ShopEpicUpgrade;
+                }
+                save["model"]["gameSessionData"]["sportsCalendar"]["WasTutorialScheduleTriggered"] = true;
+            });
+            Assert.Null(host.Execute("click OpenShopButton"));
+            Talk(host);
+            Assert.Null(host.Execute("click TutorialHardCurrencyIAPCategory(Clone)"));
+            Assert.Null(host.Execute("click ShopUIView(Clone)/closeButton"));
+            Assert.Null(host.Execute("tap Workstation1"));
+            Talk(host);
+            Assert.Null(host.Execute("click activeUpgradesContainer/epicUpgradePrefab(Clone)"));
+            host.Wait(1);
+            return host;
+        }
+
+        private static void Talk(GameHost host)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                host.Wait(1.5f);
+                host.Execute("click TutorialCompanionSmallUIView/leftCompanion/nextButton");
             }
+        }
+
+        [Fact]
+        public void TheShopEpicUpgradeStepGivesFreeHardCurrencyAndBuysTheFirstEpicUpgrade()
+        {
+            PlayShopEpicUpgradeStep();
+
+            Assert.True(GameSession.Current.TutorialModel.IsStepComplete(TutorialStepId.ShopEpicUpgrade));
+            var upgrade = GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1);
+            Assert.Equal(1, upgrade.Level);
+            Assert.Equal(25 - upgrade.GetUpgradeCost(1).IntValue, HardWallet.Current);
         }
 
         [Fact]
         public void AnEpicUpgradeBoughtWithHardCurrencyIsKeptAndRaisesProduction()
         {
             var folder = GameBoot.NewDataFolder();
-            var host = StartPastTutorial(folder, CompleteDynamicSteps);
+            var host = PlayShopEpicUpgradeStep(folder);
             HardWallet.Earn(100, CurrencyEarnSource.RewardedVideo);
+            var hard = HardWallet.Current;
             var upgrade = GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1);
             var cost = upgrade.NextUpgradeCost.IntValue;
             var production = GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond();
 
             BuyEpicUpgrade(host);
 
-            Assert.Equal(1, upgrade.Level);
-            Assert.Equal(100 - cost, HardWallet.Current);
+            Assert.Equal(2, upgrade.Level);
+            Assert.Equal(hard - cost, HardWallet.Current);
             Assert.True(GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond() > production);
             host.Execute("pause");
             host.Wait(1);
             GameBoot.Start(folder);
-            Assert.Equal(1, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
+            Assert.Equal(2, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
         }
 
         [Fact]
         public void AnEpicUpgradeWithoutTheHardCurrencyIsRefused()
         {
-            var host = StartPastTutorial(edit: CompleteDynamicSteps);
+            var host = PlayShopEpicUpgradeStep();
             var production = GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond();
 
             BuyEpicUpgrade(host);
 
-            Assert.Equal(0, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
+            Assert.Equal(1, GameContext.Current.MapManager.EpicUpgrades.Upgrades.First(x => x.WorkstationId == WorkstationId.Workstation1).Level);
             Assert.Equal(production, GameContext.Current.MapManager.ActiveMap.CurrencyGenerationInfo.GetTotalProductionPerSecond());
         }
 

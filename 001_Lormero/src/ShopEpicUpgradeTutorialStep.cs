@@ -115,6 +115,7 @@ public class ShopEpicUpgradeTutorialStep : DynamicGameContextTutorialStep
         // The reward amount is 25 hard currency. It is created here, so SetupShopCategory needs
         // OnStepStart to have run first.
         FreeReward = new AbsoluteCurrency(global::GameSession.Current.Player.WalletsManager, 25, CurrencyType.Hard, MapId.Invalid);
+        ShopButton.OnClick += OnShopButtonClick;
     }
 
     private void OnShopButtonClick()
@@ -375,10 +376,14 @@ public class ShopEpicUpgradeTutorialStep : DynamicGameContextTutorialStep
 
     private void LockFeature()
     {
+        ShopButton.SetLockedState();
+        ShopButton.OnPadlockClick += HandlePadlockClick;
     }
 
     private void UnlockFeature()
     {
+        ShopButton.SetUnlockedState();
+        ShopButton.OnPadlockClick -= HandlePadlockClick;
     }
 
     private void HandlePadlockClick()
