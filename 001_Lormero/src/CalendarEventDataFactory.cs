@@ -33,9 +33,8 @@ public class CalendarEventDataFactory : ICalendarEventDataFactory
 
     public CalendarEventData CreateTutorialEvent(DateTime eventStartTime)
     {
-        // Throws if no attraction matches this map and workstation. Unlike random events, the
-        // tutorial event does not check whether the attraction is built.
-        var target = attractions.First(x => x.MapId == MapId.Map0 && x.Id == WorkstationId.Workstation1);
+        // Unlike random events, the tutorial event does not check whether the attraction is built.
+        var target = attractions.First(x => x.Id == WorkstationId.Workstation1);
 
         var (title, description) = GetTexts(target);
 
