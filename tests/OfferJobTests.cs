@@ -5,6 +5,7 @@ using Lormero.Host;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Zaldetro.Api;
 using Xunit;
 
 namespace Lormero.Tests
@@ -76,6 +77,23 @@ namespace Lormero.Tests
             Assert.Equal(1, Persistence.GameSaveFile.Model.GameSessionData.AdPlacementsData.GetRewardedCount(AdSource.DailyReward));
             Assert.Equal(2 * Offers.DailyReward.Reward, Wallets.HardCurrencyWallet.Current);
             Assert.False(Offers.DailyReward.IsActive());
+        }
+
+        [Fact]
+        public void AnAdButtonOpenedDuringAnInterstitialBecomesAvailableWhenItCloses()
+        {
+            var host = StartWithTutorialDone(save => save["gameSessionData"]["adPlacementsData"]["rewardedCount"] = JArray.FromObject(
+                new[] { new { key = (int)AdSource.InvestorReward, value = RemoteInvestorRewardsSettings.Instance.FreeAmount } }));
+            host.Wait(RemoteInvestorRewardsSettings.Instance.StartingCooldown + 1);
+            Assert.Null(host.Execute("tap investorRewardsView"));
+            host.Execute("back");
+            Assert.Equal("interstitial", ZaldetroAdvert.Shown.Last());
+
+            Assert.Null(host.Execute("click DailyRewardBadgeUIView(Clone)"));
+            var adButton = GameHost.Find("DailyRewardPopupUIView(Clone)/adButton").GetComponent<AdButtonUI>();
+            Assert.False(adButton.Button.Interactable);
+            Assert.True(host.RunUntil(() => ZaldetroAdvert.VideoIsReady(), ZaldetroAdvert.AdSeconds + 1));
+            Assert.True(adButton.Button.Interactable);
         }
 
         [Fact]

@@ -93,6 +93,7 @@ public static class ApplicationSession
 		{
 			if (adEvent == ZaldetroConstants.AdEvent.AdEventClose)
 			{
+				OnAvailabilityChanged?.Invoke(ZaldetroAdvert.VideoIsReady());
 				onClosed?.Invoke();
 			}
 		});
