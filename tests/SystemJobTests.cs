@@ -174,15 +174,29 @@ namespace Lormero.Tests
         }
 
         [Fact]
-        public void TheSettingsDebuggerButtonShowsTheDebugPanel()
+        public void TheSettingsDebuggerButtonShowsTheDebugPanelOnlyToASignedInDeveloper()
         {
             var host = GameBoot.Start();
+            var userId = ApplicationSession.User.AuthHandler.PlatformAuth.UserId;
             Assert.Null(host.Execute("click SettingsButtonUIView"));
+            Assert.Equal(userId, GameHost.Find("SettingsUIView(Clone)/userIdText").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Null(GameHost.Find("SettingsUIView(Clone)/debuggerButton"));
 
-            Assert.Null(host.Execute("click debuggerButton"));
-            host.Wait(1);
+            string remoteConfig = Path.Combine(Application.persistentDataPath, "remote-config.json");
+            try
+            {
+                File.WriteAllText(remoteConfig, new JObject { ["DeveloperIds"] = new JArray(userId) }.ToString());
+                RemoteSettings.Fetch();
+                Assert.Null(host.Execute("click debuggerButton"));
+                host.Wait(1);
 
-            Assert.True(SRDebug.Instance.IsDebugPanelVisible);
+                Assert.True(SRDebug.Instance.IsDebugPanelVisible);
+            }
+            finally
+            {
+                File.WriteAllText(remoteConfig, new JObject { ["DeveloperIds"] = new JArray() }.ToString());
+                RemoteSettings.Fetch();
+            }
         }
     }
 }

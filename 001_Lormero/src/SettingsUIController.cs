@@ -126,6 +126,7 @@ public class SettingsUIController : INonStackableUI, IDisposable
         this.model.OnLanguageChange += this.HandleLanguageChange;
         
         this.developerSettings.OnUpdate += this.HandleDeveloperSettings;
+        ApplicationSession.User.OnFirebaseAuthStateChange += this.HandleFirebaseAuthState;
     }
 
     private void RemoveListeners()
@@ -138,6 +139,7 @@ public class SettingsUIController : INonStackableUI, IDisposable
         this.model.OnLanguageChange -= this.HandleLanguageChange;
 
         this.developerSettings.OnUpdate -= this.HandleDeveloperSettings;
+        ApplicationSession.User.OnFirebaseAuthStateChange -= this.HandleFirebaseAuthState;
     }
 
     private void AddViewListeners()
@@ -188,6 +190,7 @@ public class SettingsUIController : INonStackableUI, IDisposable
         this.HandleLanguageChange();
         this.HandleAppVersion();
         this.HandleDeveloperSettings();
+        this.HandleFirebaseAuthState(ApplicationSession.User.FirebaseAuthState);
         this.view.Value.ResetScroll();
     }
 
@@ -297,6 +300,7 @@ public class SettingsUIController : INonStackableUI, IDisposable
                 break;
             case AuthState.Connected:
                 ColorUtility.TryParseHtmlString("#42D622FF", out color);
+                this.view.Value.SetUserIdText(ApplicationSession.User.AuthHandler.PlatformAuth.UserId);
                 break;
         }
 
@@ -319,11 +323,9 @@ public class SettingsUIController : INonStackableUI, IDisposable
         this.languageSelectionUI.Enable();
     }
 
-    /// <summary>
-    /// Left empty, so developer settings updates currently change nothing in the view.
-    /// </summary>
     private void HandleDeveloperSettings()
     {
+        this.view.Value.SetDebuggerButtonActive(Array.IndexOf(this.developerSettings.DeveloperIds, ApplicationSession.User.AuthHandler.PlatformAuth.UserId) >= 0);
     }
     
     private void OpenRateUs()
