@@ -49,31 +49,6 @@ namespace Lormero.Tests
         }
 
         [Fact]
-        public void AStartOnTheSecondCityBeforeTheScheduleStepIsDoneShowsTheIdleReward()
-        {
-            var folder = GameBoot.NewDataFolder();
-            var host = StartPastTutorial(folder);
-            Wallet.Earn(new Number(5000), CurrencyEarnSource.RewardedVideo);
-            Build(host, WorkstationId.Workstation2);
-            Build(host, WorkstationId.Workstation3);
-            host.Execute("click OpenCityManagementButton");
-            host.Execute("click citiesContainer/Map1/Unlocked/currencyButton");
-            Assert.True(host.RunUntil(() => GameContext.Current.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
-            Assert.False(GameSession.Current.TutorialModel.IsStepComplete(TutorialStepId.ScheduleUnlock));
-            host.Execute("pause");
-            host.Wait(1);
-            GameBoot.WaitForSaveWritten(folder);
-            var path = System.IO.Path.Combine(folder, Persistence.GameSaveFileName);
-            var save = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(path));
-            save["model"]["gameContextModels"].Single(x => (int)x["key"] == (int)MapId.Map1)["value"]["idleReward"]["lastActiveTime"] = DateTime.UtcNow.AddHours(-1);
-            System.IO.File.WriteAllText(path, save.ToString());
-
-            host = GameBoot.Start(folder);
-            Assert.Equal(MapId.Map1, GameContext.Current.Id);
-            Assert.True(host.RunUntil(() => GameHost.Find("IdleRewardPopupUIView(Clone)") != null, 5));
-        }
-
-        [Fact]
         public void UnlockingTheSecondCityBeforeItsRuleIsMetIsRefused()
         {
             var host = StartPastTutorial();
@@ -141,6 +116,31 @@ namespace Lormero.Tests
             host.Wait(1);
 
             AssertSeconds(model.TimeReward, model.BoostTimeLeft);
+        }
+
+        [Fact]
+        public void AStartOnTheSecondCityBeforeTheScheduleStepIsDoneShowsTheIdleReward()
+        {
+            var folder = GameBoot.NewDataFolder();
+            var host = StartPastTutorial(folder);
+            Wallet.Earn(new Number(5000), CurrencyEarnSource.RewardedVideo);
+            Build(host, WorkstationId.Workstation2);
+            Build(host, WorkstationId.Workstation3);
+            host.Execute("click OpenCityManagementButton");
+            host.Execute("click citiesContainer/Map1/Unlocked/currencyButton");
+            Assert.True(host.RunUntil(() => GameContext.Current.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+            Assert.False(GameSession.Current.TutorialModel.IsStepComplete(TutorialStepId.ScheduleUnlock));
+            host.Execute("pause");
+            host.Wait(1);
+            GameBoot.WaitForSaveWritten(folder);
+            var path = System.IO.Path.Combine(folder, Persistence.GameSaveFileName);
+            var save = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(path));
+            save["model"]["gameContextModels"].Single(x => (int)x["key"] == (int)MapId.Map1)["value"]["idleReward"]["lastActiveTime"] = DateTime.UtcNow.AddHours(-1);
+            System.IO.File.WriteAllText(path, save.ToString());
+
+            host = GameBoot.Start(folder);
+            Assert.Equal(MapId.Map1, GameContext.Current.Id);
+            Assert.True(host.RunUntil(() => GameHost.Find("IdleRewardPopupUIView(Clone)") != null, 5));
         }
 
         [Fact]
