@@ -5,6 +5,7 @@ using Lormero.Host;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Zaldetro.Api;
 using Xunit;
 
 namespace Lormero.Tests
@@ -79,6 +80,23 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void AnAdButtonOpenedDuringAnInterstitialBecomesAvailableWhenItCloses()
+        {
+            var host = StartWithTutorialDone(save => save["gameSessionData"]["adPlacementsData"]["rewardedCount"] = JArray.FromObject(
+                new[] { new { key = (int)AdSource.InvestorReward, value = RemoteInvestorRewardsSettings.Instance.FreeAmount } }));
+            host.Wait(RemoteInvestorRewardsSettings.Instance.StartingCooldown + 1);
+            Assert.Null(host.Execute("tap investorRewardsView"));
+            host.Execute("back");
+            Assert.Equal("interstitial", ZaldetroAdvert.Shown.Last());
+
+            Assert.Null(host.Execute("click DailyRewardBadgeUIView(Clone)"));
+            var adButton = GameHost.Find("DailyRewardPopupUIView(Clone)/adButton").GetComponent<AdButtonUI>();
+            Assert.False(adButton.Button.Interactable);
+            Assert.True(host.RunUntil(() => ZaldetroAdvert.VideoIsReady(), ZaldetroAdvert.AdSeconds + 1));
+            Assert.True(adButton.Button.Interactable);
+        }
+
+        [Fact]
         public void AnAdEndingAfterTheSameDaysClaimPaysNothingMore()
         {
             var host = StartWithTutorialDone();
@@ -88,6 +106,25 @@ namespace Lormero.Tests
 
             Assert.True(host.RunUntil(() => !ApplicationSession.AdManager.IsShowing, 10));
             Assert.Equal(Offers.DailyReward.Reward, Wallets.HardCurrencyWallet.Current);
+        }
+
+        [Fact]
+        public void TheNoAdsBadgeOpensTheNoAdsPopupWhosePurchaseEndsUnpaid()
+        {
+            var host = StartWithTutorialDone();
+            for (int i = 0; i < RemoteNoAdsSettings.Instance.AdsDismissesToEnable; i++)
+            {
+                GameSession.Current.Analytics.OnAdDismissed();
+            }
+            Assert.NotNull(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
+            host.Execute("back");
+            Assert.Null(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
+
+            Assert.Null(host.Execute("click NoAdsBadgeUIView(Clone)"));
+            Assert.NotNull(GameHost.Find("popupsContainer/NoAdsOfferPopupUIView(Clone)"));
+            Assert.Null(host.Execute("click NoAdsOfferPopupUIView(Clone)/acceptButton"));
+            Assert.NotNull(GameHost.Find("IAPPurchaseErrorPopupUIView(Clone)"));
+            Assert.False(Offers.NoAds.IsActive());
         }
 
         private const string Shop = "fullScreenUIContainer/ShopUIView(Clone)";
