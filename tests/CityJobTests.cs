@@ -34,6 +34,7 @@ namespace Lormero.Tests
             Assert.NotNull(GameHost.Find("citiesContainer/Map0/Current"));
             Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
             Assert.True(host.RunUntil(() => GameContext.Current.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+            Assert.Equal(MapId.Map1.ToLocalizedString(), GameHost.Find("prestigeSceneTransition/text").GetComponent<TMPro.TMP_Text>().text);
 
             Assert.Equal(MapId.Map0, cost.SourceWalletId);
             var difference = WalletOf(MapId.Map0).TotalEarned - WalletOf(MapId.Map0).Current - spent - cost.Value;
@@ -48,21 +49,6 @@ namespace Lormero.Tests
             Assert.Equal(3, GameContext.Current.MapManager.ActiveMap.Attractions.Count(x => x.IncomeLevel > 0));
             var earned = Wallet.TotalEarned;
             Assert.True(host.RunUntil(() => Wallet.TotalEarned > earned, 30));
-        }
-
-        [Fact]
-        public void ThePrestigeCaptionShowsTheNameOfTheCityUnlocked()
-        {
-            var host = StartPastTutorial();
-            Wallet.Earn(new Number(5000), CurrencyEarnSource.RewardedVideo);
-            Build(host, WorkstationId.Workstation2);
-            Build(host, WorkstationId.Workstation3);
-
-            host.Execute("click OpenCityManagementButton");
-            Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
-            Assert.True(host.RunUntil(() => GameContext.Current.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
-
-            Assert.Equal(MapId.Map1.ToLocalizedString(), GameHost.Find("prestigeSceneTransition/text").GetComponent<TMPro.TMP_Text>().text);
         }
 
         [Fact]
