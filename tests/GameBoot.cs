@@ -52,13 +52,13 @@ namespace Lormero.Tests
 
         /// <summary>
         /// Sets the game's statics back to how a new process has them: every static of a type with no static
-        /// initializer to its default (lazy singletons holding torn-down objects, Current, static events), and the
-        /// settings cache of Persistence.
+        /// initializer to its default (lazy singletons holding torn-down objects, Current, static events), those of
+        /// ApplicationSession (its one initialized field is read-only), and the settings cache of Persistence.
         /// </summary>
         private static void ResetStatics()
         {
             const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            foreach (var type in typeof(GameSession).Assembly.GetTypes().Where(t => t.TypeInitializer == null && !t.ContainsGenericParameters))
+            foreach (var type in typeof(GameSession).Assembly.GetTypes().Where(t => (t.TypeInitializer == null || t == typeof(ApplicationSession)) && !t.ContainsGenericParameters))
             {
                 foreach (var field in type.GetFields(Statics).Where(f => !f.IsLiteral && !f.IsInitOnly))
                 {
