@@ -127,6 +127,34 @@ namespace Lormero.Tests
             Assert.False(Offers.NoAds.IsActive());
         }
 
+        [Fact]
+        public void APopupShowsNoOfferAtFirstThenTheChosenBundleWhosePurchaseEndsUnpaidThenItsDefaultOffer()
+        {
+            const string Popup = "ProductionMultiplierUIView(Clone)";
+            var host = StartWithTutorialDone();
+            Assert.Null(host.Execute("click OpenProductionMultiplierButton"));
+            Assert.Null(GameHost.Find(Popup + "/offerView"));
+            Assert.Null(GameHost.Find(Popup + "/bundleOfferView"));
+            host.Execute("back");
+
+            host.Execute("click OpenProductionMultiplierButton");
+            var bundle = GameSession.Current.IAPManager.ProductManager.IAPModels.Single(x => x.Id == GameHost.Find(Popup + "/bundleOfferView").GetComponent<BundleIAPUIView>().ProductId);
+            Assert.StartsWith("com.lormero.idlesports.bundle.popup", bundle.Id);
+            Assert.Equal(bundle.PriceText, GameHost.Find(Popup + "/bundleOfferView/priceTag").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Null(host.Execute($"click {Popup}/bundleOfferView/button"));
+            host.Wait(1);
+            Assert.NotNull(GameHost.Find("IAPPurchaseErrorPopupUIView(Clone)"));
+            Assert.False(GameHost.AllObjects().Single(x => x.name == "IAPWaitingFeedback(Clone)").activeSelf);
+            Assert.False(GameSession.Current.Player.Inventory.HasItem(bundle.Id));
+            host.Execute("click IAPPurchaseErrorPopupUIView(Clone)/button");
+            host.Execute("back");
+
+            host.Execute("click OpenProductionMultiplierButton");
+            Assert.Null(GameHost.Find(Popup + "/bundleOfferView"));
+            Assert.Null(host.Execute($"click {Popup}/offerView"));
+            Assert.NotNull(GameHost.Find("PermanentMultiplierOfferPopupUIView(Clone)"));
+        }
+
         private const string Shop = "fullScreenUIContainer/ShopUIView(Clone)";
 
         [Fact]

@@ -128,7 +128,7 @@ public class PopupOfferUIController : IDisposable
 
     private void SetupDefaultOffer()
     {
-        offerView.Hide();
+        offerView.SetActive(true);
         bundleOfferView.SetActive(false);
     }
 
@@ -179,7 +179,7 @@ public class PopupOfferUIController : IDisposable
         bundleOfferView.SetPriceTag(iap.PriceText);
         bundleOfferView.SetProducts(products);
         bundleOfferView.SetValueTag(valueTagText.Format(valueTag));
-        bundleOfferView.SetActive(false);
+        bundleOfferView.SetActive(true);
     }
 
     public void Dispose()
