@@ -36,7 +36,7 @@ public class AdButtonUI : ColoredButtonUI
             // A repeated value returns early so that listeners are never subscribed twice.
             if (autoUpdate == value) { return; }
             autoUpdate = value;
-            if (value)
+            if (value && isActiveAndEnabled)
             {
                 AddListeners();
                 // Enabling refreshes the state right away instead of waiting for the next
