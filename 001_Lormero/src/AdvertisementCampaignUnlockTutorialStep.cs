@@ -43,8 +43,9 @@ public class AdvertisementCampaignUnlockTutorialStep : DynamicGameContextTutoria
 
     private void OnCalendarEventTriggered(ICalendarEventModel evt)
     {
-        if (evt.IsTutorialEvent)
+        if (evt.IsTutorialEvent == false)
         {
+            Calendar.OnEventTriggered -= OnCalendarEventTriggered;
             this.DelayCall(DELAY_AFTER_TRIGGER, OnStepStart);
         }
     }
