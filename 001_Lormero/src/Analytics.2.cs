@@ -375,7 +375,7 @@ public class AnalyticsManager : IAnalyticsManager, Lormero.Ads.Core.IRemoteAdsAn
             {"stadiums_built", buildings },
             {"hc_current", GameSession.Current.Player.WalletsManager.HardCurrencyWallet.Current }
         };
-        SendEvent("QuestCompleted", defaultParams);
+        SendEvent("QuestCompleted", customData);
     });
     public void ScheduleEventAccepted(string eventId, int totalEvents, int currentEventIndex, int currentHardCurrency) => SendSafeEvent(() =>
     {
@@ -388,7 +388,7 @@ public class AnalyticsManager : IAnalyticsManager, Lormero.Ads.Core.IRemoteAdsAn
             {"hc_current", currentHardCurrency },
             {"highest_city_id", GameContext.Current.MapManager.ManagementCenter.HighestAvailableMap}
         };
-        SendEvent("ScheduleEventAccepted", defaultParams);
+        SendEvent("ScheduleEventAccepted", customData);
     });
 
     public void ScheduleBonusCollected(int totalEventCount, int currentHardCurrency, CurrencyInfo reward) => SendSafeEvent(() =>
@@ -399,7 +399,7 @@ public class AnalyticsManager : IAnalyticsManager, Lormero.Ads.Core.IRemoteAdsAn
             {"hc_current", currentHardCurrency },
             {"total_schedule_events", totalEventCount },
         };
-        SendEvent("ScheduleBonusCollected", defaultParams);
+        SendEvent("ScheduleBonusCollected", customData);
     });
 
     public void DailyRewardCollected(int prizeAmount, int currentHardCurrency, int streak) => SendSafeEvent(() =>
@@ -410,7 +410,7 @@ public class AnalyticsManager : IAnalyticsManager, Lormero.Ads.Core.IRemoteAdsAn
             {"hc_current", currentHardCurrency },
             {"daily_rewards_streak", streak },
         };
-        SendEvent("DailyRewardCollected", defaultParams);
+        SendEvent("DailyRewardCollected", customData);
     });
 
     public void FirstIdleRewardCollected() => SendSafeEvent(() =>
