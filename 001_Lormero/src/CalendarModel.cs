@@ -23,6 +23,7 @@ public class CalendarModel : ICalendarModel, IDisposable
     private readonly IAnalyticsManager analytics;
     private readonly IManagementCenterModel managementCenter;
     private readonly UniqueCoroutine scheduleTimerRoutine;
+    private bool isDisposed;
 
     /// <summary>
     /// Full cycle length in seconds, e.g. a 3600 s schedule plus a 600 s cooldown gives 4200 s
@@ -146,16 +147,19 @@ public class CalendarModel : ICalendarModel, IDisposable
     /// </summary>
     private IEnumerator ScheduleTimerRoutine()
     {
-        while (time.UtcNow < ActiveSchedule.NextScheduleStartTime)
+        while (!isDisposed && time.UtcNow < ActiveSchedule.NextScheduleStartTime)
         {
             yield return Yielder.WaitOneSecond;
         }
+
+        if (isDisposed) yield break;
 
         EvaluateSchedule(appStarting: false);
     }
 
     public void Dispose()
     {
+        isDisposed = true;
         managementCenter.OnNewMapUnlock -= OnNewMapUnlock;
         OnDisposed?.Invoke();
     }
