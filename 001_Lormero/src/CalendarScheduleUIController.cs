@@ -62,8 +62,9 @@ public class CalendarScheduleUIController
         view.SetNextScheduleActive(!model.IsTutorial);
         view.SetNextScheduleEntryAsLastSibling();
         // Progress is capped at the required count; e.g. 7 triggered with 5 required shows 5 of
-        // the event total.
-        view.SetProgress(Mathf.Min(model.TriggeredEventCount, model.EventsRequiredForReward), model.Events.Length);
+        // the 5 required. A schedule that requires none, such as the tutorial's, counts one.
+        int eventsRequired = Mathf.Max(1, model.EventsRequiredForReward);
+        view.SetProgress(Mathf.Min(model.TriggeredEventCount, eventsRequired), eventsRequired);
 
         if (!view.gameObject.activeInHierarchy)
         {
