@@ -140,5 +140,6 @@ public class CalendarWorldNotificationController : IDisposable
         model.OnEventTriggered -= OnEventTriggered;
         model.OnActiveScheduleChange -= EvaluateNotification;
         model.OnDisposed -= Dispose;
+        attractionView.LineView.OnMeshChanged -= EvaluateNotification;
     }
 }
