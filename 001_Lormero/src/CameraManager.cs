@@ -42,7 +42,7 @@ public class CameraManager : IDisposable
         ApplicationSession.AudioListener.transform.SetParent(null);
         if (ActiveCamera != null)
         {
-            UnityEngine.Object.Destroy(ActiveCamera);
+            UnityEngine.Object.Destroy(ActiveCamera.gameObject);
         }
     }
 }
