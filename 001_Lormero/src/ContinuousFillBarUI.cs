@@ -66,9 +66,9 @@ public class ContinuousFillBarUI : MonoBehaviour
     {
         // The ratio is clamped to 0..1 by Lerp, for example 0.5 on a 0..10 slider gives 5.
         slider.value = Mathf.Lerp(slider.minValue, slider.maxValue, ratio);
-        // Compares the raw ratio with maxValue, so on a 0..10 slider ratio 1 does not count as
-        // complete.
-        isComplete = ratio >= slider.maxValue;
+        // Compares the normalized ratio with 1, so a full ratio counts as complete whatever the
+        // slider range.
+        isComplete = ratio >= 1f;
 
         if (glow != null)
             glow.SetActive(isComplete);
