@@ -256,6 +256,13 @@ public class CurrencyExchangeOfferModel : BaseOfferModel, ICurrencyExchangeOffer
 	public override void Dispose()
 	{
 		timerRoutine.Stop();
+		walletProvider.OnActiveSoftCurrencyWalletChange -= OnActiveSoftCurrencyWalletChange;
+		managementCenterWrapper.OnManagementCenterChange -= HandleManagementCenterChange;
+		tutorialStepState.OnStepCompleted -= HandleStepComplete;
+		if (managementCenter != null)
+		{
+			managementCenter.OnEntityBuilt -= HandleEntityBuilt;
+		}
 		// Unsubscribes from the wallet active at this point; listeners stay on a previous wallet
 		// only if it changed without OnActiveSoftCurrencyWalletChange running.
 		RemoveWalletListeners(walletProvider.GetActiveSoftCurrencyWallet());
