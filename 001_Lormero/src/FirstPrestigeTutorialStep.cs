@@ -222,6 +222,7 @@ public class FirstPrestigeTutorialStep : GameContextTutorialStep
 
         ManagementCenterModel.OnNewMapUnlockPrompt -= OnUnlockNewMap;
         ManagementCenterModel.OnCityManagementInteraction -= OnCityManagementUIOpen;
+        ManagementCenterModel.OnNewMapAvailable -= OnNewMapAvailable;
 
         SetBackButtonInteractable(true);
         SetCameraDragActive(true);
