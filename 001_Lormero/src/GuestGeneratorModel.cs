@@ -190,9 +190,12 @@ public class GuestGeneratorModel : IGuestGeneratorModel
         int capacity = Mathf.Min(attraction.CurrentCapacity, attraction.CurrentQueueSize);
         int fillCount = Mathf.RoundToInt(capacity * fillRatio);
         // Rounds stay off while the queue is filled and are turned back on only before the last
-        // guest interacts, so no round starts on a partly filled queue; with fillCount 0 they stay
-        // disabled.
-        attraction.RoundRunner.Enabled = false;
+        // guest interacts, so no round starts on a partly filled queue; with fillCount 0 they are
+        // left as they were.
+        if (fillCount > 0)
+        {
+            attraction.RoundRunner.Enabled = false;
+        }
 
         for (int i = 0; i < fillCount; i++)
         {
