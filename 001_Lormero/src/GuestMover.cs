@@ -98,10 +98,9 @@ public class GuestMover : IDisposable
 
     private void UpdateMoveSpeed(TimedBoostActivation a) => UpdateMoveSpeed();
     /// <summary>
-    /// Boost activation and expiry currently reset speed to the base value; the boost multiplier is
-    /// exposed separately.
+    /// Boost activation and expiry recompute speed from the base value and the boost multiplier.
     /// </summary>
-    private void UpdateMoveSpeed() => MoveSpeed = baseMoveSpeed;
+    private void UpdateMoveSpeed() => MoveSpeed = baseMoveSpeed * MoveSpeedMultiplier;
 
     private IEnumerator Move()
     {
