@@ -65,8 +65,11 @@ public class GuestView : PoolableObject, ICoroutineRunner, IDisposable
     protected override void OnDespawn()
     {
         // The mesh goes back to its own pool before the view is pooled; a view despawned before it
-        // ever got a mesh would fail here on null.
-        mesh.Despawn();
+        // ever got a mesh has nothing to return.
+        if (mesh != null)
+        {
+            mesh.Despawn();
+        }
         mesh = null;
     }
 
