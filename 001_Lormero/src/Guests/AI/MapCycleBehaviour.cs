@@ -145,13 +145,13 @@ namespace Guests.AI
         private void OnQueueFull()
         {
             // The real destination is saved so the dummy can put it back on arrival; the dummy's
-            // QueueFullMovement result then brings the guest back here to try again.
+            // Roam result then lets Advance choose the next attraction or leave.
             var previousDestination = Destination;
             var dummy = new DummyInteractable(GetRandomPosCloseTo(self.Position), () =>
             {
                 Destination = previousDestination;
 
-                return GuestInteractionResult.QueueFullMovement;
+                return GuestInteractionResult.Roam;
             });
 
             SetDestination(CalculateDispersionPath(self.Position, dummy.InteractionPosition), dummy);
