@@ -22,6 +22,8 @@ public class HardCurrencyFulfillment : IIAPFulfillment
         foreach (var payout in product.Payouts)
         {
             var currencyReward = payout.Reward.CurrencyReward;
+            if (currencyReward == null)
+                continue;
             // Looks up the currency payout that matches the reward's currency type and map.
             var wallet = currencyReward.GetValue(wallets);
             wallet.Earn(CurrencyEarnSource.Shop);
