@@ -33,12 +33,23 @@ public static class IdleRewardCalculator
 		DiscardIntervalsStartingAfterUtcNow(intervals, dateTime);
 
 		var rewardSum = Number.Zero;
+		var idleStartDate = dateTime.UtcNow - TimeSpan.FromSeconds(idleTime);
 
 		foreach (var boost in intervals)
 		{
+			// Gap spans with no covering boost are left to the base rate.
+			if (boost.Multiplier == 0)
+			{
+				continue;
+			}
+
+			// Only the part of a span after idle start counts.
+			var spanTime = boost.StartDate < idleStartDate
+				? Math.Max(0.0, boost.TimeSpent - (idleStartDate - boost.StartDate).TotalSeconds)
+				: boost.TimeSpent;
 			// Each span is capped by the idle time still left, so the total charged never exceeds
 			// idleTime.
-			var timeSpent = Math.Min(idleTime, boost.TimeSpent);
+			var timeSpent = Math.Min(idleTime, spanTime);
 			idleTime -= timeSpent;
 			rewardSum += rewardPerSecond * boost.Multiplier * timeSpent;
 		}
