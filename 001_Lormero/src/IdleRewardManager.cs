@@ -51,7 +51,7 @@ public class IdleRewardManager : IDisposable
 	}
 
 	/// <summary>
-	/// Order matters: reward is computed and marked unclaimed first, then zero rewards stop,
+	/// Order matters: reward is computed and marked unclaimed first, then a zero reward or an
 	/// unfinished tutorial marks it claimed (resetting the clock), a long enough absence shows the
 	/// popup, and a short one pays silently.
 	/// </summary>
@@ -63,6 +63,7 @@ public class IdleRewardManager : IDisposable
 
 		if (lastStoredValue.IsApproximatelyZero())
 		{
+			mapIdleRewardManager.SetIdleRewardClaimed(true);
 			return;
 		}
 
