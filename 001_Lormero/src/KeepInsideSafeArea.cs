@@ -103,7 +103,7 @@ public class KeepInsideSafeArea : MonoBehaviour
     {
         MovedDirection = SafeAreaMoveDirection.Bottom;
         var bottomRight = target.GetBottomRightWorldCorner();
-        Move(safeRect.yMin + bottomRight.y);
+        Move(safeRect.yMin - bottomRight.y);
     }
 
     private void MoveUp(Rect safeRect)
