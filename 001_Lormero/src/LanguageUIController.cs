@@ -35,8 +35,8 @@ public class LanguageUIController
     }
 
     /// <summary>
-    /// Removes the click listener, which Enable never adds back, so language clicks stop working
-    /// after the first Disable. Reading Value here also creates the view if it was never opened.
+    /// Removes the click listener; Enable adds it back on the next open. Reading Value here also
+    /// creates the view if it was never opened.
     /// </summary>
     public void Disable()
     {
@@ -49,6 +49,7 @@ public class LanguageUIController
     {
         if (this.view.IsValueCreated)
         {
+            this.SetupView();
             return;
         }
 
@@ -70,6 +71,7 @@ public class LanguageUIController
 
     private void AddViewListeners()
     {
+        this.view.Value.OnLanguageButtonClick -= OnLanguageButtonClick;
         this.view.Value.OnLanguageButtonClick += OnLanguageButtonClick;
     }
 
