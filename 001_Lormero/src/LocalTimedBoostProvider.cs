@@ -92,7 +92,7 @@ public class LocalTimedBoostProvider : ITimedBoostProvider
         // Matching also lets a global boost with the same id be extended from a map.
         TimedBoostActivation boost = allBoosts.FirstOrDefault(x => x.Id == id && BoostMatchesCriteria(x, mapId));
         if (boost != null)
-            IncreaseBoostDuration(boost.Id, duration);
+            boost.IncreaseDuration(duration);
         else
         {
             boost = new TimedBoostActivation(mapId, WorkstationId.Invalid, TimedBoostType.Local, DateTime.UtcNow, multiplier, duration, id, false);
