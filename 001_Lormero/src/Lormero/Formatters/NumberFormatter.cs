@@ -70,14 +70,14 @@ namespace Lormero.Formatters
         
         public static string ToSign(this IComparable comparable)
         {
-            // Compares against a boxed int 0, so types other than int, such as float, may throw in
-            // CompareTo.
-            if (comparable.CompareTo(0) > 0)
+            // Compares against a zero of the same type as the value.
+            var zero = Convert.ChangeType(0, comparable.GetType(), CultureInfo.InvariantCulture);
+            if (comparable.CompareTo(zero) > 0)
             {
                 return "+";
             }
 
-            if (comparable.CompareTo(0) < 0)
+            if (comparable.CompareTo(zero) < 0)
             {
                 return "-";
             }
