@@ -40,9 +40,9 @@ namespace Lormero.Notifications
             IIdleRewardSettings idleRewardSettings = RemoteIdleRewardSettings.Instance;
             float activeMaxOfflineTimeIncrease = GameSession.Current.IAPManager.OfferManager.IncreasedOfflineTime.ActiveMaxOfflineTimeIncrease;
 
-            // Elapsed time since LastActiveTime plus MaxOfflineTime in seconds. Example: active 2
-            // hours ago with MaxOfflineTime 14400 gives 6 hours before the increase is added.
-            TimeSpan notificationTime = DateTime.UtcNow - idleReward.LastActiveTime + TimeSpan.FromSeconds(idleRewardSettings.MaxOfflineTime);
+            // MaxOfflineTime in seconds minus elapsed time since LastActiveTime. Example: active 2
+            // hours ago with MaxOfflineTime 14400 gives 2 hours before the increase is added.
+            TimeSpan notificationTime = TimeSpan.FromSeconds(idleRewardSettings.MaxOfflineTime) - (DateTime.UtcNow - idleReward.LastActiveTime);
             // Extra offline time from an active offer, in seconds, which pushes the notification
             // later.
             notificationTime += TimeSpan.FromSeconds(activeMaxOfflineTimeIncrease);
