@@ -87,7 +87,8 @@ namespace Lormero.Notifications
 
         /// <summary>
         /// Each call appends three schedule notifiables and one idle cap notifiable per map in
-        /// AllGameData, so calling Initialize again adds the same entries a second time.
+        /// AllGameData other than Map0, which is already in the list, so calling Initialize again
+        /// adds the same entries a second time.
         /// </summary>
         private void SetupDynamicNotifications()
         {
@@ -98,6 +99,11 @@ namespace Lormero.Notifications
 
             foreach (KeyValuePair<MapId, GameContextData> gameData in GameSession.Current.AllGameData)
             {
+                if (gameData.Key == MapId.Map0)
+                {
+                    continue;
+                }
+
                 localNotifiables.Add(new IdleRewardCapNotification(gameData.Key));
             }
         }
