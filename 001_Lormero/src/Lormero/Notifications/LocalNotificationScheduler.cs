@@ -40,12 +40,12 @@ namespace Lormero.Notifications
                 nextValidDate = new DateTime(targetDate.Year, targetDate.Month, targetDate.Day,
                     startHour, 0, 0);
             }
-            else if (targetDate.Day > now.Day || targetDate.Hour >= endHour)
+            else if (targetDate.Date > now.Date || targetDate.Hour >= endHour)
             {
-                DateTime today = new DateTime(now.Year, now.Month, now.Day, startHour, 0, 0);
-                // Moves to the start hour one day past the whole days in the offset; a target 30
-                // hours ahead becomes the start hour two days after today.
-                nextValidDate = today.AddDays((targetDate - now).Days + 1);
+                DateTime today = new DateTime(targetDate.Year, targetDate.Month, targetDate.Day, startHour, 0, 0);
+                // Moves to the start hour on the target's day, or on the following day when the
+                // target is at or past the end hour.
+                nextValidDate = targetDate.Hour >= endHour ? today.AddDays(1) : today;
             }
             else
             {
