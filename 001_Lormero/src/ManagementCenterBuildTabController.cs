@@ -223,8 +223,8 @@ public class ManagementCenterBuildTabController : IManagementCenterTabController
 		foreach (AttractionUnlockableElementUI unlockableUI in view.UnlockableUIs)
 		{
 			IUnlockableEntity entity = unlockableUI.VisualEntity.Entity;
-			// Locked elements keep their interactability untouched.
-			if (!entity.IsEntityLocked)
+			// Locked and built elements keep their interactability untouched.
+			if (!entity.IsEntityLocked && !entity.IsEntityBuilt)
 			{
 				// A button is interactable when the balance is at least the build cost, e.g. 500
 				// against a cost of 500 is enabled.
