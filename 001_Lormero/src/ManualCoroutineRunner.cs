@@ -50,7 +50,7 @@ public class ManualCoroutineRunner : ICoroutineRunner, IEnumerator
                 return;
             }
             
-            var inner = routine.Current as IEnumerator;
+            var inner = current.Current as IEnumerator;
             if (inner != current)
                 MoveToEnd(inner);
         }
