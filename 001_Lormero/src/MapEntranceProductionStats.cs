@@ -64,8 +64,8 @@ public class MapEntranceProductionStats : IMapEntranceProductionStats
             // With level 3 queues of size 4 and 2 s rounds this is 3*4*0.5 = 6.
             float myFillRate = maxQueues * queueCapacity * batchesPerSec;
             
-            // 2. How many guests are actually walking into the Entrance per minute (The Source)?
-            float arrivalRate = guestGenerator.GuestRatePerMinute;
+            // 2. How many guests are actually walking into the Entrance per second (The Source)?
+            float arrivalRate = guestGenerator.GuestRatePerMinute / 60f;
             
             // 3. REALITY CHECK
             // I can only seat as many guests as actually arrive.
@@ -86,8 +86,8 @@ public class MapEntranceProductionStats : IMapEntranceProductionStats
             float batchesPerSec = 1f / RoundDuration;
             float myFillRate = maxQueues * queueCapacity * batchesPerSec;
             
-            // 2. How many guests are actually walking into the Entrance per minute (The Source)?
-            float arrivalRate = guestGenerator.GuestRatePerMinute;
+            // 2. How many guests are actually walking into the Entrance per second (The Source)?
+            float arrivalRate = guestGenerator.GuestRatePerMinute / 60f;
             
             // 3. REALITY CHECK
             // I can only seat as many guests as actually arrive.
