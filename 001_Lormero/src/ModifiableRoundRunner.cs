@@ -80,11 +80,11 @@ public abstract class ModifiableRoundRunner : EntityRoundRunner
     
     private void HandleModifierTrigger(TimedBoostActivation a)
     {
-        // Keeps progress proportional across the switch: 3 s left of 10 s, express 5 s, sets the
-        // timer to 1.5 s.
-        float ratio = DurationLeft / RoundDuration;
-        currentRoundTimer = ExpressRoundDuration * ratio;
-        SetupExpressRound();
+        // Keeps progress proportional across the switch: 7 s done of 10 s, express 5 s, sets the
+        // timer to 3.5 s.
+        float ratio = currentRoundTimer / RoundDuration;
+        EvaluateModifier();
+        currentRoundTimer = RoundDuration * ratio;
     }
     
     public override void Dispose()
