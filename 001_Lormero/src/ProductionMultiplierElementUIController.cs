@@ -19,6 +19,7 @@ public class ProductionMultiplierElementUIController : IDisposable
     private ProductionMultiplierUIElement view;
     private ProductionMultiplierModel model;
     private bool wasInFreeAdState;
+    private bool isEnabled;
 
     public ProductionMultiplierElementUIController(IAdPlacementsWrapper adPlacementsWrapper, ITutorialStepStateProvider tutorialProvider)
     {
@@ -38,12 +39,19 @@ public class ProductionMultiplierElementUIController : IDisposable
 
     public void Enable()
     {
+        isEnabled = true;
+        if (model == null)
+        {
+            return;
+        }
+
         AddModelListeners();
         SyncView();
     }
 
     public void Disable()
     {
+        isEnabled = false;
         RemoveModelListeners();
     }
 
@@ -57,6 +65,12 @@ public class ProductionMultiplierElementUIController : IDisposable
         // Null when there is no current wrapper or the placement is not a
         // ProductionMultiplierModel.
         model = adPlacementsWrapper.Current?.GetPlacementModel(AdSource.ProductionMultiplier) as ProductionMultiplierModel;
+
+        if (isEnabled && model != null)
+        {
+            AddModelListeners();
+            SyncView();
+        }
     }
 
     private void HandleCurrencyButtonClick()
