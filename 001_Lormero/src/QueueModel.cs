@@ -256,6 +256,12 @@ public partial class QueueModel<TEntity> : BaseLineModel, ICollection, IQueueMod
 
     public virtual void Dispose()
     {
+        foreach (var entry in queue)
+        {
+            entry.Entity.OnQueueDestinationReached -= OnQueueDestinationReached;
+            entry.Entity.OnQueueDestinationReached -= RaiseEntityReady;
+        }
+
         queue.Clear();
     }
 }
