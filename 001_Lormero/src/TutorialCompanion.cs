@@ -168,9 +168,10 @@ public class TutorialCompanion : IDisposable
 
     private void OnSpeechDismiss()
     {
-        // Cleared after invoking so a later dismiss cannot call the same callback twice.
-        endCallback?.Invoke();
+        // Cleared before invoking so a later dismiss cannot call the same callback twice.
+        var callback = endCallback;
         endCallback = null;
+        callback?.Invoke();
     }
 
     public void Dispose()
