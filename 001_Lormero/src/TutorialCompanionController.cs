@@ -162,6 +162,10 @@ public class TutorialCompanionController
 
     private void OnDismiss(bool instantDismiss)
     {
+        if (activeView == null)
+        {
+            return;
+        }
         activeView.Dismiss(instantDismiss);
     }
     
