@@ -40,6 +40,7 @@ public class TutorialCompanionModel : IDisposable
         Showing = true;
         hasTitle = string.IsNullOrEmpty(titleTerm) == false;
         this.settings = settings;
+        titles = null;
         if (hasTitle)
         {
             var titleText = localizationProvider.GetTranslation(titleTerm);
