@@ -74,6 +74,11 @@ public class TutorialSequenceDynamic : BaseTutorialSequence
     {
         OnStepCompleted?.Invoke(step.StepId);
         DestroyStep(step);
+
+        if (Completed)
+        {
+            OnSequenceComplete?.Invoke();
+        }
     }
     
     private TutorialStepData GetOrCreateStepData(TutorialStepId step)
