@@ -20,7 +20,7 @@ public class UIAnchor : UnityEngine.MonoBehaviour
             enabled = value != null;
 
             // rect is null before Awake, so placement waits for LateUpdate.
-            if (enabled && rect != null)
+            if (enabled && rect != null && _targetTransform != null)
             {
                 rect.anchoredPosition = SwitchToRectTransform(_targetTransform, rect) + Offset;
             }
