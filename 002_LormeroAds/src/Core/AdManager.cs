@@ -170,8 +170,14 @@ namespace Lormero.Ads.Core
 
         private async Task InitializeProvider(IAdProvider provider)
         {
-            // Handlers are added on every init, so re-initializing the same provider subscribes
-            // them again.
+            // Handlers are removed before being added, so re-initializing the same provider
+            // keeps a single subscription.
+            provider.OnAdLoaded -= OnAdLoaded;
+            provider.OnAdFailedToLoad -= OnAdFailedToLoad;
+            provider.OnAdOpening -= OnAdOpen;
+            provider.OnAdFailedToShow -= OnAdFailedToShow;
+            provider.OnUserEarnedReward -= OnAdRewarded;
+            provider.OnAdClosed -= OnAdClosed;
             provider.OnAdLoaded += OnAdLoaded;
             provider.OnAdFailedToLoad += OnAdFailedToLoad;
             provider.OnAdOpening += OnAdOpen;
