@@ -64,10 +64,16 @@ namespace Lormero.Ads.Core
 
 
         /// <summary>
-        /// Always the Android release ids, whatever the platform or build.
+        /// The ids for the current platform, using the development ids in debug builds.
         /// </summary>
-        public string CurrentBackFillUnitId => AndroidBackfillId;
-        public string CurrentMainUnitId => AndroidMainId;
-        public string CurrentSupportUnitId => AndroidSupportId;
+#if UNITY_IOS
+        public string CurrentBackFillUnitId => Debug.isDebugBuild ? DebugIosBackfillId : IosBackfillId;
+        public string CurrentMainUnitId => Debug.isDebugBuild ? DebugIosMainId : IosMainId;
+        public string CurrentSupportUnitId => Debug.isDebugBuild ? DebugIosSupportId : IosSupportId;
+#else
+        public string CurrentBackFillUnitId => Debug.isDebugBuild ? DebugAndroidBackfillId : AndroidBackfillId;
+        public string CurrentMainUnitId => Debug.isDebugBuild ? DebugAndroidMainId : AndroidMainId;
+        public string CurrentSupportUnitId => Debug.isDebugBuild ? DebugAndroidSupportId : AndroidSupportId;
+#endif
     }
 }

@@ -14,6 +14,9 @@ namespace UnityEngine
 
     public static class Debug
     {
+        // The host runs as a release build.
+        public static bool isDebugBuild => false;
+
         public static void Log(object message) => Write(LogType.Log, message, null);
         public static void LogWarning(object message) => Write(LogType.Warning, message, null);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message, null);
