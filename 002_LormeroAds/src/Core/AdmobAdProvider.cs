@@ -91,9 +91,10 @@ namespace Lormero.Ads.Core
         {
             PruneExpiredAds(true);
 
-            // Find returns null when no pooled ad is loaded, so callers should check IsReady
-            // first.
-            var ad = adPool.Find(x => x.IsLoaded());
+            // The ad is null when neither a pooled ad nor the backfill is loaded, so callers should
+            // check IsReady first.
+            var ad = adPool.Find(x => x.IsLoaded())
+                ?? (backfill != null && backfill.IsLoaded() ? backfill : null);
 
             // Set before showing so a second ShowAd call is rejected by the manager.
             IsShowing = true;
