@@ -21,6 +21,12 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork = 2
     }
 
+    public enum RuntimePlatform
+    {
+        IPhonePlayer = 8,
+        Android = 11
+    }
+
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -28,6 +34,8 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = Path.GetFullPath(".lormero-data");
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static bool isPlaying => true;
+        // The host takes the Android build's part, as the game's platform code does without UNITY_IOS.
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         // The build's bundle version is a project setting the tree lacks: the newest save version the game migrates to.
         public static string version { get; set; } = "1.1.0";
         public static string identifier { get; set; } = "";

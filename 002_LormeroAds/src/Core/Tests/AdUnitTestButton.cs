@@ -59,7 +59,7 @@ namespace Lormero.Ads.Core.Tests
             {
                 ((AdmobAdProvider)typeof(AdManager).GetField("adProvider", BindingFlags.Instance | BindingFlags.NonPublic)
                                  .GetValue(adManager))
-                                 .ShowCustom(unitId);
+                                 .ShowCustom(Application.platform == RuntimePlatform.IPhonePlayer ? unitIdIos : unitId);
                 active = this;
 
                 return;
