@@ -41,9 +41,9 @@ namespace Lormero.Ads.Utils
                     return;
                 }
 
-                // Compares against the outer routine's Current, so only a newly yielded nested
-                // enumerator is descended into.
-                var next = routine.Current as IEnumerator;
+                // Reads the current enumerator's own Current, so each nested enumerator it yields
+                // is descended into.
+                var next = current.Current as IEnumerator;
                 if (next != current)
                 {
                     MoveToEnd(next);
