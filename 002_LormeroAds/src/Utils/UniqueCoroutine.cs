@@ -119,6 +119,10 @@ namespace Lormero.Ads.Utils
             while (enumerator.MoveNext())
                 yield return enumerator.Current;
 
+            // Finished during StartCoroutine: wait so Start stores the handle before it is cleared.
+            if (isStartingNewCoroutine)
+                yield return null;
+
             // If there is a newer routine running, that means we want to stop this one.            
             if (activeRoutineId != coroutineId)
                 yield break;
