@@ -120,6 +120,10 @@ public class UniqueCoroutine : IDisposable
             yield return enumerator.Current;
         }
 
+        // Finished during StartCoroutine: wait so Start stores the handle before it is cleared.
+        if (isStartingNewCoroutine)
+            yield return null;
+
         // A superseded run that still completes must not clear the newer run's handle or raise the
         // completion event.
         if (activeRoutineId != coroutineId)
