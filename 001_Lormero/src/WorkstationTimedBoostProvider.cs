@@ -50,7 +50,7 @@ public class WorkstationTimedBoostProvider : LocalTimedBoostProvider, IWorkstati
         // Any matching boost with the id gets extended, including a global or local one.
         TimedBoostActivation boost = allBoosts.FirstOrDefault(x => x.Id == id && BoostMatchesCriteria(x, mapId, workstationId));
         if (boost != null)
-            IncreaseBoostDuration(boost.Id, duration);
+            boost.IncreaseDuration(duration);
         else
         {
             // A workstation boost keeps both map and workstation ids, because matching needs both.
