@@ -136,6 +136,9 @@ namespace Lormero.Tests
             Assert.Equal(TimeSpan.FromHours(11), scheduler.GetNextAvailableTime(TimeSpan.FromHours(2), evening, none));
             var night = new DateTime(2026, 3, 1, 1, 0, 0);
             Assert.Equal(TimeSpan.FromHours(7), scheduler.GetNextAvailableTime(TimeSpan.FromHours(2), night, none));
+            // Past a month's end, or more than a day ahead, the target's own day at 08:00.
+            Assert.Equal(TimeSpan.FromHours(11), scheduler.GetNextAvailableTime(TimeSpan.FromHours(5), new DateTime(2026, 3, 31, 21, 0, 0), none));
+            Assert.Equal(TimeSpan.FromHours(31), scheduler.GetNextAvailableTime(TimeSpan.FromHours(25), night, none));
 
             var noon = new DateTime(2026, 3, 1, 12, 0, 0);
             Assert.Equal(TimeSpan.FromHours(1), scheduler.GetNextAvailableTime(TimeSpan.FromHours(1), noon, none));

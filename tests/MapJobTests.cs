@@ -340,6 +340,26 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void AnIncomeBoostPaysOnlyTheIdleTimeItCoversAndTheRestPaysTheBaseRate()
+        {
+            var now = DateTimeProvider.Instance.UtcNow;
+            TimedBoostActivation Boost(double secondsAgo, double duration) =>
+                new TimedBoostActivation(MapId.Map0, WorkstationId.Invalid, TimedBoostType.Global, now.AddSeconds(-secondsAgo), 2, duration, "income", false);
+
+            // 100 s idle at 1/s: doubled for the 20 s of the first boost after the idle start and the 10 s of the
+            // second, base for the 70 s in the gap between them and after them.
+            AssertAbout(130, IdleRewardCalculator.GetIdleReward(1, 100, new[] { Boost(150, 70), Boost(30, 10) }, DateTimeProvider.Instance));
+        }
+
+        [Fact]
+        public void TheIdleRewardCapReminderIsDueWhenTheUnclaimedIdleTimeReachesTheCap()
+        {
+            StartAwayFor(TimeSpan.FromMinutes(30));
+            var (reminder, _) = new Lormero.Notifications.IdleRewardCapNotification(MapId.Map0).GetNotification();
+            Assert.InRange(reminder.TimeToNotify.TotalMinutes, RemoteIdleRewardSettings.Instance.MaxOfflineTime / 60 - 31, RemoteIdleRewardSettings.Instance.MaxOfflineTime / 60 - 29);
+        }
+
+        [Fact]
         public void AnAbsenceShorterThanTheMinimumPaysSilentlyWithoutThePopup()
         {
             var host = StartAwayFor(TimeSpan.FromSeconds(20));
