@@ -20,19 +20,14 @@ public class MapEntityModelFactory : IMapEntityModelFactory
         ICurrencyGenerationInfo productionInfo)
     {
         var entranceBalance = GameSession.Current.Balance.GetMap(mapId).Entrance;
-        MapId mapId1 = mapId;
-        MapEntranceData entrance = gameData.Entrance;
-        IEntranceBalanceModel balance1 = entranceBalance;
         ISoftCurrencyWalletModel softCurrencyWallet = GameSession.Current.Player.WalletsManager.GetSoftCurrencyWallet(mapId);
         CoroutineRunner coroutineRunner = GameSession.Current.CoroutineRunner;
         // The entrance's timed boost wraps RoundTimeBoost, while attraction production stats wrap
         // IncomeBoost.
         var workstationTimedBoostHandler = new WorkstationTimedBoostHandler(modifiers.RoundTimeBoost, mapId, WorkstationId.Entrance);
-        EntranceQueueFactory entranceQueueFactory = this.EntranceQueueFactory;
-        ITimeProvider instance = TimeProvider.Instance;
         // The model and its production stats share the same entrance queue factory, and the stats
         // read the guest generator as their guest rate.
-        return new MapEntranceModel(mapId1, entrance, balance1, softCurrencyWallet, coroutineRunner, workstationTimedBoostHandler, entranceQueueFactory, new MapEntranceProductionStats(mapId, gameData.Entrance, entranceBalance, productionInfo, (IEntranceQueueFactory)EntranceQueueFactory, (IGuestRate)guestGenerator, modifiers.EpicUpgradeModifiers), instance);
+        return new MapEntranceModel(mapId, gameData.Entrance, entranceBalance, softCurrencyWallet, coroutineRunner, workstationTimedBoostHandler, EntranceQueueFactory, new MapEntranceProductionStats(mapId, gameData.Entrance, entranceBalance, productionInfo, EntranceQueueFactory, guestGenerator, modifiers.EpicUpgradeModifiers), TimeProvider.Instance);
     }
 
     public IMapAttractionModel Create(
