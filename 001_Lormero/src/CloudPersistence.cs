@@ -40,7 +40,7 @@ public class CloudPersistence: IDisposable
     /// 300 s: an upload within 5 minutes of the cached save's update time is rejected unless the
     /// cooldown is ignored.
     /// </summary>
-    private readonly TimeSpan UploadCooldown = TimeSpan.FromSeconds(300);
+    private readonly TimeSpan UploadCooldown = TimeSpan.FromSeconds(Settings.FirebaseSettings.CLOUD_UPLOAD_COOLDOWN);
     /// <summary>
     /// Both flags start true, so uploads are blocked until a download completes and the conflict is
     /// cleared.

@@ -29,7 +29,7 @@ public class EntranceBottleneckDetector : IDisposable, IEntranceBottleneckDetect
     {
         // Within 10 s of the last start a new report is ignored, unless the previous bottleneck
         // ended by itself.
-        if (!autoEnded && timeProvider.Time < lastBottleneckTime + 10.0f)
+        if (!autoEnded && timeProvider.Time < lastBottleneckTime + Settings.MapEntranceSettings.BOTTLENECK_COOLDOWN)
         {
             return;
         }
@@ -49,7 +49,7 @@ public class EntranceBottleneckDetector : IDisposable, IEntranceBottleneckDetect
 
     private IEnumerator BottleneckRoutine()
     {
-        while (timeProvider.Time < lastBottleneckTime + 20.0f)
+        while (timeProvider.Time < lastBottleneckTime + Settings.MapEntranceSettings.MAX_BOTTLENECK_DURATION)
         {
             yield return Yielder.WaitOneSecond;
         }

@@ -4,7 +4,7 @@ public class EntranceQueueFactory : IEntranceQueueFactory
     /// <summary>
     /// The shared instance is created on first use, with radius 1 and 10 slots per queue.
     /// </summary>
-    public static EntranceQueueFactory Instance => _instance ??= new EntranceQueueFactory(1, 10);
+    public static EntranceQueueFactory Instance => _instance ??= new EntranceQueueFactory(Settings.MapEntranceSettings.QUEUE_ENTITY_RADIUS, Settings.MapEntranceSettings.QUEUE_CAPACITY);
 
     private readonly int entityRadius;
     private readonly int queueCapacity;

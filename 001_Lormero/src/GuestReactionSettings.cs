@@ -6,16 +6,16 @@ public class GuestReactionSettings : IGuestReactionSettings
 
     public static GuestReactionSettings Instance => instance ?? (instance = new GuestReactionSettings());
 
-    public float HappyReactionChance => 0.3f;
+    public float HappyReactionChance => Settings.GuestsSettings.ReactionSettings.HAPPY_REACTION_CHANCE;
 
-    public float HappyReactionTriggerRatio => 0.5f;
+    public float HappyReactionTriggerRatio => Settings.GuestsSettings.ReactionSettings.HAPPY_REACTION_TRIGGER_TICKETS_RATIO;
 
     /// <summary>
     /// Same value as the property of that name in GuestSettings.
     /// </summary>
     public int RoundsInQueueToTriggerReaction => 1;
 
-    public float NeutralReactionTriggerRatio => 0.5f;
+    public float NeutralReactionTriggerRatio => Settings.GuestsSettings.ReactionSettings.NEUTRAL_REACTION_TRIGGER_RATIO;
 
-    public float NeutralReactionChance => 0.05f;
+    public float NeutralReactionChance => Settings.GuestsSettings.ReactionSettings.NEUTRAL_REACTION_CHANCE;
 }

@@ -6,17 +6,17 @@ public class GuestSettings : IGuestSettings
 
     public static GuestSettings Instance => _instance ?? (_instance = new GuestSettings());
 
-    public float MoveSpeed => 8;
-    public int MostProfitableCount => 2;
+    public float MoveSpeed => Settings.GuestsSettings.MOVE_SPEED;
+    public int MostProfitableCount => Settings.GuestsSettings.MOST_PROFITABLE_COUNT;
     /// <summary>
     /// Twice DefaultWeight: each of the MostProfitableCount top attractions weighs 2.0 against 1.0
     /// for the rest.
     /// </summary>
-    public float MostProfitableWeight => 2.0f;
-    public float DefaultWeight => 1.0f;
-    public float MinTicketsToGiveUp => 2.0f;
-    public int InitialTicketsCount => 5;
+    public float MostProfitableWeight => Settings.GuestsSettings.MOST_PROFITABLE_WEIGHT;
+    public float DefaultWeight => Settings.GuestsSettings.DEFAULT_WEIGHT;
+    public float MinTicketsToGiveUp => Settings.GuestsSettings.MIN_TICKETS_TO_GIVE_UP;
+    public int InitialTicketsCount => Settings.GuestsSettings.INITIAL_TICKETS_COUNT;
     public int RoundsInQueueToTriggerReaction => 1;
-    public float PauseAfterQueueFullDuration => 4.0f;
-    public int EntranceAttempts => 1;
+    public float PauseAfterQueueFullDuration => Settings.GuestsSettings.QUEUE_FULL_PAUSE_TIME;
+    public int EntranceAttempts => Settings.GuestsSettings.ENTRANCE_ATTEMPTS;
 }

@@ -5,10 +5,10 @@ public class GuestSpawnSettings : IGuestSpawnSettings
     /// <summary>
     /// 1.5 means the map fill spawns half again the combined attraction capacity.
     /// </summary>
-    public float MapCapacityPercentage => 1.5f;
-    public float AttractionCapacityPercentage => 1f;
-    public int MinGuestsPerEntranceQueue => 3;
-    public int MaxGuestsPerEntranceQueue => 5;
+    public float MapCapacityPercentage => Settings.GuestsSettings.SpawnSettings.MAP_CAPACITY_PERCENTAGE;
+    public float AttractionCapacityPercentage => Settings.GuestsSettings.SpawnSettings.ATTRACTION_CAPACITY_PERCENTAGE;
+    public int MinGuestsPerEntranceQueue => Settings.GuestsSettings.SpawnSettings.MIN_GUESTS_PER_ENTRANCE_QUEUE;
+    public int MaxGuestsPerEntranceQueue => Settings.GuestsSettings.SpawnSettings.MAX_GUESTS_PER_ENTRANCE_QUEUE;
     /// <summary>
     /// A static field initializer, evaluated once when the type loads.
     /// </summary>

@@ -115,7 +115,7 @@ public class ManagementCenterModel : IManagementCenterModel, IMapEntity, IDispos
 
 	public void EarnInitialCurrency()
 	{
-		localWallet.Earn(new Lormero.Number(100, 0), CurrencyEarnSource.Prestige);
+		localWallet.Earn(new Lormero.Number(Settings.WalletSettings.INITIAL_SOFT_CURRENCY_AMOUNT, 0), CurrencyEarnSource.Prestige);
 	}
 
 	public void ChangeMap(MapId id)

@@ -56,7 +56,7 @@ public class MapEntityModelFactory : IMapEntityModelFactory
             workstationBalance,
             GameSession.Current.Player.WalletsManager,
             GameSession.Current.CoroutineRunner,
-            new QueueModel<IGuestModel>(0.85f),
+            new QueueModel<IGuestModel>(Settings.AttractionSettings.QUEUE_ENTITY_RADIUS),
             new ExitLineModel(),
             modifiers, 
             AnalyticsManager.Instance,

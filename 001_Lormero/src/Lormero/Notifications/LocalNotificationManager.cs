@@ -53,7 +53,7 @@ namespace Lormero.Notifications
         /// 900 seconds is 15 minutes. What each argument means is decided by
         /// LocalNotificationScheduler.
         /// </summary>
-        private readonly LocalNotificationScheduler scheduler = new LocalNotificationScheduler(8, 22, TimeSpan.FromSeconds(900), TimeSpan.FromSeconds(900));
+        private readonly LocalNotificationScheduler scheduler = new LocalNotificationScheduler(Settings.NotificationSettings.START_HOUR, Settings.NotificationSettings.END_HOUR, TimeSpan.FromSeconds(Settings.NotificationSettings.MINIMUM_TIME_SECONDS), TimeSpan.FromSeconds(Settings.NotificationSettings.INTERVAL_TIME_SECONDS));
         /// <summary>
         /// Stays null until Initialize runs. ScheduleAll and Schedule return early on null, and
         /// CancelAll uses ?. for that reason.
