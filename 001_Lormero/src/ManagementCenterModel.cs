@@ -83,9 +83,7 @@ public class ManagementCenterModel : IManagementCenterModel, IMapEntity, IDispos
 
 	public void BuildEntity(WorkstationId id)
 	{
-		// The cast assumes every unlockable model is also an IBuildableEntity. A mismatch throws
-		// InvalidCastException rather than reaching the null check.
-		var target = (IBuildableEntity)UnlockableEntities.FirstOrDefault(x => x.Id == id);
+		IBuildableEntity target = UnlockableEntities.FirstOrDefault(x => x.Id == id);
 		if (target == null)
 		{
 			throw new InvalidOperationException($"This entity is not available on this map. Entity: {id}");

@@ -156,7 +156,7 @@ public class PermanentUpgradesShopUIController : IDisposable
 
             var offer = view.IncreasedOfflineTimeOffers[i];
             // Shows the increase as a single hours unit with a leading plus.
-            offer.Setup(offerData.Key, product.PriceText, "+" + TimeFormatter.FormatSingleUnit((double)offerData.Value.OfflineTimeIncrease, TimeFormatterUnit.Hours), offerData.Value.Icon);
+            offer.Setup(offerData.Key, product.PriceText, "+" + TimeFormatter.FormatSingleUnit(offerData.Value.OfflineTimeIncrease, TimeFormatterUnit.Hours), offerData.Value.Icon);
             offer.SetCompleteIconActive(increasedOfflineTimeModel.IsActive(offerData.Key));
         }
     }

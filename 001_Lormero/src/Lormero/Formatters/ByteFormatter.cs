@@ -10,7 +10,7 @@ namespace Lormero.Formatters
         public static string Format(ulong value, int decimalPlaces = 1)
         {
             int i = 0;
-            float dValue = (float)value;
+            float dValue = value;
             // Compares the rounded value, so 999.96 at one decimal moves up a unit instead of
             // printing 1,000.0. Each step divides by 1024; 1,536,000 bytes gives 1,500.0 KB then
             // 1.5 MB.

@@ -52,11 +52,11 @@ namespace Lormero.Notifications
             else if (notifyAfterScheduleCount == 2)
             {
                 // Remote settings give these delays in seconds.
-                timeToNotify = TimeSpan.FromSeconds((double) calendarGeneralSettings.SecondLocalNotificationTime);
+                timeToNotify = TimeSpan.FromSeconds(calendarGeneralSettings.SecondLocalNotificationTime);
             }
             else if (notifyAfterScheduleCount == 3)
             {
-                timeToNotify = TimeSpan.FromSeconds((double) calendarGeneralSettings.ThirdLocalNotificationTime);
+                timeToNotify = TimeSpan.FromSeconds(calendarGeneralSettings.ThirdLocalNotificationTime);
             }
             else
             {

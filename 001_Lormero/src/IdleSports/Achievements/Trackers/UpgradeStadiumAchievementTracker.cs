@@ -22,26 +22,23 @@ namespace IdleSports.Achievements.Trackers
 
     private int GetHighestLevel()
     {
-      // Every unlockable entity must be an IUpgradeableAttraction, or the cast throws.
       return managementCenter.UnlockableEntities
-        .Select(x => ((IUpgradeableAttraction)x).IncomeLevel).MaxOrDefault();
+        .Select(x => x.IncomeLevel).MaxOrDefault();
     }
 
     protected override void AddListeners()
     {
       // Subscribes only to entities in the collection at this moment.
-      foreach (var entity in managementCenter.UnlockableEntities)
+      foreach (var attraction in managementCenter.UnlockableEntities)
       {
-        var attraction = (IUpgradeableAttraction)entity;
         attraction.OnIncomeUpgrade += HandleIncomeUpgrade;
       }
     }
 
     protected override void RemoveListeners()
     {
-      foreach (var entity in managementCenter.UnlockableEntities)
+      foreach (var attraction in managementCenter.UnlockableEntities)
       {
-        var attraction = (IUpgradeableAttraction)entity;
         attraction.OnIncomeUpgrade -= HandleIncomeUpgrade;
       }
     }
@@ -49,10 +46,8 @@ namespace IdleSports.Achievements.Trackers
     private void HandleIncomeUpgrade()
     {
       // The event gives no sender, so all entities are rescanned.
-      foreach (var entity in managementCenter.UnlockableEntities)
+      foreach (var attraction in managementCenter.UnlockableEntities)
       {
-        var attraction = (IUpgradeableAttraction)entity;
-
         var level = attraction.IncomeLevel;
         // highestLevel only ever rises.
         if (level >= highestLevel)

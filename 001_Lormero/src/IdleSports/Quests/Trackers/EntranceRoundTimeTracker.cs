@@ -10,8 +10,8 @@ namespace IdleSports.Quests.Trackers
     {
         private readonly IMapEntranceModel model;
         
-        public override Number CurrentProgress => (Number)IntCurrentProgress;
-        public override Number Goal => (Number)IntGoal;
+        public override Number CurrentProgress => IntCurrentProgress;
+        public override Number Goal => IntGoal;
         public override bool IsComplete => IntCurrentProgress >= IntGoal;
         public int IntCurrentProgress => model.RoundTimeLevel;
         public int IntGoal { get; }
