@@ -29,14 +29,14 @@ public class CalendarScheduleDataFactory : ICalendarScheduleDataFactory
 
     public ICalendarScheduleData CreateTutorialSchedule()
     {
-        var st = timeProvider.UtcNow;
+        var startTime = timeProvider.UtcNow;
 
         var eventsData = new CalendarEventData[]
         {
-            calendarEventGenerator.CreateTutorialEvent(st.AddSeconds(40))
+            calendarEventGenerator.CreateTutorialEvent(startTime.AddSeconds(40))
         };
 
-        return new CalendarScheduleData(st, eventsData);
+        return new CalendarScheduleData(startTime, eventsData);
     }
 
     public ICalendarScheduleData CreateSchedule(float startTimeOffset)

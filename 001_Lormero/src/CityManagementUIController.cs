@@ -115,9 +115,9 @@ public class CityManagementUIController : INonStackableUI
 
 	private void EvaluateAttractionsBuilt()
 	{
-		int b = maps.Sum((MapVisualData x) => x.TotalAttractions);
-		int a = model.TotalAttractionsBuilt;
-		view.Value.SetTotalProgression(a, b);
+		int totalAttractions = maps.Sum((MapVisualData x) => x.TotalAttractions);
+		int builtAttractions = model.TotalAttractionsBuilt;
+		view.Value.SetTotalProgression(builtAttractions, totalAttractions);
 	}
 
 	/// <summary>
@@ -272,44 +272,44 @@ public class CityManagementUIController : INonStackableUI
     private void HandleInterstitialCallback()
     {
 		// The map id is stored in a field because the ad callback takes no argument.
-		var tempMapIndex = currentMapId;
+		var mapId = currentMapId;
 
-		UnityEngine.Debug.Log("dbg-------HandleInterstitialCallback------" + tempMapIndex);
+		UnityEngine.Debug.Log("dbg-------HandleInterstitialCallback------" + mapId);
 
         //解锁新场景
 		Disable();
-        model.PromptUnlockNewMap(tempMapIndex);
+        model.PromptUnlockNewMap(mapId);
 
         int levelIndex = 0;
-        string asid = "0";
+        string levelId = "0";
         // Each unlocked map is reported with its own user level and level id; Map0 or any other id
         // reports level 0 and id "0".
-        switch (tempMapIndex) {
+        switch (mapId) {
         case MapId.Map1:
             levelIndex = 2;
-            asid = "6";
+            levelId = "6";
             UnityEngine.Debug.Log("dbg----------------------沙滩足球完成-------------------");
             break;
         case MapId.Map2:
             levelIndex = 3;
-            asid = "11";
+            levelId = "11";
             UnityEngine.Debug.Log("dbg----------------------滑雪完成-------------------");
             break;
         case MapId.Map3:
             levelIndex = 4;
-            asid = "16";
+            levelId = "16";
             UnityEngine.Debug.Log("dbg----------------------攀岩完成-------------------");
             break;
         case MapId.Map4:
             levelIndex = 5;
-            asid = "21";
+            levelId = "21";
             UnityEngine.Debug.Log("dbg----------------------篮球完成-------------------");
             break;
         case MapId.Map0:
             break;
         }
         Zaldetro.Analytics.ZaldetroAnalytics.SetUserLevel(levelIndex);
-        Zaldetro.Analytics.ZaldetroAnalytics.StartLevel(asid);
+        Zaldetro.Analytics.ZaldetroAnalytics.StartLevel(levelId);
         Zaldetro.Analytics.ZaldetroAnalytics.FinishLevel("6");
     }
 

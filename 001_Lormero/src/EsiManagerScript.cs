@@ -137,12 +137,12 @@ public class EsiManagerScript : MonoBehaviour
         // This indexes the cached list, so Pay needs a non-empty list from an earlier
         // GetProductList.
         var item = productList[0].item;
-        var ittt = findInfo("com.zaldetro.demo.item1");
-        Debug.Log("unity: " + ittt?.item + " id: " + ittt?.goodsId);
+        var info = findInfo("com.zaldetro.demo.item1");
+        Debug.Log("unity: " + info?.item + " id: " + info?.goodsId);
         // CallPay runs only when the product id is in the cached list.
-        if (ittt != null)
+        if (info != null)
         {
-            ZaldetroPayment.CallPay(ittt);
+            ZaldetroPayment.CallPay(info);
         }
     }
 

@@ -106,13 +106,13 @@ public class GameSettingsModel : IGameSettingsModel
     {
         // Body starts with two blank lines, leaving room for the player's message above the device
         // details.
-        var vars = "\n\nVersion: " + Application.version +
+        var body = "\n\nVersion: " + Application.version +
             "\nDevice: " + SystemInfo.deviceModel +
             "\nOS: " + SystemInfo.operatingSystem +
             "\nLanguage: " + ApplicationSession.Settings.ActiveLanguage +
             "\nGameId: ";
-        vars += "\n";
-        Application.OpenURL(Email.GetEmailString(developerEmail: "support@studio.example", subject: "[SportsCity] Feedback", body: vars));
+        body += "\n";
+        Application.OpenURL(Email.GetEmailString(developerEmail: "support@studio.example", subject: "[SportsCity] Feedback", body: body));
     }
 
     public void ChangeLanguage(string lang)

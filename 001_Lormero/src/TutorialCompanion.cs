@@ -162,8 +162,7 @@ public class TutorialCompanion : IDisposable
             return false;
         }
         // All on an empty array is true, so an empty skip list skips the whole speech.
-        bool bol = settings.DialogSkips.All(x => x);
-        return bol;
+        return settings.DialogSkips.All(x => x);
     }
 
     private void OnSpeechDismiss()

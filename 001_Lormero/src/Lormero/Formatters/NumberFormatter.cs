@@ -28,10 +28,10 @@ namespace Lormero.Formatters
         {
             // Input is a fraction; 0.256 gives 25.6 using the current culture, not the spaced
             // format.
-            var value1 = (value*100f).ToString(string.Format("N{0}", decimalPlaces));
+            var text = (value*100f).ToString(string.Format("N{0}", decimalPlaces));
             if (includeSymbol)
-                value1 += "%";
-            return value1;
+                text += "%";
+            return text;
         }
 
         public static string ToInversePercentString(
@@ -40,10 +40,10 @@ namespace Lormero.Formatters
             int decimalPlaces = 1)
         {
             // Shows the remainder of 100 percent; 0.25 gives 75.0.
-            var value1 = ((100.0f - value*100.0f).ToString(string.Format("N{0}", decimalPlaces)));
+            var text = ((100.0f - value*100.0f).ToString(string.Format("N{0}", decimalPlaces)));
             if (includeSymbol)
-                value1 += "%";
-            return value1;
+                text += "%";
+            return text;
         }
 
         public static string ToPositivePercentString(

@@ -95,9 +95,9 @@ namespace Lormero.Ads.Core.Tests
 
             // Same order as above: the ad is cleared first, then the close event is raised with
             // it.
-            var dad = ad;
+            var closedAd = ad;
             ad = null;
-            OnAdClosed?.Invoke(dad);
+            OnAdClosed?.Invoke(closedAd);
         }
 
         /// <summary>
