@@ -58,8 +58,6 @@ public class GameSaveFile
     public GameSaveFile Clone()
     {
         // Only Model and Metadata are opted in, so the copy carries just those.
-        var jsonString = ToJson();
-        var instance = JsonConvert.DeserializeObject<GameSaveFile>(jsonString);
-        return instance;
+        return JsonConvert.DeserializeObject<GameSaveFile>(ToJson());
     }
 }

@@ -28,8 +28,7 @@ public static class MapEntityControllerFactory
 
     public static MapEntranceController CreateMapEntranceController(MapModel mapModel, MapView mapView)
     {
-        MapEntranceController entranceController = new MapEntranceController(mapModel.Entrance, GameContext.Current.MapManager.EpicUpgrades, mapView.Entrance, GameSession.Current.AudioModel.SFX);
-        return entranceController;
+        return new MapEntranceController(mapModel.Entrance, GameContext.Current.MapManager.EpicUpgrades, mapView.Entrance, GameSession.Current.AudioModel.SFX);
     }
 
     public static MapEntranceUIController CreateMapEntranceUIController(IEpicUpgradeManagerModel epicUpgrades, MapModel mapModel, IWalletsProvider wallet, MapUIView mapView)

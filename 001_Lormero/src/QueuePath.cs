@@ -163,8 +163,7 @@ public class QueuePath : IQueuePath
 
 		try
 		{
-			var offset = GetOffsetByDistance(position * Spacing);
-			return offset;
+			return GetOffsetByDistance(position * Spacing);
 		}
 		catch (InvalidOperationException ex)
 		{
