@@ -147,6 +147,12 @@ namespace Lormero.Tests
             // A notification within the spacing of others goes one interval after the last of them.
             var scheduled = new[] { TimeSpan.FromMinutes(65), TimeSpan.FromMinutes(75) };
             Assert.Equal(TimeSpan.FromMinutes(90), scheduler.GetNextAvailableTime(TimeSpan.FromHours(1), noon, scheduled));
+
+            // Pushed past 22:00 by the minimum delay, or by the gap, it moves to 08:00 the next day,
+            // where the gap still holds.
+            Assert.Equal(new TimeSpan(10, 2, 0), scheduler.GetNextAvailableTime(TimeSpan.FromMinutes(1), new DateTime(2026, 3, 1, 21, 58, 0), none));
+            var lateScheduled = new[] { TimeSpan.FromMinutes(57), new TimeSpan(11, 5, 0) };
+            Assert.Equal(new TimeSpan(11, 20, 0), scheduler.GetNextAvailableTime(TimeSpan.FromMinutes(55), evening, lateScheduled));
         }
     }
 }

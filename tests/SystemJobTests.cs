@@ -22,7 +22,8 @@ namespace Lormero.Tests
             host.Execute("pause");
             var scheduled = Manager.Instance.Scheduled;
             Assert.Contains(scheduled, n => n.Notification.id == (int)LocalNotificationType.DailyReturn);
-            Assert.All(scheduled, n => Assert.InRange(n.FireTimeUtc.ToLocalTime().Hour, 8, 21));
+            // The delay reaches the platform in whole seconds, so 08:00 may fire up to a second early.
+            Assert.All(scheduled, n => Assert.InRange(n.FireTimeUtc.ToLocalTime().TimeOfDay, new TimeSpan(7, 59, 59), new TimeSpan(22, 0, 0)));
 
             host.Execute("resume");
             Assert.Empty(Manager.Instance.Scheduled);

@@ -52,7 +52,10 @@ namespace Lormero.Notifications
                 nextValidDate = new DateTime(now.Year, now.Month, now.Day, startHour, 0, 0);
             }
 
-            return GetNextNotificationInterval(timeToNotify, now, nextValidDate, scheduledNotifications);
+            TimeSpan nextTimeToNotify = GetNextNotificationInterval(timeToNotify, now, nextValidDate, scheduledNotifications);
+            // The minimum delay or the gap may push the delay out of the permitted hours; it then
+            // moves on to the next permitted start, where both are applied again.
+            return IsInPermittedInterval(now + nextTimeToNotify) ? nextTimeToNotify : GetNextAvailableTime(nextTimeToNotify, now, scheduledNotifications);
         }
 
         private bool IsInPermittedInterval(DateTime date) => 
