@@ -210,22 +210,61 @@ namespace Lormero.Tests
             }
         }
 
+        /// <summary>
+        /// Builds the rest of Map0's stadiums and moves on to Map1.
+        /// </summary>
+        private static void MoveToMap1(GameHost host)
+        {
+            GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(1e6), CurrencyEarnSource.RewardedVideo);
+            foreach (var stadium in new[] { "Workstation2", "Workstation3", "Workstation4" })
+            {
+                host.Execute("tap MapView/managementCenter");
+                Assert.Null(host.Execute("click unlockablesContainer/" + stadium + "/buildButton"));
+                host.Wait(1);
+            }
+            Assert.Null(host.Execute("click OpenCityManagementButton"));
+            Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
+            Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+        }
+
+        [Fact]
+        public void AfterACityChangeOneClickAcceptsOnlyTheNewCitysEvent()
+        {
+            var host = StartWithSoonCalendarEvents(out var shipped);
+            int accepted = 0;
+            void Count(string condition, string stackTrace, UnityEngine.LogType type) => accepted += condition == "Sending event ScheduleEventAccepted" ? 1 : 0;
+            try
+            {
+                var previous = GameContext.Current.CalendarManager.Model;
+                Assert.True(host.RunUntil(() => previous.ActiveSchedule.Events.All(x => x.Available), 300));
+                Assert.Null(host.Execute("click OpenCalendarButton"));
+                host.Execute("back");
+                MoveToMap1(host);
+
+                var calendar = GameContext.Current.CalendarManager.Model;
+                Assert.True(host.RunUntil(() => calendar.ActiveSchedule.Events.Any(x => x.Available), 300));
+                Assert.Null(host.Execute("click OpenCalendarButton"));
+                UnityEngine.Application.logMessageReceived += Count;
+                PressEvent(host, calendar.ActiveSchedule.Events.First(x => x.Available));
+
+                var boosts = Persistence.GameSaveFile.Model.GameSessionData.TimedBoostManagerData;
+                Assert.Single(boosts.ActiveIncomeBoosts.Concat(boosts.ActiveRoundTimeBoosts).Concat(boosts.ActiveGuestRateBoosts));
+                Assert.Equal(1, accepted);
+            }
+            finally
+            {
+                UnityEngine.Application.logMessageReceived -= Count;
+                RestoreCalendarConfig(host, shipped);
+            }
+        }
+
         [Fact]
         public void AcceptingAnEventOfAnotherMapSwitchesToThatMap()
         {
             var host = StartWithSoonCalendarEvents(out var shipped);
             try
             {
-                GameSession.Current.Player.WalletsManager.GetActiveSoftCurrencyWallet().Earn(new Number(1e6), CurrencyEarnSource.RewardedVideo);
-                foreach (var stadium in new[] { "Workstation2", "Workstation3", "Workstation4" })
-                {
-                    host.Execute("tap MapView/managementCenter");
-                    Assert.Null(host.Execute("click unlockablesContainer/" + stadium + "/buildButton"));
-                    host.Wait(1);
-                }
-                Assert.Null(host.Execute("click OpenCityManagementButton"));
-                Assert.Null(host.Execute("click citiesContainer/Map1/Unlocked/currencyButton"));
-                Assert.True(host.RunUntil(() => GameContext.Current?.Id == MapId.Map1 && GameContext.Current.Initialized, 30));
+                MoveToMap1(host);
                 Assert.All(GameContext.Current.CalendarManager.Model.ActiveSchedule.Events, x => Assert.Equal(MapId.Map1, x.MapId));
 
                 Assert.Null(host.Execute("click OpenCityManagementButton"));

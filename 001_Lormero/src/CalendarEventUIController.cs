@@ -20,7 +20,6 @@ public class CalendarEventUIController
         this.mapSettings = mapSettings;
 
         timerRoutine = new UniqueCoroutine(view);
-        view.OnClick += OnViewClick;
     }
 
     public void Enable(ICalendarEventModel model)
@@ -47,6 +46,7 @@ public class CalendarEventUIController
             RemoveModelListeners(model);
         }
 
+        timerRoutine.Stop();
         view.SetActive(false);
     }
 
@@ -78,6 +78,7 @@ public class CalendarEventUIController
         model.OnEventAvailable += OnEventAvailable;
         model.OnAvailableEventExpired += Disable;
         model.OnTriggered += OnEventTriggered;
+        view.OnClick += OnViewClick;
     }
 
     private void RemoveModelListeners(ICalendarEventModel model)
@@ -85,6 +86,7 @@ public class CalendarEventUIController
         model.OnEventAvailable -= OnEventAvailable;
         model.OnAvailableEventExpired -= Disable;
         model.OnTriggered -= OnEventTriggered;
+        view.OnClick -= OnViewClick;
     }
 
     private void OnEventAvailable(ICalendarEventModel eventModel)

@@ -51,6 +51,7 @@ public class CalendarScheduleUIController
 
     public void Disable()
     {
+        eventControllers.ForEach(x => x.Disable());
         view.SetActive(false);
     }
 
