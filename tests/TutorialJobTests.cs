@@ -40,6 +40,9 @@ namespace Lormero.Tests
             for (int i = 0; i < 4; i++)
             {
                 Assert.Null(host.Execute("click upgradeIncomeButton"));
+                // Below level 5 the back button does not leave the panel.
+                host.Execute("back");
+                Assert.NotNull(GameHost.Find("MapAttractionUIView(Clone)"));
             }
             Assert.True(TalkUntil(host, () => Main.ActiveStep.Completed && Bubble() == null));
             Assert.True(At(TutorialStepId.StadiumUpgrade));

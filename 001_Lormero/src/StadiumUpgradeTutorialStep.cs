@@ -110,9 +110,9 @@ public class StadiumUpgradeTutorialStep : EssentialTutorialStep
     /// </summary>
     void HandleIncomeUpgrade()
     {
-        SetBackButtonInteractable(true);
         if (FirstAttractionModel.IncomeLevel >= MAX_UPGRADE_LEVEL)
         {
+            SetBackButtonInteractable(true);
             FirstAttractionModel.OnIncomeUpgrade -= HandleIncomeUpgrade;
             // Complete() marks the step as done here, but End() is not called until the attraction
             // panel closes.
