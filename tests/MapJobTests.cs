@@ -421,6 +421,38 @@ namespace Lormero.Tests
         }
 
         [Fact]
+        public void AShopEpicUpgradeStepSkippedWhileTheTutorialScheduleWaitsStaysSkippedWhenTheScheduleChanges()
+        {
+            static JObject Skip(params string[] steps) => new JObject { ["TutorialSettings"] = new JObject { ["StepSettings"] = new JArray(steps.Select(x => new JObject { ["step"] = x, ["SpeechSettings"] = new JArray(), ["Skip"] = true })) } };
+            var host = OfferJobTests.StartWithTutorialDone(save =>
+            {
+                foreach (var step in save["gameSessionData"]["tutorial"]["dynamic"]["steps"])
+                {
+                    step["completed"] = (int)step["stepId"] != (int)TutorialStepId.ScheduleUnlock && (int)step["stepId"] != (int)TutorialStepId.ShopEpicUpgrade;
+                }
+            });
+            var shipped = JObject.Parse(File.ReadAllText(Path.Combine(UnityEngine.Resources.RootPath, "RemoteConfig/TutorialSettings.json")));
+            try
+            {
+                foreach (var settings in new[] { Skip("ShopEpicUpgrade"), Skip("ShopEpicUpgrade", "ScheduleUnlock") })
+                {
+                    File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"), settings.ToString());
+                    host.Execute("resume");
+                }
+                Assert.False(GameContext.Current.CalendarManager.Model.ActiveSchedule.IsTutorial);
+
+                Assert.Null(host.Execute("click OpenShopButton"));
+                host.Wait(2);
+                Assert.Null(GameHost.Find("TutorialHardCurrencyIAPCategory(Clone)"));
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "remote-config.json"), new JObject { ["TutorialSettings"] = shipped }.ToString());
+                host.Execute("resume");
+            }
+        }
+
+        [Fact]
         public void AnEpicUpgradeBoughtWithHardCurrencyIsKeptAndRaisesProduction()
         {
             var folder = GameBoot.NewDataFolder();

@@ -406,6 +406,7 @@ public class ShopEpicUpgradeTutorialStep : DynamicGameContextTutorialStep
         RestoreShop();
         UnlockFeature();
         ShopButton.OnClick -= OnShopButtonClick;
+        GameContext.Current.CalendarManager.Model.OnActiveScheduleChange -= HandleScheduleChange;
         ManagementCenter.OnUnlockableEntityAvailable -= HideManagementCenterBuildBadge;
 
         var attractionView = FirstAttractionView;
