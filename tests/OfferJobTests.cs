@@ -119,6 +119,8 @@ namespace Lormero.Tests
             Assert.NotNull(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
             host.Execute("back");
             Assert.Null(GameHost.Find("NoAdsOfferPopupUIView(Clone)"));
+            // The bundle badge takes its own priority, above the no-ads badge's.
+            Assert.True(GameHost.Find("ShopProductBundleBadgeUIView(Clone)").transform.GetSiblingIndex() < GameHost.Find("NoAdsBadgeUIView(Clone)").transform.GetSiblingIndex());
 
             Assert.Null(host.Execute("click NoAdsBadgeUIView(Clone)"));
             Assert.NotNull(GameHost.Find("popupsContainer/NoAdsOfferPopupUIView(Clone)"));

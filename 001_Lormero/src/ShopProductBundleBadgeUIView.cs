@@ -4,5 +4,5 @@
 /// </summary>
 public class ShopProductBundleBadgeUIView : BaseOfferBadge
 {
-    public override OfferBadgeId Id => OfferBadgeId.NoAds;
+    public override OfferBadgeId Id => OfferBadgeId.ShopProductBundle;
 }
