@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;
+using System;
 using System.Collections.Generic;
 
 namespace Lormero.Serialization
@@ -26,8 +27,19 @@ namespace Lormero.Serialization
                 //NOTE: we need to serialize the types in this case so we are type safe
                 TypeNameHandling = TypeNameHandling.Auto,
 
+                //NOTE: only the game's own types may be named in a file.
+                SerializationBinder = new GameTypesBinder(),
+
                 Converters = new List<JsonConverter>() { new VectorConverter() }
             };
+        }
+
+        private class GameTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                return typeof(GameTypesBinder).Assembly.GetType(typeName, true);
+            }
         }
     }
 }
